@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Linq;
 using System;
-using BFLocalization;
+using static BFLocalization;
 
 /*! \file 
  */

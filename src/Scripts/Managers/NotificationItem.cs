@@ -1,5 +1,5 @@
 using System;
-using BFLocalization;
+using static BFLocalization;
 
 /*! \file 
  */

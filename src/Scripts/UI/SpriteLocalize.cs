@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using BFLocalization;
+using static BFLocalization;
 using System.Xml.Serialization;
 
 /*! \file 
@@ -21,7 +21,7 @@ public class SpriteLocalize : MonoBehaviour {
 	  */
 	protected void Awake () {
 		Image g = GetComponent<Image>();
-		if (!BFLocalization.BFLocalization.CurrentLanguage().Equals(SpriteLanguage) && g != null) {
+		if (!BFLocalization.CurrentLanguage().Equals(SpriteLanguage) && g != null) {
 			g.enabled = false;
 		}
 		

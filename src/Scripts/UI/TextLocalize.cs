@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using BFLocalization;
+using static BFLocalization;
 
 
 /** \file
@@ -26,7 +26,7 @@ public class TextLocalize : MonoBehaviour {
 	*/
 	protected void Awake () 
 	{
-		RefreshText(BFLocalization.BFLocalization.verbose);
+		RefreshText(BFLocalization.verbose);
 	}
 
 
@@ -35,7 +35,7 @@ public class TextLocalize : MonoBehaviour {
         */
     public void RefreshText(bool verbose) {
 		if (!string.IsNullOrEmpty(key)) {
-			RefreshText(BFLocalization.BFLocalization.GetText(new TextKey(key), textTransform),verbose);
+			RefreshText(BFLocalization.GetText(new TextKey(key), textTransform),verbose);
 		}
 	}
 

@@ -55,7 +55,7 @@ public class MainMenu : PanelBase
 
     void GotoBRARODEXClicked()
     {
-        Application.OpenURL(BrararixData.BRARODEXVideoURL);
+        Application.OpenURL(BrararixData.SRFVideoURL);
     }
 
     void GoToImpressum()

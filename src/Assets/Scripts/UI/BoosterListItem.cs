@@ -14,7 +14,7 @@ public class BoosterListItem : MonoBehaviour
 	{
 		myBooster = booster;
 
-		if (booster.State == BoosterBase.BoosterState.Locked || booster.State == BoosterBase.BoosterState.Claimable)
+		if (booster.State == BoosterBase.BoosterState.Unclaimable || booster.State == BoosterBase.BoosterState.Claimable)
 		{
 			// set locked state
 			LockedStateGameObject.SetActive (true);

@@ -21,6 +21,6 @@ public class VRSRF : PanelBase {
 	}
 	
 	void GotoBRARODEXClicked() {
-		Application.OpenURL(BrararixData.BRARODEXVideoURL);
+		Application.OpenURL(BrararixData.SRFVideoURL);
 	}
 }

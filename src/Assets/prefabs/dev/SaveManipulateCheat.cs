@@ -67,7 +67,7 @@ public class SaveManipulateCheatMenu : MonoBehaviour {
 			{
 				for(int i = 0; i < 15; i++)
 				{
-					PlayerPrefs.SetInt("pk_booster" + i, (int)BoosterBase.BoosterState.ClaimedInactive);
+					PlayerPrefs.SetInt("pk_booster" + i, (int)BoosterBase.BoosterState.Spent);
 				}
 			}
 		}

@@ -81,7 +81,7 @@ public class GameCheatMenu : MonoBehaviour
 		{
 			foreach(BoosterBase booster in MonoBehaviourSingleton<GameManager>.Instance.GameCore.GameActionElements.AllBoosters)
 			{
-				if(booster.State == BoosterBase.BoosterState.Locked  || booster.State == BoosterBase.BoosterState.Claimable)
+				if(booster.State == BoosterBase.BoosterState.Unclaimable  || booster.State == BoosterBase.BoosterState.Claimable)
 					booster.Claim();
 			}
 		}

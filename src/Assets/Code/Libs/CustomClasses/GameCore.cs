@@ -61,8 +61,8 @@ public class GameCore
 	public void NewGame ()
 	{
 		GameActionElements = new GameActionElements(20.0f, BoosterDropProgressThresholds);
-		Progress = new Progress();
-		Bank = new Bank(Progress);
+		Progress = new Progress(0);
+		Bank = new Bank(Progress, 0);
 		CreateStartTools();
 		CreateMilestones(true);
 		CreateAllBoosters();

@@ -1,0 +1,11 @@
+/*! \file 
+ */
+/*! \brief The kinds of local notifications.
+ * */
+public enum NotificationType {
+    CanBuyTools,
+    ToolAvailable,
+    CrystalFound,
+    GameFinished,
+    MilestoneReached
+}

@@ -1,0 +1,242 @@
+// Stand-in for the Unity engine's built-in components and assets (camera, audio, animation, renderers,
+// materials, textures, meshes, lights, lines, particles). They keep their values and timing but draw
+// and sound nothing.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+	public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
+	public partial class Camera : Behaviour
+	{
+		public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f, depth;
+		public float aspect { get { return (float)Screen.width / Screen.height; } set { } }
+		public int cullingMask = -1;
+		public Color backgroundColor = Color.black;
+		public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
+		public bool orthographic;
+		public float orthographicSize = 5f;
+		public Rect rect = new Rect(0, 0, 1, 1);
+		public Matrix4x4 projectionMatrix;
+		public static Camera main { get { return Engine.FindObjectsOfType(typeof(Camera)).Cast<Camera>().FirstOrDefault(c => c.CompareTag("MainCamera")); } }
+		public static Camera[] allCameras { get { return Engine.FindObjectsOfType(typeof(Camera)).Cast<Camera>().ToArray(); } }
+
+		/// A pinhole projection: screen pixels to a point at distance z in front of the camera.
+		public Vector3 ScreenToWorldPoint(Vector3 p)
+		{
+			Ray r = ScreenPointToRay(p);
+			float cos = Vector3.Dot(r.direction, transform.forward);
+			return r.origin + r.direction * (p.z / Mathf.Max(cos, 1e-4f));
+		}
+		public Ray ScreenPointToRay(Vector3 p)
+		{
+			float h = Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
+			float x = (p.x / Screen.width * 2f - 1f) * h * aspect, y = (p.y / Screen.height * 2f - 1f) * h;
+			return new Ray(transform.position, transform.rotation * new Vector3(x, y, 1f));
+		}
+		public Vector3 WorldToScreenPoint(Vector3 w)
+		{
+			Vector3 l = Quaternion.Inverse(transform.rotation) * (w - transform.position);
+			float h = Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
+			if (Mathf.Abs(l.z) < 1e-5f) return new Vector3(0, 0, l.z);
+			return new Vector3((l.x / (l.z * h * aspect) + 1f) * 0.5f * Screen.width, (l.y / (l.z * h) + 1f) * 0.5f * Screen.height, l.z);
+		}
+		public Vector3 WorldToViewportPoint(Vector3 w) { Vector3 s = WorldToScreenPoint(w); return new Vector3(s.x / Screen.width, s.y / Screen.height, s.z); }
+	}
+
+	public partial class AudioClip : Object
+	{
+		public float length = 1f;
+		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) { return new AudioClip { name = name, length = (float)lengthSamples / frequency }; }
+	}
+
+	/// Knows what it plays and until when.
+	public partial class AudioSource : Behaviour
+	{
+		public AudioClip clip;
+		public float volume = 1f, pitch = 1f, time;
+		public bool loop, mute, playOnAwake = true;
+		float endsAt = -1;
+		public bool isPlaying { get { return endsAt >= 0 && (loop || Time.time < endsAt) && go != null && go.activeInHierarchy && enabledFlag; } }
+		public void Play() { if (clip != null) endsAt = Time.time + clip.length / Mathf.Max(Mathf.Abs(pitch), 0.01f); }
+		public void PlayOneShot(AudioClip c) { PlayOneShot(c, 1f); }
+		public void PlayOneShot(AudioClip c, float volumeScale) { if (c != null && endsAt < Time.time + c.length) endsAt = Time.time + c.length; }
+		public void Stop() { endsAt = -1; }
+		public void Pause() { endsAt = -1; }
+	}
+
+	public partial class AudioListener : Behaviour { public static float volume = 1f; }
+
+	public partial class RuntimeAnimatorController : Object { }
+	/// Keeps its parameters; no state graph runs.
+	public partial class Animator : Behaviour
+	{
+		readonly Dictionary<int, object> parameters = new Dictionary<int, object>();
+		public readonly List<string> Triggers = new List<string>();
+		public RuntimeAnimatorController runtimeAnimatorController;
+		public float speed = 1f;
+		public bool isInitialized { get { return go != null && go.activeInHierarchy; } }
+		public static int StringToHash(string name) { unchecked { int h = 0; foreach (char c in name) h = h * 31 + c; return h; } }
+		public void SetBool(string name, bool v) { parameters[StringToHash(name)] = v; }
+		public void SetBool(int id, bool v) { parameters[id] = v; }
+		public bool GetBool(string name) { return GetBool(StringToHash(name)); }
+		public bool GetBool(int id) { return parameters.TryGetValue(id, out object v) && (bool)v; }
+		public void SetInteger(string name, int v) { parameters[StringToHash(name)] = v; }
+		public void SetInteger(int id, int v) { parameters[id] = v; }
+		public int GetInteger(string name) { return parameters.TryGetValue(StringToHash(name), out object v) ? (int)v : 0; }
+		public void SetFloat(string name, float v) { parameters[StringToHash(name)] = v; }
+		public float GetFloat(string name) { return parameters.TryGetValue(StringToHash(name), out object v) ? (float)v : 0f; }
+		public void SetTrigger(string name) { Triggers.Add(name); }
+		public void SetTrigger(int id) { Triggers.Add(id.ToString()); }
+		public void ResetTrigger(string name) { Triggers.Remove(name); }
+		public void Play(string state) { }
+	}
+
+	public partial class Animation : Behaviour
+	{
+		public bool isPlaying;
+		public bool Play() { isPlaying = true; return true; }
+		public bool Play(string name) { isPlaying = true; return true; }
+		public void Stop() { isPlaying = false; }
+	}
+
+	public partial class Shader : Object
+	{
+		public static Shader Find(string name) { return new Shader { name = name }; }
+		public static int PropertyToID(string name) { return Animator.StringToHash(name); }
+	}
+
+	public partial class Material : Object
+	{
+		readonly Dictionary<string, object> props = new Dictionary<string, object>();
+		public Shader shader;
+		public Material(Shader shader) { this.shader = shader; }
+		public Material(Material source) { shader = source.shader; color = source.color; mainTexture = source.mainTexture; foreach (var p in source.props) props[p.Key] = p.Value; name = source.name; }
+		public Color color = Color.white;
+		public Texture mainTexture;
+		public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
+		public int renderQueue;
+		public void SetFloat(string name, float v) { props[name] = v; }
+		public float GetFloat(string name) { return props.TryGetValue(name, out object v) && v is float f ? f : 0f; }
+		public void SetColor(string name, Color c) { if (name == "_Color") color = c; else props[name] = c; }
+		public Color GetColor(string name) { return name == "_Color" ? color : props.TryGetValue(name, out object v) && v is Color c ? c : Color.white; }
+		public void SetTexture(string name, Texture t) { if (name == "_MainTex") mainTexture = t; else props[name] = t; }
+		public Texture GetTexture(string name) { return name == "_MainTex" ? mainTexture : props.TryGetValue(name, out object v) ? v as Texture : null; }
+		public void SetTextureOffset(string name, Vector2 o) { props["offset" + name] = o; }
+		public Vector2 GetTextureOffset(string name) { return props.TryGetValue("offset" + name, out object v) ? (Vector2)v : Vector2.zero; }
+		public bool HasProperty(string name) { return props.ContainsKey(name) || name == "_Color" || name == "_MainTex"; }
+		public void SetInt(string name, int v) { props[name] = (float)v; }
+	}
+
+	public enum TextureWrapMode { Repeat, Clamp }
+	public enum FilterMode { Point, Bilinear, Trilinear }
+	public partial class Texture : Object { public int width, height; public TextureWrapMode wrapMode; public FilterMode filterMode; }
+	public enum TextureFormat { ARGB32 = 5, RGB24 = 3, RGBA32 = 4 }
+	public partial class Texture2D : Texture
+	{
+		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+		public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
+		public void SetPixel(int x, int y, Color c) { }
+		public void Apply() { }
+	}
+	public partial class Cubemap : Texture { }
+	public partial class RenderTexture : Texture { }
+
+	public partial class Sprite : Object
+	{
+		public Texture2D texture;
+		public Rect rect;
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture, rect = rect, name = texture == null ? "" : texture.name }; }
+	}
+
+	public partial class Font : Object { }
+
+	public partial class Renderer : Component
+	{
+		public bool enabled = true;
+		Material mat;
+		Material[] mats;
+		public Material sharedMaterial { get { return mat; } set { mat = value; } }
+		/// The renderer's own copy, made on first access as Unity does.
+		public Material material { get { if (mat != null && !ownMaterial) { mat = new Material(mat); ownMaterial = true; } return mat; } set { mat = value; ownMaterial = true; } }
+		bool ownMaterial;
+		public Material[] sharedMaterials { get { return mats ?? (mat == null ? new Material[0] : new[] { mat }); } set { mats = value; mat = value.FirstOrDefault(); } }
+		public Material[] materials { get { return sharedMaterials; } set { sharedMaterials = value; } }
+		public bool isVisible { get { return enabled && go.activeInHierarchy; } }
+		public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
+		public int sortingOrder;
+	}
+	public partial class MeshRenderer : Renderer { }
+	public partial class SkinnedMeshRenderer : Renderer { }
+	public partial class LineRenderer : Renderer
+	{
+		public Vector3[] Positions = new Vector3[0];
+		public int positionCount { get { return Positions.Length; } set { Array.Resize(ref Positions, value); } }
+		public bool useWorldSpace = true;
+		public float startWidth, endWidth;
+		public Color startColor, endColor;
+		public void SetPositions(Vector3[] positions) { Positions = (Vector3[])positions.Clone(); }
+		public void SetPosition(int index, Vector3 p) { Positions[index] = p; }
+		public void SetVertexCount(int n) { positionCount = n; }
+		public void SetWidth(float a, float b) { startWidth = a; endWidth = b; }
+	}
+	public partial class TrailRenderer : Renderer { public float time = 5f; public void Clear() { } }
+
+	public partial class Mesh : Object
+	{
+		public Vector3[] vertices = new Vector3[0];
+		public int[] triangles = new int[0];
+		public Bounds bounds;
+		public int subMeshCount = 1;
+		public void CombineMeshes(CombineInstance[] combine) { CombineMeshes(combine, true, true); }
+		public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes, bool useMatrices)
+		{
+			List<Vector3> v = new List<Vector3>(); List<int> t = new List<int>();
+			foreach (CombineInstance c in combine)
+			{
+				if (c.mesh == null) continue;
+				int offset = v.Count;
+				v.AddRange(c.mesh.vertices.Select(p => useMatrices ? c.transform.MultiplyPoint(p) : p));
+				t.AddRange(c.mesh.triangles.Select(i => i + offset));
+			}
+			vertices = v.ToArray(); triangles = t.ToArray();
+			RecalculateBounds();
+		}
+		public void RecalculateBounds()
+		{
+			if (vertices.Length == 0) { bounds = new Bounds(); return; }
+			Bounds b = new Bounds(vertices[0], Vector3.zero);
+			foreach (Vector3 p in vertices) b.Encapsulate(p);
+			bounds = b;
+		}
+		public void RecalculateNormals() { }
+	}
+	public partial struct CombineInstance { public Mesh mesh; public Matrix4x4 transform; public int subMeshIndex; }
+	public partial class MeshFilter : Component { public Mesh sharedMesh; public Mesh mesh { get { return sharedMesh ?? (sharedMesh = new Mesh()); } set { sharedMesh = value; } } }
+
+	public enum LightType { Spot, Directional, Point }
+	public partial class Light : Behaviour { public float intensity = 1f, range = 10f; public Color color = Color.white; public LightType type = LightType.Point; }
+
+	public enum FogMode { Linear = 1, Exponential = 2, ExponentialSquared = 3 }
+	public static partial class RenderSettings
+	{
+		public static bool fog;
+		public static float fogDensity = 0.01f;
+		public static Color fogColor = Color.gray;
+		public static FogMode fogMode = FogMode.Exponential;
+		public static Material skybox;
+		public static Color ambientLight = Color.gray;
+	}
+
+	public partial struct LayerMask
+	{
+		public int value;
+		static readonly List<string> names = new List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
+		public static int NameToLayer(string name) { int i = names.IndexOf(name); if (i < 0 && !string.IsNullOrEmpty(name)) { names.Add(name); i = names.Count - 1; } return i; }
+		public static string LayerToName(int layer) { return layer >= 0 && layer < names.Count ? names[layer] : ""; }
+		public static int GetMask(params string[] layerNames) { int m = 0; foreach (string n in layerNames) m |= 1 << NameToLayer(n); return m; }
+		public static implicit operator int(LayerMask m) { return m.value; }
+		public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
+	}
+}

@@ -1,0 +1,221 @@
+// Stand-in for the Unity engine's physics and particles, kept plain: a Rigidbody integrates velocity,
+// gravity, forces and torque (kinematic bodies and sleeping bodies stay put); Physics.Raycast tests box
+// and sphere colliders; there is no contact solving. A ParticleSystem counts what it emits and lets
+// particles die after their lifetime.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+	public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
+	public enum RigidbodyConstraints { None = 0, FreezeAll = 126 }
+	public enum CollisionDetectionMode { Discrete, Continuous, ContinuousDynamic }
+	public enum RigidbodyInterpolation { None, Interpolate, Extrapolate }
+
+	public partial class Rigidbody : Component
+	{
+		public float mass = 1f, drag, angularDrag = 0.05f;
+		public bool useGravity = true;
+		public Vector3 velocity, angularVelocity;
+		public RigidbodyConstraints constraints;
+		public CollisionDetectionMode collisionDetectionMode;
+		public RigidbodyInterpolation interpolation;
+		bool kinematic, sleeping;
+		public bool isKinematic { get { return kinematic; } set { kinematic = value; Physics.Track(this); } }
+		public bool IsSleeping() { return sleeping || kinematic; }
+		public void Sleep() { sleeping = true; velocity = angularVelocity = Vector3.zero; }
+		public void WakeUp() { sleeping = false; }
+		public void AddForce(Vector3 f) { AddForce(f, ForceMode.Force); }
+		public void AddForce(Vector3 f, ForceMode mode)
+		{
+			if (kinematic) return;
+			sleeping = false;
+			Physics.Track(this);
+			velocity += mode == ForceMode.Impulse ? f / mass : mode == ForceMode.VelocityChange ? f : mode == ForceMode.Acceleration ? f * Time.deltaTime : f / mass * Time.deltaTime;
+		}
+		public void AddTorque(Vector3 t) { AddTorque(t, ForceMode.Force); }
+		public void AddTorque(Vector3 t, ForceMode mode)
+		{
+			if (kinematic) return;
+			sleeping = false;
+			Physics.Track(this);
+			angularVelocity += mode == ForceMode.Impulse ? t / mass : mode == ForceMode.VelocityChange ? t : t / mass * Time.deltaTime;
+		}
+		public void MovePosition(Vector3 p) { transform.position = p; }
+		public void MoveRotation(Quaternion q) { transform.rotation = q; }
+
+		internal void Integrate(float dt)
+		{
+			if (kinematic || sleeping || go == null || !go.activeInHierarchy) return;
+			if (useGravity) velocity += Physics.gravity * dt;
+			velocity *= Mathf.Clamp01(1f - drag * dt);
+			angularVelocity *= Mathf.Clamp01(1f - angularDrag * dt);
+			transform.position += velocity * dt;
+			if (angularVelocity.sqrMagnitude > 1e-8f)
+				transform.rotation = Quaternion.AngleAxis(angularVelocity.magnitude * dt * Mathf.Rad2Deg, angularVelocity) * transform.rotation;
+		}
+	}
+
+	public partial class Collider : Component
+	{
+		public bool enabled = true, isTrigger;
+		public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
+		public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
+		internal virtual bool Raycast(Ray ray, float maxDistance, out float distance) { distance = 0; return false; }
+	}
+	public partial class BoxCollider : Collider
+	{
+		public Vector3 center, size = Vector3.one;
+		public override Bounds bounds { get { return new Bounds(transform.TransformPoint(center), Vector3.Scale(size, transform.lossyScale)); } }
+		internal override bool Raycast(Ray ray, float maxDistance, out float distance)
+		{
+			// slab test in the box's own space
+			Vector3 o = transform.InverseTransformPoint(ray.origin) - center;
+			Vector3 d = transform.InverseTransformDirection(ray.direction);
+			Vector3 s = transform.lossyScale;
+			d = new Vector3(d.x / s.x, d.y / s.y, d.z / s.z);
+			float tmin = float.NegativeInfinity, tmax = float.PositiveInfinity;
+			for (int i = 0; i < 3; i++)
+			{
+				float h = size[i] / 2;
+				if (Mathf.Abs(d[i]) < 1e-8f) { if (o[i] < -h || o[i] > h) { distance = 0; return false; } continue; }
+				float t1 = (-h - o[i]) / d[i], t2 = (h - o[i]) / d[i];
+				tmin = Mathf.Max(tmin, Mathf.Min(t1, t2)); tmax = Mathf.Min(tmax, Mathf.Max(t1, t2));
+			}
+			float t = tmin >= 0 ? tmin : tmax;
+			distance = t * (transform.TransformDirection(Vector3.Scale(d, s))).magnitude;
+			return tmax >= tmin && t >= 0 && distance <= maxDistance;
+		}
+	}
+	public partial class SphereCollider : Collider
+	{
+		public Vector3 center;
+		public float radius = 0.5f;
+		public override Bounds bounds { get { float r = radius * WorldScale; return new Bounds(transform.TransformPoint(center), new Vector3(r, r, r) * 2); } }
+		float WorldScale { get { Vector3 s = transform.lossyScale; return Mathf.Max(Mathf.Abs(s.x), Mathf.Abs(s.y), Mathf.Abs(s.z)); } }
+		internal override bool Raycast(Ray ray, float maxDistance, out float distance)
+		{
+			Vector3 c = transform.TransformPoint(center);
+			float r = radius * WorldScale;
+			Vector3 oc = ray.origin - c;
+			float b = Vector3.Dot(oc, ray.direction), q = oc.sqrMagnitude - r * r, disc = b * b - q;
+			distance = 0;
+			if (disc < 0) return false;
+			float sq = Mathf.Sqrt(disc);
+			distance = -b - sq >= 0 ? -b - sq : -b + sq;
+			return distance >= 0 && distance <= maxDistance;
+		}
+	}
+	public partial class CapsuleCollider : SphereCollider { public float height = 2f; }
+	public partial class MeshCollider : Collider { public Mesh sharedMesh; public bool convex; }
+
+	public partial struct Ray
+	{
+		public Vector3 origin, direction;
+		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
+		public Vector3 GetPoint(float d) { return origin + direction * d; }
+	}
+
+	public partial struct RaycastHit
+	{
+		public Vector3 point, normal;
+		public float distance;
+		public Collider collider;
+		public Transform transform { get { return collider == null ? null : collider.transform; } }
+		public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
+	}
+
+	public static partial class Physics
+	{
+		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
+		public const int DefaultRaycastLayers = -5;
+		static readonly List<Rigidbody> bodies = new List<Rigidbody>();
+		static bool hooked;
+
+		internal static void Track(Rigidbody r)
+		{
+			if (!hooked) { hooked = true; Engine.TweenUpdate += Step; }
+			if (!bodies.Contains(r)) bodies.Add(r);
+		}
+		static void Step()
+		{
+			bodies.RemoveAll(b => b == null);
+			foreach (Rigidbody b in bodies.ToList()) b.Integrate(Time.deltaTime);
+		}
+
+		public static bool Raycast(Ray ray, out RaycastHit hit) { return Raycast(ray.origin, ray.direction, out hit, Mathf.Infinity, DefaultRaycastLayers); }
+		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance) { return Raycast(ray.origin, ray.direction, out hit, maxDistance, DefaultRaycastLayers); }
+		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance, int layerMask) { return Raycast(ray.origin, ray.direction, out hit, maxDistance, layerMask); }
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance) { return Raycast(origin, direction, out hit, maxDistance, DefaultRaycastLayers); }
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance, int layerMask)
+		{
+			Ray ray = new Ray(origin, direction);
+			hit = new RaycastHit();
+			float best = float.PositiveInfinity;
+			foreach (Collider c in Engine.FindObjectsOfType(typeof(Collider)).Cast<Collider>())
+			{
+				if (!c.enabled || (layerMask & (1 << c.gameObject.layer)) == 0) continue;
+				if (c.Raycast(ray, maxDistance, out float d) && d < best)
+				{
+					best = d;
+					hit = new RaycastHit { collider = c, distance = d, point = ray.GetPoint(d), normal = -ray.direction };
+				}
+			}
+			return hit.collider != null;
+		}
+		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) { return Raycast(origin, direction, out RaycastHit h, maxDistance); }
+	}
+
+	/// Counts its live particles: emitted ones die after startLifetime; emission runs at emissionRate.
+	public partial class ParticleSystem : Component
+	{
+		public float startLifetime = 1f, startSpeed = 1f, startSize = 1f, duration = 5f, playbackSpeed = 1f;
+		public bool loop = true, playOnAwake = true;
+		public Color startColor = Color.white;
+		public int maxParticles = 1000;
+		readonly List<float> deaths = new List<float>();
+		float emitRate = 10f, emitCarry;
+		bool playing = true;
+		public float emissionRate { get { return emitRate; } set { emitRate = value; Hook(); } }
+		public EmissionModule emission { get { return new EmissionModule(this); } }
+		public int particleCount { get { deaths.RemoveAll(t => t <= Time.time); return deaths.Count; } }
+		public bool isPlaying { get { return playing; } }
+		public bool isStopped { get { return !playing; } }
+		public void Emit(int count) { Hook(); for (int i = 0; i < count && deaths.Count < maxParticles; i++) deaths.Add(Time.time + startLifetime); }
+		public void Play() { playing = true; Hook(); }
+		public void Play(bool withChildren) { Play(); }
+		public void Stop() { playing = false; }
+		public void Stop(bool withChildren) { Stop(); }
+		public void Clear() { deaths.Clear(); }
+		public void Simulate(float t) { }
+		bool hooked;
+		void Hook() { if (!hooked) { hooked = true; Engine.TweenUpdate += Tick; } }
+		void Tick()
+		{
+			if (destroyed) { Engine.TweenUpdate -= Tick; return; }
+			if (!playing || go == null || !go.activeInHierarchy) return;
+			emitCarry += emitRate * Time.deltaTime;
+			int n = (int)emitCarry; emitCarry -= n;
+			if (n > 0) Emit(n);
+		}
+
+		public partial struct EmissionModule
+		{
+			readonly ParticleSystem ps;
+			internal EmissionModule(ParticleSystem ps) { this.ps = ps; }
+			public bool enabled { get { return ps.playing; } set { ps.playing = value; } }
+			public MinMaxCurve rate { get { return new MinMaxCurve(ps.emitRate); } set { ps.emissionRate = value.constantMax; } }
+			public MinMaxCurve rateOverTime { get { return rate; } set { rate = value; } }
+		}
+		public partial struct MinMaxCurve
+		{
+			public float constantMin, constantMax;
+			public ParticleSystemCurveMode mode;
+			public MinMaxCurve(float constant) { constantMin = constantMax = constant; mode = ParticleSystemCurveMode.Constant; }
+			public MinMaxCurve(float min, float max) { constantMin = min; constantMax = max; mode = ParticleSystemCurveMode.TwoConstants; }
+			public float constant { get { return constantMax; } set { constantMin = constantMax = value; } }
+		}
+	}
+	public enum ParticleSystemCurveMode { Constant, Curve, TwoCurves, TwoConstants }
+}

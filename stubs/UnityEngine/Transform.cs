@@ -1,0 +1,156 @@
+// Stand-in for the Unity engine's Transform and RectTransform: a parent/child hierarchy with local
+// position, rotation and scale, and world values derived through the parents.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+	public enum Space { World, Self }
+
+	public partial class Transform : Component, IEnumerable
+	{
+		internal Transform parentT;
+		internal readonly List<Transform> children = new List<Transform>();
+		public Vector3 localPosition;
+		public Quaternion localRotation = Quaternion.identity;
+		public Vector3 localScale = Vector3.one;
+		public bool hasChanged;
+
+		public Transform parent { get { return parentT; } set { SetParent(value, true); } }
+		public Transform root { get { Transform t = this; while (t.parentT != null) t = t.parentT; return t; } }
+		public int childCount { get { return children.Count; } }
+		public Transform GetChild(int i) { return children[i]; }
+		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
+		public int GetSiblingIndex() { return parentT == null ? 0 : parentT.children.IndexOf(this); }
+		public void SetSiblingIndex(int i) { if (parentT != null) { parentT.children.Remove(this); parentT.children.Insert(Mathf.Clamp(i, 0, parentT.children.Count), this); } }
+		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
+		public void SetAsFirstSibling() { SetSiblingIndex(0); }
+		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentT) if (t == p) return true; return false; }
+		public void DetachChildren() { foreach (Transform c in children.ToList()) c.SetParent(null); }
+
+		public void SetParent(Transform p) { SetParent(p, true); }
+		public void SetParent(Transform p, bool worldPositionStays)
+		{
+			if (p == parentT) return;
+			Vector3 wp = position; Quaternion wr = rotation; Vector3 ws = lossyScale;
+			bool wasActive = gameObject.activeInHierarchy;
+			if (parentT != null) parentT.children.Remove(this);
+			parentT = p;
+			if (p != null) p.children.Add(this);
+			Engine.Reparented(gameObject);
+			if (worldPositionStays)
+			{
+				position = wp; rotation = wr;
+				Vector3 ps = p == null ? Vector3.one : p.lossyScale;
+				localScale = new Vector3(Div(ws.x, ps.x), Div(ws.y, ps.y), Div(ws.z, ps.z));
+			}
+			Engine.ActiveChanged(gameObject, wasActive);
+		}
+		static float Div(float a, float b) { return Math.Abs(b) < 1e-8f ? a : a / b; }
+
+		public Vector3 position
+		{
+			get { return parentT == null ? localPosition : parentT.TransformPoint(localPosition); }
+			set { localPosition = parentT == null ? value : parentT.InverseTransformPoint(value); }
+		}
+		public Quaternion rotation
+		{
+			get { return parentT == null ? localRotation : parentT.rotation * localRotation; }
+			set { localRotation = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
+		}
+		public Vector3 lossyScale { get { return parentT == null ? localScale : Vector3.Scale(parentT.lossyScale, localScale); } }
+		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
+		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
+		public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
+		public Vector3 right { get { return rotation * Vector3.right; } set { rotation = Quaternion.FromToRotation(Vector3.right, value); } }
+		public Matrix4x4 localToWorldMatrix { get { return Matrix4x4.TRS(position, rotation, lossyScale); } }
+
+		public Vector3 TransformPoint(Vector3 p) { Vector3 local = localPosition + localRotation * Vector3.Scale(localScale, p); return parentT == null ? local : parentT.TransformPoint(local); }
+		public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
+		public Vector3 InverseTransformPoint(Vector3 p)
+		{
+			Vector3 local = parentT == null ? p : parentT.InverseTransformPoint(p);
+			Vector3 v = Quaternion.Inverse(localRotation) * (local - localPosition);
+			return new Vector3(Div(v.x, localScale.x), Div(v.y, localScale.y), Div(v.z, localScale.z));
+		}
+		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
+		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
+		public Vector3 TransformVector(Vector3 v) { return rotation * Vector3.Scale(lossyScale, v); }
+
+		public void Translate(Vector3 t) { Translate(t, Space.Self); }
+		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
+		public void Translate(Vector3 t, Space space) { position += space == Space.Self ? TransformDirection(t) : t; }
+		public void Translate(Vector3 t, Transform relativeTo) { position += relativeTo == null ? t : relativeTo.TransformDirection(t); }
+		public void Rotate(Vector3 euler) { Rotate(euler, Space.Self); }
+		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
+		public void Rotate(float x, float y, float z, Space space) { Rotate(new Vector3(x, y, z), space); }
+		public void Rotate(Vector3 euler, Space space)
+		{
+			Quaternion q = Quaternion.Euler(euler);
+			if (space == Space.Self) localRotation = localRotation * q; else rotation = q * rotation;
+		}
+		public void Rotate(Vector3 axis, float angle) { Rotate(axis, angle, Space.Self); }
+		public void Rotate(Vector3 axis, float angle, Space space)
+		{
+			if (space == Space.Self) localRotation = localRotation * Quaternion.AngleAxis(angle, axis); else rotation = Quaternion.AngleAxis(angle, axis) * rotation;
+		}
+		public void RotateAround(Vector3 point, Vector3 axis, float angle)
+		{
+			Quaternion q = Quaternion.AngleAxis(angle, axis);
+			position = point + q * (position - point);
+			rotation = q * rotation;
+		}
+		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
+		public void LookAt(Transform target, Vector3 worldUp) { LookAt(target.position, worldUp); }
+		public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
+		public void LookAt(Vector3 worldPosition, Vector3 worldUp) { Vector3 d = worldPosition - position; if (d.sqrMagnitude > 1e-12f) rotation = Quaternion.LookRotation(d, worldUp); }
+
+		/// Finds a child by name or by a path of names separated by '/'.
+		public Transform Find(string n)
+		{
+			Transform t = this;
+			foreach (string part in n.Split('/'))
+			{
+				t = t.children.FirstOrDefault(c => c.gameObject.name == part && !c.destroyed);
+				if (t == null) return null;
+			}
+			return t;
+		}
+		public Transform FindChild(string n) { return Find(n); }
+	}
+
+	public partial class RectTransform : Transform
+	{
+		public Vector2 anchorMin = new Vector2(0.5f, 0.5f);
+		public Vector2 anchorMax = new Vector2(0.5f, 0.5f);
+		public Vector2 pivot = new Vector2(0.5f, 0.5f);
+		public Vector2 sizeDelta = new Vector2(100, 100);
+		public Vector2 anchoredPosition { get { return new Vector2(localPosition.x, localPosition.y); } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
+		public Vector3 anchoredPosition3D { get { return localPosition; } set { localPosition = value; } }
+		public Vector2 offsetMin { get { return anchoredPosition - Vector2.Scale2(sizeDelta, pivot); } set { Vector2 max = offsetMax; sizeDelta = max - value; anchoredPosition = value + Vector2.Scale2(sizeDelta, pivot); } }
+		public Vector2 offsetMax { get { return anchoredPosition + Vector2.Scale2(sizeDelta, Vector2.one - pivot); } set { Vector2 min = offsetMin; sizeDelta = value - min; anchoredPosition = min + Vector2.Scale2(sizeDelta, pivot); } }
+		/// The size: the parent's size between the anchors, plus sizeDelta.
+		public Rect rect
+		{
+			get
+			{
+				Vector2 ps = parentT is RectTransform p ? p.rect.size : new Vector2(Screen.width, Screen.height);
+				Vector2 size = new Vector2(ps.x * (anchorMax.x - anchorMin.x), ps.y * (anchorMax.y - anchorMin.y)) + sizeDelta;
+				return new Rect(-pivot.x * size.x, -pivot.y * size.y, size.x, size.y);
+			}
+		}
+		public void SetSizeWithCurrentAnchors(Axis axis, float size) { if (axis == Axis.Horizontal) sizeDelta = new Vector2(size, sizeDelta.y); else sizeDelta = new Vector2(sizeDelta.x, size); }
+		public void GetWorldCorners(Vector3[] corners)
+		{
+			Rect r = rect;
+			corners[0] = TransformPoint(new Vector3(r.x, r.y, 0));
+			corners[1] = TransformPoint(new Vector3(r.x, r.y + r.height, 0));
+			corners[2] = TransformPoint(new Vector3(r.x + r.width, r.y + r.height, 0));
+			corners[3] = TransformPoint(new Vector3(r.x + r.width, r.y, 0));
+		}
+		public enum Axis { Horizontal, Vertical }
+	}
+}
