@@ -47,14 +47,19 @@ namespace Brararix.Tests
 			Assert.Contains(" active", app.Do("inspect IconSpriteOFF"));
 		}
 
+		static float Alpha(string inspect) { return float.Parse(System.Text.RegularExpressions.Regex.Match(inspect, @"alpha = ([0-9.E-]+)").Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture); }
+
 		[Fact]
-		public void APanelOpenedWhileATransitionRunsIsIgnoredAndTheFadesRun()
+		public void PanelsFadeAndAPanelOpenedDuringATransitionIsIgnored()
 		{
 			App app = new App();
-			app.Do("click MenuImpressumButton");
-			Assert.Contains("RGBA(0.000, 0.000, 0.000, 0.000)", app.Do("inspect Vignette"));
-			app.Do("click ToGameHubButton");
-			Assert.Contains("[panel Impressum]", app.Do("wait 2", "screen"));
+			app.Do("click MenuImpressumButton", "wait 0.1");
+			float opening = Alpha(app.Do("inspect Impressum/Center")), hiding = Alpha(app.Do("inspect MainMenu/Center"));
+			Assert.InRange(opening, 0.05f, 0.95f);
+			Assert.InRange(hiding, 0.05f, 0.95f);
+			app.Do("click ToGameHubButton", "wait 2");
+			Assert.Equal(1f, Alpha(app.Do("inspect Impressum/Center")));
+			Assert.Contains("[panel Impressum]", app.Do("screen"));
 			Assert.DoesNotContain("GameHub", app.Do("screen"));
 		}
 	}

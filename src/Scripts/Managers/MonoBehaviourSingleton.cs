@@ -3,7 +3,8 @@ using UnityEngine;
 /*! \file 
  */
 /*! \brief Base of the managers that exist once: the derived Awake sets mInstance before base.Awake().
- * The instance survives scene loads, so that coroutines started on it go on after a Single load.
+ * The managers of the scene "UICore" are kept across scene loads by its ScenePersistObject, so that
+ * coroutines started on them go on after a Single load.
  * */
 public class MonoBehaviourSingleton<T> : MonoBehaviour where T : MonoBehaviour {
 
@@ -19,9 +20,8 @@ public class MonoBehaviourSingleton<T> : MonoBehaviour where T : MonoBehaviour {
         }
     }
 
-    /*! \brief Keeps the instance's root across scene loads.
+    /*! \brief Called when the object wakes; the derived class sets mInstance first.
      */
     public virtual void Awake() {
-        DontDestroyOnLoad(transform.root.gameObject);
     }
 }
