@@ -1,5 +1,10 @@
 using System;
+using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
+using System.Net.Http;
+using System.Net.Mail;
+using System.Threading.Tasks;
 using UnityEngine;
 
 /*! \file 
@@ -52,5 +57,45 @@ public class ContestData {
      */
     public static int NumberOfPendingContests {
         get { return BrararixData.WettbewerbDates.Count(date => date > DateTime.Now); }
+    }
+
+    /*! \brief The environment variable that holds the URL of the contest server; without it no entry can be sent.
+     */
+    public const string ServerUrlVariable = "BRARARIX_CONTEST_URL";
+
+    /*! \brief Checks the form's fields and, if they are valid, posts the entry to the contest server on a background task.
+     * \param[in] formular the entry form with its four fields
+     */
+    public void Send(TeilnahmeFormular formular) {
+        string[] fields = { formular.nameField.text, formular.firstnameField.text, formular.birthdayField.text, formular.emailField.text };
+        DateTime date;
+        MailAddress address;
+        if (fields.Any(string.IsNullOrWhiteSpace)
+            || !DateTime.TryParseExact(fields[2].Trim(), new[] { "d.M.yyyy", "yyyy-M-d" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out date)
+            || !MailAddress.TryCreate(fields[3].Trim(), out address) || address.Address != fields[3].Trim()) {
+            State = ContestState.INVALID_FORMDATA;
+            return;
+        }
+        string url = Environment.GetEnvironmentVariable(ServerUrlVariable);
+        if (string.IsNullOrEmpty(url)) {
+            State = ContestState.CONNECTION_FAILED;
+            return;
+        }
+        State = ContestState.SENDING;
+        var entry = new FormUrlEncodedContent(new Dictionary<string, string> {
+            { "name", fields[0].Trim() }, { "firstname", fields[1].Trim() }, { "birthday", date.ToString("yyyy-MM-dd") }, { "email", address.Address } });
+        Task.Run(async () => {
+            bool sent = false;
+            try {
+                using (var client = new HttpClient { Timeout = TimeSpan.FromSeconds(15) }) {
+                    sent = (await client.PostAsync(url, entry)).IsSuccessStatusCode;
+                }
+            } catch (Exception) {
+            }
+            if (sent) {
+                Participated = true;
+            }
+            State = sent ? ContestState.SENT_OK : ContestState.CONNECTION_FAILED;
+        });
     }
 }
