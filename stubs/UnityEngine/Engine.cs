@@ -156,9 +156,11 @@ namespace UnityEngine
 		// ------------------------------------------------------------------ lifecycle
 		internal static Component AddComponent(GameObject g, Type type)
 		{
+			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
+				foreach (Type t in r.Types)
+					if (!t.IsAbstract && !typeof(Transform).IsAssignableFrom(t) && g.GetComponent(t) == null) AddComponent(g, t);
 			Component c = (Component)Activator.CreateInstance(type, true);
 			g.Attach(c);
-			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true)) { }
 			if (c is Behaviour b && buildingScene == null && pendingAwake == null && g.activeInHierarchy)
 				Wake(b);
 			return c;

@@ -219,7 +219,7 @@ namespace UnityEngine
 	}
 
 	// ---- attributes the scripts put on their classes and fields: no behaviour beyond what they say ----
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public sealed partial class RequireComponent : Attribute { public RequireComponent(Type t) { } public RequireComponent(Type t, Type t2) { } public RequireComponent(Type t, Type t2, Type t3) { } }
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public sealed partial class RequireComponent : Attribute { public readonly Type[] Types; public RequireComponent(Type t) { Types = new[] { t }; } public RequireComponent(Type t, Type t2) { Types = new[] { t, t2 }; } public RequireComponent(Type t, Type t2, Type t3) { Types = new[] { t, t2, t3 }; } }
 	[AttributeUsage(AttributeTargets.Class)] public sealed partial class ExecuteInEditMode : Attribute { }
 	[AttributeUsage(AttributeTargets.Class)] public sealed partial class DisallowMultipleComponent : Attribute { }
 	[AttributeUsage(AttributeTargets.Class)] public sealed partial class AddComponentMenu : Attribute { public AddComponentMenu(string menu) { } }

@@ -95,7 +95,7 @@ public class Crystal : MonoBehaviour
                     Rigidbody.isKinematic = false;
                     Rigidbody.AddForce(new Vector3(0.0f, 1.0f + Random.value * 2.0f, -2.5f), ForceMode.Impulse);
                     Rigidbody.AddTorque(new Vector3((Random.value - 1.5f) / 2.0f, (Random.value - 0.5f) / 2.0f, 0.0f), ForceMode.Impulse);
-                    _timer.Start();
+                    _timer.Start(false);
                     break;
 
                 case CrystalState.HoveringAndTap:
@@ -109,7 +109,7 @@ public class Crystal : MonoBehaviour
                     PanelManager.Instance.OpenPanelForward("BoosterClaim");
 
                     iTween.MoveTo(gameObject, iTween.Hash("position", Vector3.zero,
-                        "islocal", true, "time", 1.0f, "oncomplete", "StartWaitForPickup"));
+                        "islocal", true, "time", 1.0f, "oncomplete", "OnMouseDown"));
 
                     break;
 
@@ -122,7 +122,7 @@ public class Crystal : MonoBehaviour
 
                 default:
                     _timer.CountdownTime = flyingTime;
-                    _timer.Reset();
+                    _timer.Reset(false);
 
                     if (_parent == null)
                     {
@@ -204,8 +204,8 @@ public class Crystal : MonoBehaviour
     IEnumerator ExplodeAndGotoBoosterDetail()
     {
         _timer.CountdownTime = panelFadeTime;
-        _timer.Reset();
-        _timer.Start();
+        _timer.Reset(false);
+        _timer.Start(false);
         sparks.Play();
 
         var startPosition = Transform.position;

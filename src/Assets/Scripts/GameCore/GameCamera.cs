@@ -105,7 +105,7 @@ public class GameCamera : MonoBehaviour
                 _explosionOffset *= 0.5f;
                 if (_explosionOffset.sqrMagnitude < 0.0001f)
                 {
-                    _explosionTimer.Reset();
+                    _explosionTimer.Reset(false);
                     _explosionOffset = Vector3.zero;
                 }
             }
@@ -129,7 +129,7 @@ public class GameCamera : MonoBehaviour
 
     public void DoExplostionShake()
     {
-        _explosionTimer.Start();
+        _explosionTimer.Start(false);
     }
 
     /// <summary>

@@ -1,0 +1,80 @@
+using System;
+using System.IO;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Brararix.Tests
+{
+	public class TunnelTests
+	{
+		/// A player coming back to a saved game at 1234.567 m with 200 TBMs (1 m each 4 s) and 10 explosives.
+		static App Continue(string extra = "")
+		{
+			string data = Path.Combine(Path.GetTempPath(), "brararix-test-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(data);
+			File.WriteAllText(Path.Combine(data, "PlayerPrefs.txt"), "pk_gamestate\ti:3\npk_progress\ti:1234567\npk_tool_quantity_4\ti:200\npk_tool_quantity_3\ti:10\n" + extra);
+			App app = new App(data);
+			app.Do("click ToGameHubButton", "wait 2", "click gameContinueButton", "wait 5");
+			return app;
+		}
+
+		static float Z(string inspect) { return float.Parse(Regex.Match(inspect, @"position \([-\d.]+, [-\d.]+, ([-\d.]+)\)").Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture); }
+
+		/// Waits in small steps until the inspected object shows the pattern.
+		static bool WaitFor(App app, string obj, string pattern, float seconds)
+		{
+			for (float t = 0; t < seconds; t += 0.2f)
+				if (Regex.IsMatch(app.Do("wait 0.2", "inspect " + obj), pattern)) return true;
+			return false;
+		}
+
+		[Fact]
+		public void ProgressMovesTheFrontTheWallsAndTheCameraAndExplosivesShakeIt()
+		{
+			App app = Continue();
+			float pivot = Z(app.Do("inspect EndPivot")), camera = Z(app.Do("inspect GameCamera"));
+			app.Do("wait 8");
+			Assert.Equal(pivot + 2f, Z(app.Do("inspect EndPivot")), 2);
+			Assert.True(Z(app.Do("inspect GameCamera")) > camera);
+			Assert.True(WaitFor(app, "StoneWall(Clone)", @"position \(0\.00, 0\.00, (?!1\.43)", 10), "the passed walls went back to the pool and came again at the far end");
+			Assert.True(WaitFor(app, "Camera", @"position \((?!0\.50, -2\.70)", 20), "the explosive shakes the camera");
+		}
+
+		[Fact]
+		public void TheTbmPlaysItsEffectAndEachToolItsSoundUnlessMuted()
+		{
+			App app = Continue();
+			Assert.True(WaitFor(app, "Cutter0", @"\btime = [1-9]", 5));
+			Assert.Contains("clip = tool_tbm", app.Do("inspect AudioPlayer(Clone)"));
+
+			app = Continue("pk_soundMuted\ti:1\n");
+			Assert.True(WaitFor(app, "Cutter0", @"\btime = [1-9]", 5));
+			Assert.DoesNotContain("clip = tool", app.Do("inspect AudioPlayer(Clone)"));
+		}
+
+		[Fact]
+		public void TheCrystalFromADroppedBoosterFliesHoversAndIsClaimedByTaps()
+		{
+			App app = Continue();
+			Assert.Contains("crystal = \n", app.Do("inspect TunnelManager").Replace("\r", ""));
+			Assert.True(WaitFor(app, "Crystal", "HoveringPosition/Crystal active", 10));
+			app.Do("wait 1", "tap Crystal", "tap Crystal", "tap Crystal", "tap Crystal");
+			Assert.Contains("HoveringPosition/Crystal active", app.Do("inspect Crystal"));
+			app.Do("tap Crystal", "wait 3");
+			Assert.Contains("TunnelManager/Crystal inactive", app.Do("inspect Crystal"));
+			Assert.Contains("crystal = Crystal", app.Do("inspect TunnelManager"));
+			app.Do("pause");
+			Assert.Contains("pk_booster0\ti:2", File.ReadAllText(Path.Combine(app.Data, "PlayerPrefs.txt")));
+		}
+
+		[Fact]
+		public void ComingBackBuildsBothWallsAtTheSavedPosition()
+		{
+			// 1234.567 m: the stone face (1 m walls) ends at 1234 + 2, the lining (2 m walls) at 1234 + 4
+			App app = Continue();
+			Assert.Contains("position (0.00, 0.00, 1.43)", app.Do("inspect StoneWall(Clone)"));
+			Assert.Contains("position (0.00, 0.00, 3.43)", app.Do("inspect SegmentWall(Clone)"));
+			Assert.Contains("position (0.00, 0.00, -1234.57)", app.Do("inspect TunnelManager"));
+		}
+	}
+}
