@@ -72,14 +72,14 @@ namespace Player
 		}
 
 		/// A wall manager whose wall prefab holds a stone (a mesh in wall space) at each place, set up by the
-		/// wall's own editor menus: "Find and Setup Stones in Child Transforms", then "Setup Stones and Groups".
+		/// wall's own editor menus: "Find and Setup Stones in Child Transforms", then "Setup Stones and Groups";
+		/// one wall placed in the scene is linked for the pool to adopt.
 		static WallManager Walls<T>(string name, Transform parent, float thickness, Vector3[] stones) where T : GenericWall
 		{
 			WallManager manager = Kit.Add<WallManager>(name, parent);
 			manager.wallThickness = thickness;
 			manager.wallOffset = -(manager.visibleCount - 1) * thickness;
 			manager.prewarmCount = 3;
-			manager.wallLinks = new GenericWall[0];
 			GameObject prefab = Engine.Prefab(typeof(T).Name, typeof(T));
 			for (int i = 0; i < stones.Length; i++)
 			{
@@ -95,6 +95,9 @@ namespace Player
 			wall.FindSetupStone();
 			wall.StoneAndGroupSetup();
 			manager.prefabLink = wall;
+			GenericWall placed = (GenericWall)UnityEngine.Object.Instantiate(wall, manager.transform);
+			placed.name = prefab.name;
+			manager.wallLinks = new[] { placed };
 			return manager;
 		}
 

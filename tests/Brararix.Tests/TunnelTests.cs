@@ -70,11 +70,25 @@ namespace Brararix.Tests
 		[Fact]
 		public void ComingBackBuildsBothWallsAtTheSavedPosition()
 		{
-			// 1234.567 m: the stone face (1 m walls) ends at 1234 + 2, the lining (2 m walls) at 1234 + 4
+			// 1234.567 m: the stone face (1 m walls) ends at wall 1236, the lining (2 m walls) at 1238; the tunnel is moved back by 1234.57 m
 			App app = Continue();
 			Assert.Contains("position (0.00, 0.00, 1.43)", app.Do("inspect StoneWall(Clone)"));
 			Assert.Contains("position (0.00, 0.00, 3.43)", app.Do("inspect SegmentWall(Clone)"));
 			Assert.Contains("position (0.00, 0.00, -1234.57)", app.Do("inspect TunnelManager"));
+			// two TBM cycles later (1236.567 m) the app goes to the background and back: the face is rebuilt from wall 1236 to 1238
+			app.Do("wait 8");
+			Assert.Contains("position (0.00, 0.00, 1.43)", app.Do("inspect StoneWall(Clone)"));
+			app.Do("pause", "resume");
+			Assert.Contains("position (0.00, 0.00, 3.43)", app.Do("inspect StoneWall(Clone)"));
+		}
+
+		[Fact]
+		public void ThePoolAdoptsTheWallPlacedInTheSceneAndLendsItWhenAWallIsPassed()
+		{
+			App app = Continue();
+			Assert.Contains("StoneWallManager/StoneWall inactive", app.Do("inspect StoneWallManager/StoneWall"));
+			app.Do("wait 4");
+			Assert.Contains("StoneWallManager/StoneWall active position (0.00, 0.00, 2.43)", app.Do("inspect StoneWallManager/StoneWall"));
 		}
 	}
 }
