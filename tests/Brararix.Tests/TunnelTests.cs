@@ -63,6 +63,7 @@ namespace Brararix.Tests
 			app.Do("tap Crystal", "wait 3");
 			Assert.Contains("TunnelManager/Crystal inactive", app.Do("inspect Crystal"));
 			Assert.Contains("crystal = Crystal", app.Do("inspect TunnelManager"));
+			Assert.True(WaitFor(app, "TunnelManager", "crystal = \r?\n", 25), "the next booster drop takes the crystal again");
 			app.Do("pause");
 			Assert.Contains("pk_booster0\ti:2", File.ReadAllText(Path.Combine(app.Data, "PlayerPrefs.txt")));
 		}
