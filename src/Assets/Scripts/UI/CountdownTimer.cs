@@ -59,7 +59,7 @@ public class CountdownTimer {
         }
     }
 
-    public void Start(bool loop) {
+    public void Start(bool loop = false) {
         _state = TimerState.Running;
         _loop = loop;
     }
@@ -78,7 +78,7 @@ public class CountdownTimer {
         }
     }
 
-    public void Reset(bool keepRest)
+    public void Reset(bool keepRest = false)
     {
         _state = TimerState.Initialized;
         if (!keepRest)

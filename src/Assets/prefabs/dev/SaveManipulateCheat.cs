@@ -54,12 +54,12 @@ public class SaveManipulateCheatMenu : MonoBehaviour {
 			//tut set
 			if(GUI.Button(new Rect (10, vStart + elementheight * 4, elementwidth, elementheight), "set tutorial start"))
 			{
-				PlayerPrefs.SetInt("TUTORIAL_STATE", (int)GameStepEngine.GameStep.StartGame);
+				PlayerPrefs.SetInt("TUTORIAL_STATE", (int)TutorialManager.TutorialState.Started);
 				PlayerPrefs.SetInt("TUTORIAL_OLD_BANK_BALANCE", 0);
 			}
 			if(GUI.Button(new Rect (10, vStart + elementheight * 5, elementwidth, elementheight), "set tutorial done"))
 			{
-				PlayerPrefs.SetInt("TUTORIAL_STATE", (int)GameStepEngine.GameStep.FirstSessionEnded);
+				PlayerPrefs.SetInt("TUTORIAL_STATE", (int)TutorialManager.TutorialState.Finished);
 			}
 			
 			//booster set
