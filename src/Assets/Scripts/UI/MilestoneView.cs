@@ -71,7 +71,7 @@ public class MilestoneView : MonoBehaviour {
 
     _IsActive = false;
 
-    RewardButton.GetComponentInChildren<Text>().text = UnitStrings.GetPriceString(milestoneModle.SuccessMoneyBonus);
+    RewardButton.GetComponentInChildren<Text>(true).text = UnitStrings.GetPriceString(milestoneModle.SuccessMoneyBonus);
     MilestoneIndicator.color = ActiveColor;
     ReachedIndicator.color = ReachedColor;
 
