@@ -1,0 +1,199 @@
+using System.Text.RegularExpressions;
+using System.Threading;
+using Xunit;
+
+namespace Brararix.Tests
+{
+	public class GameTests
+	{
+		/// The app started (a development run has the cheat menu) and a new game opened from the game hub.
+		static App NewGame(bool development = true)
+		{
+			App app = development ? new App(null, "--development") : new App();
+			app.Do("click ToGameHubButton", "wait 2", "click gameNewButton", "wait 5");
+			if (development) app.Do("gui Open");
+			return app;
+		}
+
+		static App Continue(App app)
+		{
+			app = app.Restart("--development");
+			app.Do("click ToGameHubButton", "wait 2", "click gameContinueButton", "wait 5", "gui Open");
+			return app;
+		}
+
+		/// The text shown by a Text object.
+		static string Text(App app, string path) { return Regex.Match(app.Do("inspect " + path), @"\n    text = (.*)\r?\n").Groups[1].Value; }
+
+		static float Scale(App app, string path) { return float.Parse(Regex.Match(app.Do("inspect " + path), @"scale \(([-\d.]+),").Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture); }
+
+		static void Cheat(App app, string button, int field, string value) { app.Do("guitype " + field + " " + value, "gui " + button, "wait 1"); }
+
+		const string Buy1 = "Tool1/UnlockedFoldout/BuyButton";
+
+		[Fact]
+		public void ANewGameRunsItsToolsAndShowsDistanceSpeedAndBank()
+		{
+			App app = NewGame();
+			Assert.Contains("[panel Game]", app.Do("screen"));
+			Assert.Contains("State = Running", app.Do("inspect GameManager"));
+			Cheat(app, "Set Bank Amount", 0, "200");
+			app.Do("click " + Buy1, "wait 10.5");
+			Assert.Equal("1mm", Text(app, "Distance"));
+			Assert.Equal("0.1 mm/s", Text(app, "ProgressView/Speed"));
+			Assert.Equal("51.–", Text(app, "BankAmount"));
+		}
+
+		[Fact]
+		public void DiggingAddsProgressAndMoneyAtMostTwentyTimesASecond()
+		{
+			App app = NewGame(false);
+			app.Do("click DigButton", "click DigButton", "wait 0.1", "click DigButton", "wait 1");
+			Assert.Equal("2mm", Text(app, "Distance"));
+			Assert.Equal("2.–", Text(app, "BankAmount"));
+		}
+
+		[Fact]
+		public void BuyingAToolSpendsTheMoneyAndRaisesQuantityAndPriceAlongTheCurve()
+		{
+			App app = NewGame();
+			Cheat(app, "Set Bank Amount", 0, "473");
+			string screen = app.Do("screen");
+			Assert.Contains("button BuyButton \"150.–\"\n", screen.Replace("\r", ""));
+			Assert.Contains("button BuyButton \"1'000.–\" (not interactable)", screen);
+			app.Do("click " + Buy1, "click " + Buy1, "click " + Buy1, "wait 1");
+			Assert.Equal("Anzahl: 3", Text(app, "Tool1/ToolBar/Quantity"));
+			Assert.Equal("174.–", Text(app, "Tool1/UnlockedFoldout/BuyButton/Price"));
+			Assert.Equal("0.–", Text(app, "BankAmount"));
+			Assert.Contains("not clickable", app.Do("click " + Buy1));
+			Assert.Equal("1m", Text(app, "Tool2/LockedFoldout/UnlockAt"));
+			Assert.Equal("1km", Text(app, "Tool4/LockedFoldout/UnlockAt"));
+		}
+
+		[Fact]
+		public void AReachedMilestoneOpensAndItsRewardIsClaimedOnceAlsoAfterARestart()
+		{
+			App app = NewGame();
+			Assert.Equal("Noch 8km", Text(app, "Milestone1/Menu/DistanceLabel"));
+			Cheat(app, "Set delta Progress", 1, "8000000");
+			Assert.Equal("Meilenstein 1 erreicht!", Text(app, "Milestone1/Menu/MilestoneTitle"));
+			Assert.Equal(1f, Scale(app, "Milestone1/Menu"));
+			Assert.Equal("Noch 16km", Text(app, "Milestone2/Menu/DistanceLabel"));
+			app.Do("click Milestone1/Menu/RewardButton", "wait 1");
+			Assert.Equal("3'000'000.–", Text(app, "BankAmount"));
+			Assert.Equal("Belohnung für Meilenstein 1 abgeholt.", Text(app, "Milestone1/Menu/MilestoneText"));
+			Assert.Contains("not clickable", app.Do("click Milestone1/Menu/RewardButton"));
+			app.Do("click " + Buy1);
+
+			app.Do("click BackButton", "wait 3");
+			app = Continue(app);
+			Assert.Equal("Belohnung für Meilenstein 1 abgeholt.", Text(app, "Milestone1/Menu/MilestoneText"));
+			Assert.Contains("inactive", app.Do("inspect Milestone1/Menu/RewardButton"));
+			Assert.Equal("2'999'850.–", Text(app, "BankAmount"));
+			Assert.Equal("Anzahl: 1", Text(app, "Tool1/ToolBar/Quantity"));
+			Assert.Equal("8km 0m 0mm", Text(app, "Distance"));
+		}
+
+		[Fact]
+		public void ClaimedBoostersApplyTheirEffectsAndTheCollectionOpensTheirDetails()
+		{
+			App app = NewGame();
+			app.Do("click BoostersButton", "wait 2");
+			Assert.Contains("[panel BoosterInfoCollection]", app.Do("click Booster1/OpenButton", "wait 2", "screen"));
+			app.Do("click BackButton", "wait 2", "gui Unlock all boosters", "wait 2");
+			Assert.Equal("1km 650m 0mm", Text(app, "Distance"));
+			Assert.Equal("32'800'000.–", Text(app, "BankAmount"));
+
+			string collection = app.Do("click BoostersButton", "wait 2", "screen");
+			Assert.Equal(15, Regex.Matches(collection, "button OpenButton").Count);
+			string detail = app.Do("click Booster1/OpenButton", "wait 2", "screen");
+			Assert.Contains("[panel BoosterInfoDetail]", detail);
+			Assert.Contains("Der Hauptdurchschlag gelang am 15. Oktober 2010.", detail);
+			Assert.Contains("text EffectTitle: Pickel", detail);
+			Assert.Contains("text EffectText: 1 Sekunden kürzere Zykluszeit.", detail);
+			Assert.Contains("text Copyright: Bild: © Example AG", detail);
+			Assert.Contains("texture = booster_04", app.Do("inspect BoosterImage"));
+			Assert.Contains("[OpenURL] https://www.example.ch/brararix/de/booster/4", app.Do("click WebButton"));
+			Assert.Contains("[panel BoosterInfoCollection]", app.Do("click BackButton", "wait 2", "screen"));
+
+			// back in the game the tools show their boosts: the pick digs 1 mm more, 1 s faster
+			app.Do("click BackButton", "wait 3");
+			Assert.Equal("2mm", Text(app, "Tool1/UnlockedFoldout/Effect"));
+			Assert.Equal("9s", Text(app, "Tool1/UnlockedFoldout/Cycle"));
+		}
+
+		[Fact]
+		public void TheTutorialShowsItsDialogsInOrderAndKeepsItsStateOverARestart()
+		{
+			App app = NewGame();
+			app.Do("wait 2");
+			Assert.Equal(1f, Scale(app, "ExplainDigging"));
+			for (int i = 0; i < 5; i++) app.Do("click DigButton", "wait 0.1");
+			app.Do("wait 1");
+			Assert.Equal(0f, Scale(app, "ExplainDigging"));
+			Assert.Equal(1f, Scale(app, "ExplainBank"));
+			for (int i = 0; i < 5; i++) app.Do("click DigButton", "wait 0.1");
+			app.Do("wait 1");
+			Assert.Equal(0f, Scale(app, "ExplainBank"));
+
+			app.Do("click BackButton", "wait 3");
+			app = Continue(app);
+			app.Do("wait 2");
+			Assert.Contains("inactive", app.Do("inspect ExplainDigging"));
+			Cheat(app, "Set Bank Amount", 0, "200");
+			Assert.Equal(1f, Scale(app, "ExplainBuyTool"));
+			app.Do("click " + Buy1, "wait 1");
+			Assert.Equal(0f, Scale(app, "ExplainBuyTool"));
+			Cheat(app, "Set Bank Amount", 0, "1000");
+			Assert.Equal(1f, Scale(app, "ExplainCumulateTool"));
+			app.Do("click " + Buy1, "wait 1");
+			Assert.Equal(0f, Scale(app, "ExplainCumulateTool"));
+
+			// a crystal (the first booster) drops every 20 s, but only from 15 m on
+			app.Do("wait 21");
+			Assert.Contains("inactive", app.Do("inspect ExplainCristal"));
+			Cheat(app, "Set delta Progress", 1, "15000");
+			app.Do("wait 3");
+			Assert.Equal(1f, Scale(app, "ExplainCristal"));
+		}
+
+		[Fact]
+		public void LeavingSavesAndContinueResumesWithTheTimeSpentAway()
+		{
+			App app = NewGame();
+			app.Do("click DigButton", "wait 0.1", "click DigButton", "wait 1");
+			Assert.Contains("button gameContinueButton", app.Do("click BackButton", "wait 3", "screen"));
+			Assert.Contains("State = UserSuspended", app.Do("inspect GameManager"));
+			Assert.Contains("[panel Game]", app.Do("click gameContinueButton", "wait 5", "gui Open", "screen"));
+			Assert.Equal("2mm", Text(app, "Distance"));
+
+			// a tunnel boring machine digs 5 mm every 4 s, also while the app is in the background
+			Cheat(app, "Set delta Progress", 1, "1000000");
+			Cheat(app, "Set Bank Amount", 0, "30000");
+			app.Do("click Tool4/UnlockedFoldout/BuyButton");
+			string paused = app.Do("pause");
+			Assert.Contains("State = AppSuspended", app.Do("inspect GameManager"));
+			Thread.Sleep(4200);
+			string resumed = app.Do("resume");
+			Assert.Equal("1km 0m 7mm", Text(app, "Distance"));
+			Assert.Contains("[notification 0 in 02:00:00]", paused);
+			Assert.Contains("[notification 0 cancelled]", resumed);
+		}
+
+		[Fact]
+		public void NotificationsAnnounceLockedToolsFirstAndNoneOnceAllAreUnlocked()
+		{
+			App app = NewGame();
+			Cheat(app, "Set Bank Amount", 0, "30000");
+			app.Do("click Tool4/UnlockedFoldout/BuyButton");
+			string paused = app.Do("pause");
+			Assert.Contains("[notification 0 in 02:00:00] Neues Werkzeug", paused);
+			Assert.Contains("Kristall gefunden", paused);
+			app.Do("resume");
+			Cheat(app, "Set delta Progress", 1, "1000000");
+			paused = app.Do("pause");
+			Assert.DoesNotContain("Neues Werkzeug", paused);
+			Assert.Contains("[notification 0 in 02:00:00] Werkzeuge kaufen", paused);
+		}
+	}
+}
