@@ -29,8 +29,7 @@ namespace Player
 			bank.progressLabel = Kit.Text("BankAmount", bank.transform);
 			bank.effectFrames = new[] { Kit.Image("EffectFrame1", bank.transform), Kit.Image("EffectFrame2", bank.transform) };
 
-			// the status bar stays on screen: the milestone views read their labels when the game loads
-			ProgressView progress = Kit.UI("ProgressView", canvas.transform).AddComponent<ProgressView>();
+			ProgressView progress = Kit.UI("ProgressView", hud.transform).AddComponent<ProgressView>();
 			Kit.Text("ProgressTitle", progress.transform, "G_STAT_PROGRESS");
 			progress.progressLabel = Kit.Text("Distance", progress.transform);
 			progress.speedLabel = Kit.Text("Speed", progress.transform);
