@@ -95,7 +95,7 @@ public class Crystal : MonoBehaviour
                     Rigidbody.isKinematic = false;
                     Rigidbody.AddForce(new Vector3(0.0f, 1.0f + Random.value * 2.0f, -2.5f), ForceMode.Impulse);
                     Rigidbody.AddTorque(new Vector3((Random.value - 1.5f) / 2.0f, (Random.value - 0.5f) / 2.0f, 0.0f), ForceMode.Impulse);
-                    _timer.Start(false);
+                    _timer.Start();
                     break;
 
                 case CrystalState.HoveringAndTap:
@@ -122,7 +122,7 @@ public class Crystal : MonoBehaviour
 
                 default:
                     _timer.CountdownTime = flyingTime;
-                    _timer.Reset(false);
+                    _timer.Reset();
 
                     if (_parent == null)
                     {
@@ -204,8 +204,8 @@ public class Crystal : MonoBehaviour
     IEnumerator ExplodeAndGotoBoosterDetail()
     {
         _timer.CountdownTime = panelFadeTime;
-        _timer.Reset(false);
-        _timer.Start(false);
+        _timer.Reset();
+        _timer.Start();
         sparks.Play();
 
         var startPosition = Transform.position;
