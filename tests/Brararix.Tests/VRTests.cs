@@ -1,0 +1,170 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Xunit;
+
+namespace Brararix.Tests
+{
+	public class VRTests
+	{
+		/// The app on the VR hub; a run whose VR tutorial was completed before.
+		static App Hub(bool tutorialDone = false, params string[] options)
+		{
+			string data = Path.Combine(Path.GetTempPath(), "brararix-test-" + Guid.NewGuid().ToString("N"));
+			if (tutorialDone)
+			{
+				Directory.CreateDirectory(data);
+				File.WriteAllText(Path.Combine(data, "PlayerPrefs.txt"), "pk_vr_tutorial\ti:1\n");
+			}
+			App app = new App(data, options);
+			app.Do("click ToVirtualBrararixButton", "wait 3");
+			return app;
+		}
+
+		[Fact]
+		public void TheIntroFliesIntoTheLoopSkipRevealsTheHubAndBackLeavesVR()
+		{
+			App app = Hub();
+			Assert.Contains("crossFadePaths = 0", app.Do("inspect IntroDirector"));
+			string before = app.Do("inspect IntroCamera");
+			Assert.NotEqual(before, app.Do("wait 2", "inspect IntroCamera"));
+			Assert.Contains("alpha = 0", app.Do("inspect VRHub/Center"));
+			Assert.Contains("alpha = 1", app.Do("wait 2", "click SkipIntroButton", "wait 3", "inspect VRHub/Center"));
+			Assert.Matches(@"crossFadePaths = [1-9]", app.Do("wait 6", "inspect IntroDirector"));
+			Assert.Contains("[panel MainMenu]", app.Do("click BackButton", "wait 4", "screen"));
+			Assert.Contains("no object", app.Do("inspect IntroDirector"));
+		}
+
+		[Fact]
+		public void SkipDoesNothingBeforeFiveSeconds()
+		{
+			App app = Hub();
+			Assert.Contains("alpha = 0", app.Do("click SkipIntroButton", "wait 1", "inspect VRHub/Center"));
+		}
+
+		[Fact]
+		public void MobileLoadsTheTutorialFirstThenTheSelectionAndBackReturnsToTheHub()
+		{
+			App app = Hub();
+			Assert.Contains("[panel MobileView]", app.Do("click StartMobileButton", "wait 4", "screen"));
+			Assert.Contains("inactive", app.Do("inspect ArrowLeft"));
+			Assert.Contains("[panel VRHub]", app.Do("click BackButton", "wait 5", "screen"));
+			Assert.Contains("no object", app.Do("inspect VRCameraRig"));
+
+			app = Hub(true);
+			Assert.Contains("[panel MobileView]", app.Do("click StartMobileButton", "wait 4", "screen"));
+			Assert.Contains(" active", app.Do("inspect ArrowLeft"));
+			Assert.Contains("dynamicPixelsPerUnit = 1", app.Do("inspect MobileView/Center/ViewCanvas"));
+		}
+
+		[Fact]
+		public void CardboardOnAPhoneEntersVRWithTheTriggerAndOnATabletAlerts()
+		{
+			App app = Hub(true);
+			Assert.Contains("[panel VREinstieg]", app.Do("click StartCardboardButton", "wait 4", "screen"));
+			Assert.Contains("[panel VRView]", app.Do("trigger", "wait 4", "screen"));
+			Assert.Contains("dynamicPixelsPerUnit = 0.5", app.Do("inspect VRView/Center/ViewCanvas"));
+			Assert.Contains(" active", app.Do("inspect ArrowLeft"));
+
+			app = Hub(false, "--screen", "1536x2048", "--dpi", "264");
+			Assert.Contains("[panel VRTabletAlert]", app.Do("click StartCardboardButton", "wait 2", "screen"));
+			string hub = app.Do("click OKButton", "wait 2", "screen");
+			Assert.Contains("[panel VRHub]", hub);
+			Assert.DoesNotContain("[panel VRTabletAlert]", hub);
+		}
+
+		[Fact]
+		public void TheViewTogglesTheModeOpensSettingsAndHelpRestartsTheTutorialAndGoesBack()
+		{
+			App app = Hub(true);
+			app.Do("click StartCardboardButton", "wait 4", "trigger", "wait 4");
+			Assert.Contains("[panel MobileView]", app.Do("click ModeButton", "wait 2", "screen"));
+			Assert.Contains("dynamicPixelsPerUnit = 1", app.Do("inspect VRView/Center/ViewCanvas"));
+			Assert.Contains("[panel VRView]", app.Do("click ModeButton", "wait 2", "screen"));
+			Assert.Contains("[Cardboard] the viewer settings dialog opens", app.Do("click SettingButton"));
+			Assert.Contains("[panel VRCardboardHelp]", app.Do("click HelpButton", "wait 2", "screen"));
+			Assert.Contains("[panel VRView]", app.Do("click HelpCloseButton", "wait 2", "screen"));
+
+			app.Do("click HelpButton", "wait 2");
+			Assert.Contains("[panel VREinstieg]", app.Do("click RestartTutorialButton", "wait 4", "screen"));
+			Assert.Contains("inactive", app.Do("trigger", "wait 4", "inspect ArrowLeft"));
+			Assert.Contains("[panel VRHub]", app.Do("click BackButton", "wait 5", "screen"));
+		}
+
+		[Fact]
+		public void TheSelectionFadesInAndItsGazeButtonsSwitchTheScene()
+		{
+			App app = Hub(true);
+			app.Do("click StartCardboardButton", "wait 4", "trigger", "wait 1");
+			Assert.Contains(" active", app.Do("inspect FadeSphere"));
+			Assert.Contains("IsGazeTargetActive = False", app.Do("inspect GalleryButton"));
+			app.Do("wait 3");
+			Assert.Contains("alpha = 1", app.Do("inspect MenuCanvas"));
+			Assert.Contains("IsGazeTargetActive = True", app.Do("inspect GalleryButton"));
+
+			string switched = app.Do("look GalleryButton", "trigger", "wait 3");
+			Assert.Contains("'VRGallery'", switched);
+			Assert.Contains("IsGazeTargetActive = False", app.Do("inspect GalleryButton"));
+			Assert.Contains("inactive", app.Do("inspect ArrowLeft"));
+			app.Do("click BackButton", "wait 4");
+			Assert.Contains("IsGazeTargetActive = True", app.Do("inspect GalleryButton"));
+			Assert.Contains("[panel VRHub]", app.Do("click BackButton", "wait 5", "screen"));
+		}
+
+		[Fact]
+		public void TheTriggerChoosesOnlyTheButtonLookedAt()
+		{
+			App app = Hub(true);
+			app.Do("click StartCardboardButton", "wait 4", "trigger", "wait 4");
+			string chosen = app.Do("look DiretissimaButton", "trigger", "wait 1");
+			Assert.Contains("'VRDirettissima'", chosen);
+			Assert.DoesNotContain("'VRRace'", chosen);
+		}
+
+		[Fact]
+		public void TheInfoPanelsOpenTheirLinksAndBackReturnsToTheHub()
+		{
+			App app = Hub();
+			Assert.Contains("[panel VRAboutCardbord]", app.Do("click AboutCardboardButton", "wait 2", "screen"));
+			Assert.Matches(@"\[OpenURL\] https://\S+cardboard", app.Do("click GetCardboardButton"));
+			Assert.Contains("[panel VRHub]", app.Do("click BackButton", "wait 2", "screen"));
+			Assert.Contains("[panel VRTeaser]", app.Do("click VRTeaserButton", "wait 2", "screen"));
+			Assert.Matches(@"\[OpenURL\] https://\S+", app.Do("click ToVRWebInfoButton"));
+			Assert.Contains("[panel VRHub]", app.Do("key escape", "wait 2", "screen"));
+			Assert.Contains("[panel VRSRF]", app.Do("click VRSRFButton", "wait 2", "screen"));
+			Assert.Matches(@"\[OpenURL\] https://\S+video", app.Do("click GotoBRARODEX"));
+			Assert.Contains("[panel VRHub]", app.Do("click BackButton", "wait 2", "screen"));
+		}
+
+		/// A transition that ends when the test says so.
+		sealed class Held : StateTransition
+		{
+			public Action Done;
+			public override void Run(GenericState from, GenericState to, Action done) { Done = done; }
+		}
+
+		[Fact]
+		public void TheStateMachineSetsTheFirstStateRunsOnlyItsTransitionsAndRefusesWhileBusy()
+		{
+			List<string> calls = new List<string>();
+			GenericStateMachine machine = new GenericStateMachine(s => calls.Add("init " + s), (a, b) => calls.Add("started " + a + ">" + b), (a, b) => calls.Add("ended " + a + ">" + b));
+			GenericState one = machine.AddState(1, "One"), two = machine.AddState(2, "Two");
+			machine.AddState(3, "Three");
+			Held held = new Held();
+			one.AddTransition(two, held);
+			two.AddTransition(one, new EmptyTransition());
+
+			Assert.True(machine.RequestStateChange(1));
+			Assert.False(machine.RequestStateChange(3));
+			Assert.False(machine.RequestStateChange(9));
+			Assert.True(machine.RequestStateChange(2));
+			Assert.True(machine.IsInStateOrInTransitionTo(2));
+			Assert.Equal("One", machine.CurrentState.Name);
+			Assert.False(machine.RequestStateChange(1));
+			held.Done();
+			Assert.Equal("Two", machine.CurrentState.Name);
+			Assert.True(machine.RequestStateChange(1));
+			Assert.Equal(new[] { "init One", "started One>Two", "ended One>Two", "started Two>One", "ended Two>One" }, calls);
+		}
+	}
+}
