@@ -30,7 +30,9 @@ namespace Brararix.Tests
 			Assert.NotEqual(before, app.Do("wait 2", "inspect IntroCamera"));
 			Assert.Contains("alpha = 0", app.Do("inspect VRHub/Center"));
 			Assert.Contains("alpha = 1", app.Do("wait 2", "click SkipIntroButton", "wait 3", "inspect VRHub/Center"));
-			Assert.Matches(@"crossFadePaths = [1-9]", app.Do("wait 6", "inspect IntroDirector"));
+			string loop = app.Do("wait 6", "inspect IntroDirector");
+			Assert.Matches(@"crossFadePaths = [1-9]", loop);
+			Assert.Contains("volume = 0", loop);
 			Assert.Contains("[panel MainMenu]", app.Do("click BackButton", "wait 4", "screen"));
 			Assert.Contains("no object", app.Do("inspect IntroDirector"));
 		}
@@ -55,6 +57,7 @@ namespace Brararix.Tests
 			Assert.Contains("[panel MobileView]", app.Do("click StartMobileButton", "wait 4", "screen"));
 			Assert.Contains(" active", app.Do("inspect ArrowLeft"));
 			Assert.Contains("dynamicPixelsPerUnit = 1", app.Do("inspect MobileView/Center/ViewCanvas"));
+			Assert.Contains("'VRGallery'", app.Do("tap GalleryButton", "wait 2"));
 		}
 
 		[Fact]
@@ -101,11 +104,13 @@ namespace Brararix.Tests
 			app.Do("wait 3");
 			Assert.Contains("alpha = 1", app.Do("inspect MenuCanvas"));
 			Assert.Contains("IsGazeTargetActive = True", app.Do("inspect GalleryButton"));
+			Assert.Contains("RectilePointColor = RGBA(1.000, 0.500, 0.000, 1.000)", app.Do("inspect VRInput"));
 
 			string switched = app.Do("look GalleryButton", "trigger", "wait 3");
 			Assert.Contains("'VRGallery'", switched);
 			Assert.Contains("IsGazeTargetActive = False", app.Do("inspect GalleryButton"));
 			Assert.Contains("inactive", app.Do("inspect ArrowLeft"));
+			Assert.Contains("RectilePointColor = RGBA(1.000, 1.000, 1.000, 1.000)", app.Do("inspect VRInput"));
 			app.Do("click BackButton", "wait 4");
 			Assert.Contains("IsGazeTargetActive = True", app.Do("inspect GalleryButton"));
 			Assert.Contains("[panel VRHub]", app.Do("click BackButton", "wait 5", "screen"));
