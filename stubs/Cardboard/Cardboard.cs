@@ -20,8 +20,8 @@ public partial class Cardboard : MonoBehaviour
 	/// True in the frame in which the viewer's trigger was pulled.
 	public bool Triggered { get { UpdateState(); return triggered; } }
 
-	/// The host's side: the viewer's trigger is pulled.
-	public static void PullTrigger() { pendingTrigger = true; }
+	/// The host's side: the viewer's trigger is pulled (lost when no Cardboard runs).
+	public static void PullTrigger() { pendingTrigger = sdk != null; }
 
 	void Awake() { if (sdk == null) sdk = this; }
 	void OnDestroy() { if (sdk == this) sdk = null; }
