@@ -135,7 +135,7 @@ namespace Player
 		static void Inspect(Session s, string args)
 		{
 			GameObject g = Find(args);
-			s.Print(PathOf(g) + (g.activeInHierarchy ? " active" : " inactive") + " position " + g.transform.position + " scale " + g.transform.localScale);
+			s.Print(PathOf(g) + (g.activeInHierarchy ? " active" : " inactive") + " position " + g.transform.position + " scale " + g.transform.localScale + " rotation " + g.transform.eulerAngles + (g.transform is RectTransform r ? " size " + r.sizeDelta : ""));
 			foreach (Component c in g.GetComponents<Component>().Where(c => !(c is Transform)))
 			{
 				s.Print("  " + c.GetType().Name + (c is Behaviour b && !b.enabled ? " (disabled)" : ""));

@@ -44,6 +44,7 @@ namespace Player
 			Kit.Image("IconSpriteOFF", hub.SoundMuteButton.transform);
 
 			Overlay(canvas);
+			DevTools.AddToPanels(canvas);
 		}
 
 		/// The loading overlay with its spinner (also in the game's and the contest's panel scenes).

@@ -4,6 +4,6 @@ namespace Player
 	[Scene("VRSelection")]
 	public static class VRSelectionScene
 	{
-		public static void Build() { VREntranceScene.Frame(); }
+		public static void Build() { VREntranceScene.Frame(); DevTools.AddToVRSelection(); }
 	}
 }

@@ -191,7 +191,7 @@ namespace UnityEngine
 		public Vector3 position; public Quaternion rotation; public Vector3 scale;
 		public static Matrix4x4 identity => TRS(Vector3.zero, Quaternion.identity, Vector3.one);
 		public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s) => new Matrix4x4 { position = pos, rotation = q, scale = s };
-		public Vector3 MultiplyPoint(Vector3 p) => position + rotation * Vector3.Scale(scale, p);
+		public Vector3 MultiplyPoint(Vector3 p) => elements != null ? new Vector3(this[0, 0] * p.x + this[0, 1] * p.y + this[0, 2] * p.z + this[0, 3], this[1, 0] * p.x + this[1, 1] * p.y + this[1, 2] * p.z + this[1, 3], this[2, 0] * p.x + this[2, 1] * p.y + this[2, 2] * p.z + this[2, 3]) : position + rotation * Vector3.Scale(scale, p);
 	}
 
 	public partial struct Color

@@ -1,0 +1,132 @@
+using System.IO;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Brararix.Tests
+{
+	public class DevToolsTests
+	{
+		static string Prefs(App app) { return File.ReadAllText(Path.Combine(app.Data, "PlayerPrefs.txt")); }
+
+		static string Field(string inspect, string name) { return Regex.Match(inspect, @"\n    " + name + @" = (.*)\r?\n").Groups[1].Value; }
+
+		static App Game(params string[] options)
+		{
+			App app = new App(null, options);
+			app.Do("click ToGameHubButton", "wait 2", "click gameNewButton", "wait 5");
+			return app;
+		}
+
+		[Fact]
+		public void TheCheatMenusSetBankProgressTutorialAndBoostersOnlyInADevelopmentRun()
+		{
+			App app = Game("--development");
+			Assert.Contains("[gui] [button] Set Bank Amount", app.Do("gui Open", "screen"));
+			app.Do("guitype 0 5000", "gui Set Bank Amount", "wait 1");
+			Assert.Contains("5'000", Field(app.Do("inspect BankAmount"), "text"));
+			app.Do("guitype 1 300", "gui Set delta Progress", "wait 1");
+			Assert.NotEqual("0mm", Field(app.Do("inspect Distance"), "text"));
+			app.Do("gui Unlock all boosters", "wait 1");
+			string hub = app.Do("click Game/Top/BackButton", "wait 3", "screen");
+			Assert.DoesNotMatch(@"pk_booster\d+\ti:[01]\n", Prefs(app));
+			Assert.Contains("[gui] [button] set tutorial start", hub);
+			app.Do("guitype 0 2000", "gui Set Saved Progress", "gui set tutorial start");
+			Assert.Contains("pk_progress\ti:2000", Prefs(app));
+			Assert.Contains("TUTORIAL_STATE\ti:0", Prefs(app));
+			app.Do("gui set tutorial done", "gui unlock all boosters");
+			Assert.Contains("TUTORIAL_STATE\ti:9", Prefs(app));
+			Assert.DoesNotMatch(@"pk_booster\d+\ti:[^3]", Prefs(app));
+			app.Do("gui delete all playerprefs");
+			Assert.DoesNotContain("pk_progress", Prefs(app));
+			Assert.DoesNotContain("set tutorial start", app.Do("wait 1", "screen"));
+
+			app = Game();
+			Assert.DoesNotContain("[gui]", app.Do("screen"));
+			Assert.DoesNotContain("[gui]", app.Do("click Game/Top/BackButton", "wait 3", "screen"));
+		}
+
+		[Fact]
+		public void TheCheatFieldsIgnoreWhatIsNoNumberAndTheProgressFieldHoldsSevenDigits()
+		{
+			App app = Game("--development");
+			app.Do("gui Open", "guitype 0 viel", "gui Set Bank Amount", "wait 1");
+			Assert.Equal("0.–", Field(app.Do("inspect BankAmount"), "text"));
+			Assert.Contains("[field 1] 1234567", app.Do("guitype 1 123456789", "screen"));
+		}
+
+		[Fact]
+		public void TheDevelopmentPrefabsRunOnlyInADevelopmentRun()
+		{
+			App app = new App(null, "--development");
+			for (int i = 0; i < 4; i++) Assert.Contains("[notification " + (100 + i) + " in 00:00:" + (10 * (i + 1)) + "] notification " + i, app.Boot);
+			Assert.Contains("FPSDropWorker active", app.Do("wait 1", "inspect FPSDropWorker"));
+			Assert.Contains("no object", app.Do("inspect BFFpsCounter"));
+
+			app = new App();
+			Assert.DoesNotContain("notification", app.Boot);
+			Assert.Contains("no object", app.Do("inspect FPSDropWorker"));
+		}
+
+		[Fact]
+		public void TheEditorsContextMenusFitPanelsStyleTextsJumpToMilestonesAndSetUpWalls()
+		{
+			App app = Game();
+			Assert.Contains("size (1080.0, 1920.0)", app.Do("menu Game Fit Size to Canvas", "inspect Game"));
+			app.Do("menu Milestone1 JumpInFrontOfMilestone", "wait 1");
+			Assert.StartsWith("7km 999m", Field(app.Do("inspect Distance"), "text"));
+
+			string before = app.Do("inspect SegmentWall(Clone)");
+			Assert.Contains("singleStoneLinks = [12]", before);
+			app.Do("menu SegmentWall(Clone) Find and Setup Stones in Child Transforms", "menu SegmentWall(Clone) Setup Stones and Groups");
+			Assert.Contains("singleStoneLinks = [12]", app.Do("inspect SegmentWall(Clone)"));
+			Assert.Contains("menu Calculate mass for stone", app.Do("menu Stone3 Calculate mass for stone"));
+			Assert.Contains("error: no context menu", app.Do("menu Stone3 Nothing"));
+
+			app = new App();
+			app.Do("menu FlavourText Set Text size", "menu FlavourText Set Color to Component");
+			string flavour = app.Do("inspect FlavourText");
+			Assert.Equal("52", Field(flavour, "fontSize"));
+			Assert.Equal("RGBA(0.318, 0.318, 0.318, 1.000)", Field(flavour, "color"));
+		}
+
+		[Fact]
+		public void ScreenAndLanguageDecideWhichImagesAndTextsShow()
+		{
+			App app = new App();
+			Assert.Contains(" active", app.Do("inspect PhoneBackground"));
+			Assert.Contains("no object", app.Do("inspect TabletBackground"));
+			Assert.Contains("inactive", app.Do("inspect WideScreenBorder"));
+			Assert.Contains("Image (disabled)", app.Do("inspect LogoEN"));
+			Assert.DoesNotContain("(disabled)", app.Do("inspect LogoDE"));
+			Assert.Contains("text paragraphPrefab(Clone): Brararix ist die App", app.Do("click MenuImpressumButton", "wait 2", "screen"));
+
+			app = new App(null, "--screen", "2048x1536", "--dpi", "264", "--language", "en");
+			Assert.Contains("no object", app.Do("inspect PhoneBackground"));
+			Assert.Contains(" active", app.Do("inspect TabletBackground"));
+			Assert.Contains(" active", app.Do("inspect WideScreenBorder"));
+			Assert.DoesNotContain("(disabled)", app.Do("inspect LogoEN"));
+			Assert.Contains("text headingPrefab(Clone): Imprint", app.Do("click MenuImpressumButton", "wait 2", "screen"));
+		}
+
+		[Fact]
+		public void TheHudFollowsTheCameraTheTerrainIsCombinedAndTheDustIsTweened()
+		{
+			string data = Path.Combine(Path.GetTempPath(), "brararix-test-" + System.Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(data);
+			File.WriteAllText(Path.Combine(data, "PlayerPrefs.txt"), "pk_vr_tutorial\ti:1\n");
+			App app = new App(data);
+			string entered = app.Do("click ToVirtualBrararixButton", "wait 3", "click StartMobileButton", "wait 3");
+			Assert.Matches(@"\n3\r?\ntile0 \(Mesh\)\r?\ntile1 \(Mesh\)", entered);
+			Assert.DoesNotContain("sharedMesh = null", app.Do("inspect Terrain"));
+			float lifetime = float.Parse(Field(app.Do("inspect Dust"), "startLifetime"), System.Globalization.CultureInfo.InvariantCulture);
+			Assert.InRange(lifetime, 1.01f, 4.99f);
+			string dust = app.Do("wait 5", "inspect Dust");
+			Assert.Equal("5", Field(dust, "startLifetime"));
+			Assert.Equal("1", Field(dust, "gravityModifier"));
+
+			app.Do("look GalleryButton", "wait 0.1");
+			Assert.DoesNotContain("rotation (-0.00, 26.5", app.Do("inspect HUD"));
+			Assert.Contains("rotation (-0.00, 26.5", app.Do("wait 4", "inspect HUD"));
+		}
+	}
+}
