@@ -36,7 +36,10 @@ namespace Brararix.Tests
 			app.Do("gui set tutorial done", "gui unlock all boosters");
 			Assert.Contains("TUTORIAL_STATE\ti:9", Prefs(app));
 			Assert.DoesNotMatch(@"pk_booster\d+\ti:[^3]", Prefs(app));
-			app.Do("gui delete all playerprefs");
+			string continued = app.Do("wait 1", "click gameContinueButton", "wait 5", "screen");
+			Assert.Contains("text Distance: 2m 0mm", continued);
+			Assert.DoesNotContain("Tippe auf den Knopf", continued);
+			app.Do("click Game/Top/BackButton", "wait 3", "gui delete all playerprefs");
 			Assert.DoesNotContain("pk_progress", Prefs(app));
 			Assert.DoesNotContain("set tutorial start", app.Do("wait 1", "screen"));
 
@@ -106,6 +109,14 @@ namespace Brararix.Tests
 			Assert.Contains(" active", app.Do("inspect WideScreenBorder"));
 			Assert.DoesNotContain("(disabled)", app.Do("inspect LogoEN"));
 			Assert.Contains("text headingPrefab(Clone): Imprint", app.Do("click MenuImpressumButton", "wait 2", "screen"));
+		}
+
+		[Fact]
+		public void ALowResolutionScreenCountsAsAPhoneWhateverItsSize()
+		{
+			App app = new App(null, "--screen", "1024x700", "--dpi", "100");
+			Assert.Contains(" active", app.Do("inspect PhoneBackground"));
+			Assert.Contains("no object", app.Do("inspect TabletBackground"));
 		}
 
 		[Fact]
