@@ -47,13 +47,14 @@ namespace Brararix.Tests
 			return app.Do("type nameField " + name, "type firstnameField " + firstname, "type birthdayField " + birthday, "type emailField " + email, "click AbsendenButton", "wait 0.5", "screen");
 		}
 
-		/// Runs frames until the send ends in WettbewerbOK or WettbewerbNOK.
+		/// Runs frames until the send ends in WettbewerbOK or WettbewerbNOK, and that panel's opening has ended
+		/// (the answer comes at any moment of real time; a click during a transition is ignored, as on the phone).
 		static string AwaitSend(App app)
 		{
 			for (int i = 0; i < 100; i++)
 			{
 				string s = app.Do("wait 1", "screen");
-				if (s.Contains("[panel WettbewerbOK]") || s.Contains("[panel WettbewerbNOK]")) return s;
+				if (s.Contains("[panel WettbewerbOK]") || s.Contains("[panel WettbewerbNOK]")) return s + app.Do("wait 1");
 				Thread.Sleep(100);
 			}
 			return app.Do("screen");

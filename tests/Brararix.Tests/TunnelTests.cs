@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -18,6 +19,9 @@ namespace Brararix.Tests
 			return app;
 		}
 
+		/// All 15 boosters spent: no crystal drops (a hovering crystal opens BoosterClaim, which pauses the game).
+		static readonly string NoBoosters = string.Concat(Enumerable.Range(0, 15).Select(i => "pk_booster" + i + "\ti:3\n"));
+
 		static float Z(string inspect) { return float.Parse(Regex.Match(inspect, @"position \([-\d.]+, [-\d.]+, ([-\d.]+)\)").Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture); }
 
 		/// Waits in small steps until the inspected object shows the pattern.
@@ -31,7 +35,7 @@ namespace Brararix.Tests
 		[Fact]
 		public void ProgressMovesTheFrontTheWallsAndTheCameraAndExplosivesShakeIt()
 		{
-			App app = Continue();
+			App app = Continue(NoBoosters);
 			float pivot = Z(app.Do("inspect EndPivot")), camera = Z(app.Do("inspect GameCamera"));
 			app.Do("wait 8");
 			Assert.Equal(pivot + 2f, Z(app.Do("inspect EndPivot")), 2);
@@ -58,11 +62,16 @@ namespace Brararix.Tests
 			App app = Continue();
 			Assert.Contains("crystal = \n", app.Do("inspect TunnelManager").Replace("\r", ""));
 			Assert.True(WaitFor(app, "Crystal", "HoveringPosition/Crystal active", 10));
-			app.Do("wait 1", "tap Crystal", "tap Crystal", "tap Crystal", "tap Crystal");
+			Assert.Contains("[panel BoosterClaim]", app.Do("wait 1", "screen"));
+			Assert.Contains("State = Paused", app.Do("inspect GameManager"));
+			app.Do("tap Crystal", "tap Crystal", "tap Crystal", "tap Crystal");
 			Assert.Contains("HoveringPosition/Crystal active", app.Do("inspect Crystal"));
-			app.Do("tap Crystal", "wait 3");
+			string detail = app.Do("tap Crystal", "wait 3", "screen");
+			Assert.Contains("[panel BoosterInfoDetail]", detail);
+			Assert.Contains("text EffectTitle: Pickel", detail);
 			Assert.Contains("TunnelManager/Crystal inactive", app.Do("inspect Crystal"));
 			Assert.Contains("crystal = Crystal", app.Do("inspect TunnelManager"));
+			Assert.Contains("[panel Game]", app.Do("click BackButton", "wait 2", "screen"));
 			Assert.True(WaitFor(app, "TunnelManager", "crystal = \r?\n", 25), "the next booster drop takes the crystal again");
 			app.Do("pause");
 			Assert.Contains("pk_booster0\ti:2", File.ReadAllText(Path.Combine(app.Data, "PlayerPrefs.txt")));
@@ -72,7 +81,7 @@ namespace Brararix.Tests
 		public void ComingBackBuildsBothWallsAtTheSavedPosition()
 		{
 			// 1234.567 m: the stone face (1 m walls) ends at wall 1236, the lining (2 m walls) at 1238; the tunnel is moved back by 1234.57 m
-			App app = Continue();
+			App app = Continue(NoBoosters);
 			Assert.Contains("position (0.00, 0.00, 1.43)", app.Do("inspect StoneWall(Clone)"));
 			Assert.Contains("position (0.00, 0.00, 3.43)", app.Do("inspect SegmentWall(Clone)"));
 			Assert.Contains("position (0.00, 0.00, -1234.57)", app.Do("inspect TunnelManager"));

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -84,18 +85,25 @@ public class ContestData {
         State = ContestState.SENDING;
         var entry = new FormUrlEncodedContent(new Dictionary<string, string> {
             { "name", fields[0].Trim() }, { "firstname", fields[1].Trim() }, { "birthday", date.ToString("yyyy-MM-dd") }, { "email", address.Address } });
-        Task.Run(async () => {
-            bool sent = false;
+        Task<bool> post = Task.Run(async () => {
             try {
                 using (var client = new HttpClient { Timeout = TimeSpan.FromSeconds(15) }) {
-                    sent = (await client.PostAsync(url, entry)).IsSuccessStatusCode;
+                    return (await client.PostAsync(url, entry)).IsSuccessStatusCode;
                 }
             } catch (Exception) {
+                return false;
             }
-            if (sent) {
-                Participated = true;
-            }
-            State = sent ? ContestState.SENT_OK : ContestState.CONNECTION_FAILED;
         });
+        MonoBehaviourSingleton<PanelManager>.Instance.StartCoroutine(AwaitAnswer(post));
+    }
+
+    /*! \brief Waits on the main thread for the server's answer (PlayerPrefs belong to the main thread), then sets the state.
+     */
+    IEnumerator AwaitAnswer(Task<bool> post) {
+        yield return new WaitUntil(() => post.IsCompleted);
+        if (post.Result) {
+            Participated = true;
+        }
+        State = post.Result ? ContestState.SENT_OK : ContestState.CONNECTION_FAILED;
     }
 }
