@@ -51,10 +51,16 @@ namespace Player
 			foreach (string g in GUI.Drawn) s.Print("[gui] " + g);
 		}
 
+		/// A press of a button: a touch at the middle of its rectangle on the screen (seen through its canvas's
+		/// camera; without one the canvas's world is screen space), and the button's onClick.
 		[Command("click")]
 		static void Click(Session s, string args)
 		{
 			Button b = Find(args, g => g.GetComponent<Button>() != null).GetComponent<Button>();
+			Canvas canvas = b.GetComponentInParent<Canvas>();
+			Vector3 middle = b.transform is RectTransform r ? r.TransformPoint(r.rect.center) : b.transform.position;
+			Camera cam = canvas != null && canvas.renderMode != RenderMode.ScreenSpaceOverlay ? canvas.worldCamera : null;
+			Input.Tap(cam != null ? cam.WorldToScreenPoint(middle) : middle);
 			s.Print(b.Press() ? "clicked " + PathOf(b.gameObject) : "not clickable: " + PathOf(b.gameObject));
 			s.Frames(1);
 		}
@@ -140,13 +146,19 @@ namespace Player
 			{
 				s.Print("  " + c.GetType().Name + (c is Behaviour b && !b.enabled ? " (disabled)" : ""));
 				foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
-				{
-					object v = f.GetValue(c);
-					if (v is UnityEngine.Object o) v = o ? o.name : "null";
-					else if (v is System.Collections.ICollection col && !(v is string)) v = "[" + col.Count + "]";
-					s.Print("    " + f.Name + " = " + v);
-				}
+					s.Print("    " + f.Name + " = " + Shown(f.GetValue(c)));
+				// the engine's own components also show their read-only state (an audio source's isPlaying, an animator's parameters)
+				if (c.GetType().Assembly == typeof(Component).Assembly)
+					foreach (PropertyInfo p in c.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly).Where(p => p.GetSetMethod() == null && p.GetIndexParameters().Length == 0))
+						s.Print("    " + p.Name + " = " + Shown(p.GetValue(c)));
 			}
+		}
+
+		static object Shown(object v)
+		{
+			if (v is UnityEngine.Object o) return o ? o.name : "null";
+			if (v is System.Collections.ICollection col && !(v is string)) return "[" + col.Count + "]";
+			return v;
 		}
 
 		[Command("quit")]

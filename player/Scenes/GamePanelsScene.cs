@@ -22,7 +22,11 @@ namespace Player
 			// The HUD is made before its panel so that its views start (and hook GameModelLoaded) before the
 			// panel registers and hides itself, as the project's script order had it.
 			GameObject hud = Kit.UI("Hud", canvas.transform);
-			Kit.Button("DigButton", hud.transform).gameObject.AddComponent<ClickForProgress>();
+			Button dig = Kit.Button("DigButton", hud.transform);
+			dig.gameObject.AddComponent<ClickForProgress>();
+			// the upper half of the screen, over the tunnel's face: the pick strikes where it is touched
+			((RectTransform)dig.transform).anchoredPosition = new Vector2(0, Screen.height / 4f);
+			((RectTransform)dig.transform).sizeDelta = new Vector2(Screen.width, Screen.height / 2f);
 
 			BankView bank = Kit.UI("BankView", hud.transform).AddComponent<BankView>();
 			Kit.Text("BankLabel", bank.transform, "G_BANK_LABEL");

@@ -77,7 +77,7 @@ namespace UnityEngine
 		public RuntimeAnimatorController runtimeAnimatorController;
 		public float speed = 1f;
 		public bool isInitialized { get { return go != null && go.activeInHierarchy; } }
-		public static int StringToHash(string name) { unchecked { int h = 0; foreach (char c in name) h = h * 31 + c; return h; } }
+		public static int StringToHash(string name) { unchecked { int h = 0; foreach (char c in name) h = h * 31 + c; names[h] = name; return h; } }
 		public void SetBool(string name, bool v) { parameters[StringToHash(name)] = v; }
 		public void SetBool(int id, bool v) { parameters[id] = v; }
 		public bool GetBool(string name) { return GetBool(StringToHash(name)); }

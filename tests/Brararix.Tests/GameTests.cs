@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Text.RegularExpressions;
 using System.Threading;
 using Xunit;
@@ -20,6 +22,25 @@ namespace Brararix.Tests
 			app = app.Restart("--development");
 			app.Do("click ToGameHubButton", "wait 2", "click gameContinueButton", "wait 5", "gui Open");
 			return app;
+		}
+
+		/// The app started over a saved game (PlayerPrefs lines) and continued from the game hub.
+		static App Saved(string prefs)
+		{
+			string data = Path.Combine(Path.GetTempPath(), "brararix-test-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(data);
+			File.WriteAllText(Path.Combine(data, "PlayerPrefs.txt"), "pk_gamestate\ti:3\n" + prefs);
+			App app = new App(data);
+			app.Do("click ToGameHubButton", "wait 2", "click gameContinueButton", "wait 5");
+			return app;
+		}
+
+		/// Waits for the dropped booster's crystal to come out of the face and hover (BoosterClaim), taps it open
+		/// and returns the booster's detail page.
+		static string ClaimCrystal(App app)
+		{
+			for (int i = 0; i < 120 && !app.Do("wait 0.5", "inspect Crystal").Contains("HoveringPosition/Crystal active"); i++) { }
+			return app.Do("wait 1", "tap Crystal", "tap Crystal", "tap Crystal", "tap Crystal", "tap Crystal", "wait 3", "screen");
 		}
 
 		/// The text shown by a Text object.
@@ -68,6 +89,10 @@ namespace Brararix.Tests
 			Assert.Contains("not clickable", app.Do("click " + Buy1));
 			Assert.Equal("1m", Text(app, "Tool2/LockedFoldout/UnlockAt"));
 			Assert.Equal("1km", Text(app, "Tool4/LockedFoldout/UnlockAt"));
+			// the tool bar opens and closes the foldout; a touch outside the tool closes it too
+			Assert.Contains("FoldoutOpen: True", app.Do("click Tool2/ToolBar", "wait 1", "inspect Tool2"));
+			Assert.Contains("FoldoutOpen: False", app.Do("click Tool2/ToolBar", "wait 1", "inspect Tool2"));
+			Assert.Contains("FoldoutOpen: False", app.Do("click Tool2/ToolBar", "click DigButton", "wait 1", "inspect Tool2"));
 		}
 
 		[Fact]
@@ -120,6 +145,20 @@ namespace Brararix.Tests
 			app.Do("click BackButton", "wait 3");
 			Assert.Equal("2mm", Text(app, "Tool1/UnlockedFoldout/Effect"));
 			Assert.Equal("9s", Text(app, "Tool1/UnlockedFoldout/Cycle"));
+		}
+
+		[Fact]
+		public void BoostersDropEveryTwentySecondsInListOrderOnceTheirThresholdIsReached()
+		{
+			// a saved game at 1.7 km with 200 TBMs, the first three boosters spent
+			App app = Saved("pk_progress\ti:1700000\npk_tool_quantity_4\ti:200\npk_booster0\ti:3\npk_booster1\ti:3\npk_booster2\ti:3\n");
+			Assert.Contains("text EffectTitle: Vortrieb", ClaimCrystal(app));
+			app.Do("click BackButton", "wait 15");
+			Assert.Contains("crystal = Crystal", app.Do("inspect TunnelManager"));
+			// the fifth (from 1.6 km) 20 s after the fourth was claimed; the sixth waits for 4 km
+			Assert.Contains("text EffectTitle: Bohrhammer", ClaimCrystal(app));
+			app.Do("click BackButton", "wait 30");
+			Assert.Contains("crystal = Crystal", app.Do("inspect TunnelManager"));
 		}
 
 		[Fact]

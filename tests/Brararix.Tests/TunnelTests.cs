@@ -24,6 +24,8 @@ namespace Brararix.Tests
 
 		static float Z(string inspect) { return float.Parse(Regex.Match(inspect, @"position \([-\d.]+, [-\d.]+, ([-\d.]+)\)").Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture); }
 
+		static float Y(string inspect) { return float.Parse(Regex.Match(inspect, @"position \([-\d.]+, ([-\d.]+),").Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture); }
+
 		/// Waits in small steps until the inspected object shows the pattern.
 		static bool WaitFor(App app, string obj, string pattern, float seconds)
 		{
@@ -90,6 +92,30 @@ namespace Brararix.Tests
 			Assert.Contains("position (0.00, 0.00, 1.43)", app.Do("inspect StoneWall(Clone)"));
 			app.Do("pause", "resume");
 			Assert.Contains("position (0.00, 0.00, 3.43)", app.Do("inspect StoneWall(Clone)"));
+		}
+
+		[Fact]
+		public void ADigPlaysThePickEffectWhereTheScreenIsTouched()
+		{
+			// the dig button covers the upper half of the screen: the touch at its middle is well above the view's centre
+			App app = Continue(NoBoosters);
+			float camera = Y(app.Do("inspect Camera"));
+			Assert.Contains("enabled = True", app.Do("click DigButton", "inspect PickelVisualEffect"));
+			Assert.True(Y(app.Do("inspect Pickel")) > camera + 3f);
+			Assert.Contains("enabled = False", app.Do("wait 1", "inspect PickelVisualEffect"));
+		}
+
+		[Fact]
+		public void LeavingStopsTheSoundsAndComingBackBuildsTheWallsWhereTheGameWasLeft()
+		{
+			App app = Continue(NoBoosters);
+			Assert.Contains("isPlaying = True", app.Do("inspect BackgroundSound"));
+			app.Do("wait 8", "click BackButton", "wait 3");
+			Assert.Contains("isPlaying = False", app.Do("inspect BackgroundSound"));
+			app.Do("click gameContinueButton", "wait 5");
+			Assert.Contains("isPlaying = True", app.Do("inspect BackgroundSound"));
+			Assert.Contains("position (0.00, 0.00, -1236.57)", app.Do("inspect TunnelManager"));
+			Assert.Contains("position (0.00, 0.00, 1.43)", app.Do("inspect StoneWall(Clone)"));
 		}
 
 		[Fact]
