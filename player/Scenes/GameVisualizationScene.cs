@@ -19,7 +19,9 @@ namespace Player
 			tunnel.gameCamera.gameCamera = camera;
 			Kit.Add<Light>("Light", camera.transform);
 			tunnel.gameCamera.idleAnimationStub = Kit.Object("IdleAnimationStub", tunnel.gameCamera.transform).transform;
-			tunnel.gameCamera.gameEndTrigger = Kit.Object("GameEndTrigger", tunnel.gameCamera.transform, typeof(SphereCollider));
+			// flies with the camera at the end: it sets off the firework it passes through
+			tunnel.gameCamera.gameEndTrigger = Kit.Object("GameEndTrigger", camera.transform, typeof(SphereCollider), typeof(Rigidbody));
+			tunnel.gameCamera.gameEndTrigger.GetComponent<Rigidbody>().isKinematic = true;
 
 			tunnel.endPivot = Kit.Object("EndPivot", t).transform;
 			tunnel.tunnelCap = Kit.Object("TunnelCap", tunnel.endPivot);
@@ -32,12 +34,19 @@ namespace Player
 
 			tunnel.gameEndEffects = Kit.Add<GameEndEffects>("GameEndEffects", tunnel.endPivot);
 			tunnel.gameEndEffects.Camera = camera;
+			// the camera's flight ends beyond the broken face; on the way out, past the lining, it passes the firework's trigger
 			tunnel.gameEndEffects.CameraEndPoint = Kit.Object("CameraEndPoint", tunnel.endPivot).transform;
+			tunnel.gameEndEffects.CameraEndPoint.localPosition = new Vector3(0f, 0f, 20f);
 			tunnel.gameEndEffects.EndMusic = new AudioClip { name = "end_music", length = 10f };
-			FireworkTrigger firework = Kit.Add<FireworkTrigger>("Firework", tunnel.gameEndEffects.transform);
+			BoxCollider fireworkArea = Kit.Object("Firework", tunnel.gameEndEffects.transform).AddComponent<BoxCollider>();
+			fireworkArea.transform.localPosition = new Vector3(0f, 0f, 8f);
+			fireworkArea.isTrigger = true;
+			fireworkArea.size = new Vector3(10f, 10f, 1f);
+			FireworkTrigger firework = fireworkArea.gameObject.AddComponent<FireworkTrigger>();
 			firework.ClipOnStart = new AudioClip { name = "firework_start", length = 2f };
 			FireworkSound rocket = Kit.Add<FireworkSound>("Rocket", firework.transform);
 			rocket.OnDeathSound = new AudioClip { name = "firework_bang", length = 1f };
+			rocket.ParticleSystem.emissionRate = 5f;
 
 			PickelVisualEffect pickel = Kit.Add<PickelVisualEffect>("PickelVisualEffect", tunnel.endPivot);
 			pickel.gameCamera = camera;

@@ -66,7 +66,7 @@ public partial class iTween : MonoBehaviour
 		switch (kind)
 		{
 			case Kind.Value: from = args["from"]; to = args["to"]; break;
-			case Kind.Move: start = isLocal ? transform.localPosition : transform.position; target = (Vector3)args["position"]; break;
+			case Kind.Move: start = isLocal ? transform.localPosition : transform.position; target = args["position"] is Transform pt ? pt.position : (Vector3)args["position"]; break;
 			case Kind.Scale: start = transform.localScale; target = (Vector3)args["scale"]; break;
 			case Kind.PunchRotation: start = transform.localEulerAngles; target = (Vector3)args["amount"]; break;
 		}

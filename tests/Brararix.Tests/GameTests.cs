@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
 using Xunit;
@@ -159,6 +160,38 @@ namespace Brararix.Tests
 			Assert.Contains("text EffectTitle: Bohrhammer", ClaimCrystal(app));
 			app.Do("click BackButton", "wait 30");
 			Assert.Contains("crystal = Crystal", app.Do("inspect TunnelManager"));
+		}
+
+		[Fact]
+		public void AtTheTargetTheGameIsSavedAndEndsWithTenTapsTheFlightAndTheContestOverlay()
+		{
+			// 1 m before the 57 km: 200 TBMs dig 1 m each 4 s; all boosters spent, so no crystal comes between
+			App app = Saved("pk_progress\ti:56999000\npk_tool_quantity_4\ti:200\n" + string.Concat(Enumerable.Range(0, 15).Select(i => "pk_booster" + i + "\ti:3\n")));
+			Assert.Contains("[panel PreGameEnd]", app.Do("wait 6", "screen"));
+			Assert.Contains("State = Ending", app.Do("inspect GameManager"));
+			Assert.Contains("pk_progress\ti:56999999", File.ReadAllText(Path.Combine(app.Data, "PlayerPrefs.txt")));
+			Assert.Contains("[panel GameEnd]", app.Do("click OkButton", "wait 2", "screen"));
+			for (int i = 9; i > 0; i--)
+			{
+				Assert.Contains("enabled = True", app.Do("click FullScreenButton", "inspect PickelVisualEffect"));
+				Assert.Equal("- " + i + " -", Text(app, "clickCountdownText"));
+				app.Do("wait 0.3");
+			}
+			Assert.Contains("StoneWall(Clone) active", app.Do("inspect StoneWall(Clone)"));
+			app.Do("click FullScreenButton", "wait 1");
+			Assert.Contains("StoneWall(Clone) inactive", app.Do("inspect StoneWall(Clone)"));
+			Assert.Contains("isPlaying = True", app.Do("inspect GameEndEffects"));
+			// the camera flies out through the firework's trigger; then the white fade and the overlay (the contest is over: only OK)
+			Assert.Contains("Rocket inactive", app.Do("inspect Rocket"));
+			Assert.Contains("Rocket active", app.Do("wait 8", "inspect Rocket"));
+			string overlay = app.Do("wait 3", "screen");
+			Assert.Contains("[panel WettbewerbOverlay]", overlay);
+			Assert.Contains("button NoWettbewerb_OK", overlay);
+			Assert.DoesNotContain("TeilnehmenButton", overlay);
+			Assert.Contains("color = RGBA(1.000, 1.000, 1.000, 1.000)", app.Do("inspect whiteFadeImage"));
+			Assert.Contains("State = Ended", app.Do("inspect GameManager"));
+			Assert.Contains("CONTEST_CAN_PARTICIPATE\ti:1", File.ReadAllText(Path.Combine(app.Data, "PlayerPrefs.txt")));
+			Assert.Contains("[panel GameHub]", app.Do("click NoWettbewerb_OK", "wait 4", "screen"));
 		}
 
 		[Fact]
