@@ -47,6 +47,7 @@ namespace Player
 			FireworkSound rocket = Kit.Add<FireworkSound>("Rocket", firework.transform);
 			rocket.OnDeathSound = new AudioClip { name = "firework_bang", length = 1f };
 			rocket.ParticleSystem.emissionRate = 5f;
+			rocket.ParticleSystem.startLifetime = 1.5f;
 
 			PickelVisualEffect pickel = Kit.Add<PickelVisualEffect>("PickelVisualEffect", tunnel.endPivot);
 			pickel.gameCamera = camera;

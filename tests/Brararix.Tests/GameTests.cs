@@ -184,7 +184,8 @@ namespace Brararix.Tests
 			// the camera flies out through the firework's trigger; then the white fade and the overlay (the contest is over: only OK)
 			Assert.Contains("Rocket inactive", app.Do("inspect Rocket"));
 			Assert.Contains("Rocket active", app.Do("wait 8", "inspect Rocket"));
-			string overlay = app.Do("wait 3", "screen");
+			Assert.Contains("clip = firework_bang", app.Do("wait 2", "inspect AudioPlayer(Clone)"));
+			string overlay = app.Do("wait 1", "screen");
 			Assert.Contains("[panel WettbewerbOverlay]", overlay);
 			Assert.Contains("button NoWettbewerb_OK", overlay);
 			Assert.DoesNotContain("TeilnehmenButton", overlay);
