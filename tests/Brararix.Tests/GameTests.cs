@@ -1,3 +1,6 @@
+using System;
+using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
 using Xunit;
@@ -20,6 +23,25 @@ namespace Brararix.Tests
 			app = app.Restart("--development");
 			app.Do("click ToGameHubButton", "wait 2", "click gameContinueButton", "wait 5", "gui Open");
 			return app;
+		}
+
+		/// The app started over a saved game (PlayerPrefs lines) and continued from the game hub.
+		static App Saved(string prefs)
+		{
+			string data = Path.Combine(Path.GetTempPath(), "brararix-test-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(data);
+			File.WriteAllText(Path.Combine(data, "PlayerPrefs.txt"), "pk_gamestate\ti:3\n" + prefs);
+			App app = new App(data);
+			app.Do("click ToGameHubButton", "wait 2", "click gameContinueButton", "wait 5");
+			return app;
+		}
+
+		/// Waits for the dropped booster's crystal to come out of the face and hover (BoosterClaim), taps it open
+		/// and returns the booster's detail page.
+		static string ClaimCrystal(App app)
+		{
+			for (int i = 0; i < 120 && !app.Do("wait 0.5", "inspect Crystal").Contains("HoveringPosition/Crystal active"); i++) { }
+			return app.Do("wait 1", "tap Crystal", "tap Crystal", "tap Crystal", "tap Crystal", "tap Crystal", "wait 3", "screen");
 		}
 
 		/// The text shown by a Text object.
@@ -68,6 +90,10 @@ namespace Brararix.Tests
 			Assert.Contains("not clickable", app.Do("click " + Buy1));
 			Assert.Equal("1m", Text(app, "Tool2/LockedFoldout/UnlockAt"));
 			Assert.Equal("1km", Text(app, "Tool4/LockedFoldout/UnlockAt"));
+			// the tool bar opens and closes the foldout; a touch outside the tool closes it too
+			Assert.Contains("FoldoutOpen: True", app.Do("click Tool2/ToolBar", "wait 1", "inspect Tool2"));
+			Assert.Contains("FoldoutOpen: False", app.Do("click Tool2/ToolBar", "wait 1", "inspect Tool2"));
+			Assert.Contains("FoldoutOpen: False", app.Do("click Tool2/ToolBar", "click DigButton", "wait 1", "inspect Tool2"));
 		}
 
 		[Fact]
@@ -120,6 +146,53 @@ namespace Brararix.Tests
 			app.Do("click BackButton", "wait 3");
 			Assert.Equal("2mm", Text(app, "Tool1/UnlockedFoldout/Effect"));
 			Assert.Equal("9s", Text(app, "Tool1/UnlockedFoldout/Cycle"));
+		}
+
+		[Fact]
+		public void BoostersDropEveryTwentySecondsInListOrderOnceTheirThresholdIsReached()
+		{
+			// a saved game at 1.7 km with 200 TBMs, the first three boosters spent
+			App app = Saved("pk_progress\ti:1700000\npk_tool_quantity_4\ti:200\npk_booster0\ti:3\npk_booster1\ti:3\npk_booster2\ti:3\n");
+			Assert.Contains("text EffectTitle: Vortrieb", ClaimCrystal(app));
+			app.Do("click BackButton", "wait 15");
+			Assert.Contains("crystal = Crystal", app.Do("inspect TunnelManager"));
+			// the fifth (from 1.6 km) 20 s after the fourth was claimed; the sixth waits for 4 km
+			Assert.Contains("text EffectTitle: Bohrhammer", ClaimCrystal(app));
+			app.Do("click BackButton", "wait 30");
+			Assert.Contains("crystal = Crystal", app.Do("inspect TunnelManager"));
+		}
+
+		[Fact]
+		public void AtTheTargetTheGameIsSavedAndEndsWithTenTapsTheFlightAndTheContestOverlay()
+		{
+			// 1 m before the 57 km: 200 TBMs dig 1 m each 4 s; all boosters spent, so no crystal comes between
+			App app = Saved("pk_progress\ti:56999000\npk_tool_quantity_4\ti:200\n" + string.Concat(Enumerable.Range(0, 15).Select(i => "pk_booster" + i + "\ti:3\n")));
+			Assert.Contains("[panel PreGameEnd]", app.Do("wait 6", "screen"));
+			Assert.Contains("State = Ending", app.Do("inspect GameManager"));
+			Assert.Contains("pk_progress\ti:56999999", File.ReadAllText(Path.Combine(app.Data, "PlayerPrefs.txt")));
+			Assert.Contains("[panel GameEnd]", app.Do("click OkButton", "wait 2", "screen"));
+			for (int i = 9; i > 0; i--)
+			{
+				Assert.Contains("enabled = True", app.Do("click FullScreenButton", "inspect PickelVisualEffect"));
+				Assert.Equal("- " + i + " -", Text(app, "clickCountdownText"));
+				app.Do("wait 0.3");
+			}
+			Assert.Contains("StoneWall(Clone) active", app.Do("inspect StoneWall(Clone)"));
+			app.Do("click FullScreenButton", "wait 1");
+			Assert.Contains("StoneWall(Clone) inactive", app.Do("inspect StoneWall(Clone)"));
+			Assert.Contains("isPlaying = True", app.Do("inspect GameEndEffects"));
+			// the camera flies out through the firework's trigger; then the white fade and the overlay (the contest is over: only OK)
+			Assert.Contains("Rocket inactive", app.Do("inspect Rocket"));
+			Assert.Contains("Rocket active", app.Do("wait 8", "inspect Rocket"));
+			Assert.Contains("clip = firework_bang", app.Do("wait 2", "inspect AudioPlayer(Clone)"));
+			string overlay = app.Do("wait 1", "screen");
+			Assert.Contains("[panel WettbewerbOverlay]", overlay);
+			Assert.Contains("button NoWettbewerb_OK", overlay);
+			Assert.DoesNotContain("TeilnehmenButton", overlay);
+			Assert.Contains("color = RGBA(1.000, 1.000, 1.000, 1.000)", app.Do("inspect whiteFadeImage"));
+			Assert.Contains("State = Ended", app.Do("inspect GameManager"));
+			Assert.Contains("CONTEST_CAN_PARTICIPATE\ti:1", File.ReadAllText(Path.Combine(app.Data, "PlayerPrefs.txt")));
+			Assert.Contains("[panel GameHub]", app.Do("click NoWettbewerb_OK", "wait 4", "screen"));
 		}
 
 		[Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -18,7 +19,12 @@ namespace Brararix.Tests
 			return app;
 		}
 
+		/// All 15 boosters spent: no crystal drops (a hovering crystal opens BoosterClaim, which pauses the game).
+		static readonly string NoBoosters = string.Concat(Enumerable.Range(0, 15).Select(i => "pk_booster" + i + "\ti:3\n"));
+
 		static float Z(string inspect) { return float.Parse(Regex.Match(inspect, @"position \([-\d.]+, [-\d.]+, ([-\d.]+)\)").Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture); }
+
+		static float Y(string inspect) { return float.Parse(Regex.Match(inspect, @"position \([-\d.]+, ([-\d.]+),").Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture); }
 
 		/// Waits in small steps until the inspected object shows the pattern.
 		static bool WaitFor(App app, string obj, string pattern, float seconds)
@@ -31,7 +37,7 @@ namespace Brararix.Tests
 		[Fact]
 		public void ProgressMovesTheFrontTheWallsAndTheCameraAndExplosivesShakeIt()
 		{
-			App app = Continue();
+			App app = Continue(NoBoosters);
 			float pivot = Z(app.Do("inspect EndPivot")), camera = Z(app.Do("inspect GameCamera"));
 			app.Do("wait 8");
 			Assert.Equal(pivot + 2f, Z(app.Do("inspect EndPivot")), 2);
@@ -58,11 +64,16 @@ namespace Brararix.Tests
 			App app = Continue();
 			Assert.Contains("crystal = \n", app.Do("inspect TunnelManager").Replace("\r", ""));
 			Assert.True(WaitFor(app, "Crystal", "HoveringPosition/Crystal active", 10));
-			app.Do("wait 1", "tap Crystal", "tap Crystal", "tap Crystal", "tap Crystal");
+			Assert.Contains("[panel BoosterClaim]", app.Do("wait 1", "screen"));
+			Assert.Contains("State = Paused", app.Do("inspect GameManager"));
+			app.Do("tap Crystal", "tap Crystal", "tap Crystal", "tap Crystal");
 			Assert.Contains("HoveringPosition/Crystal active", app.Do("inspect Crystal"));
-			app.Do("tap Crystal", "wait 3");
+			string detail = app.Do("tap Crystal", "wait 3", "screen");
+			Assert.Contains("[panel BoosterInfoDetail]", detail);
+			Assert.Contains("text EffectTitle: Pickel", detail);
 			Assert.Contains("TunnelManager/Crystal inactive", app.Do("inspect Crystal"));
 			Assert.Contains("crystal = Crystal", app.Do("inspect TunnelManager"));
+			Assert.Contains("[panel Game]", app.Do("click BackButton", "wait 2", "screen"));
 			Assert.True(WaitFor(app, "TunnelManager", "crystal = \r?\n", 25), "the next booster drop takes the crystal again");
 			app.Do("pause");
 			Assert.Contains("pk_booster0\ti:2", File.ReadAllText(Path.Combine(app.Data, "PlayerPrefs.txt")));
@@ -72,7 +83,7 @@ namespace Brararix.Tests
 		public void ComingBackBuildsBothWallsAtTheSavedPosition()
 		{
 			// 1234.567 m: the stone face (1 m walls) ends at wall 1236, the lining (2 m walls) at 1238; the tunnel is moved back by 1234.57 m
-			App app = Continue();
+			App app = Continue(NoBoosters);
 			Assert.Contains("position (0.00, 0.00, 1.43)", app.Do("inspect StoneWall(Clone)"));
 			Assert.Contains("position (0.00, 0.00, 3.43)", app.Do("inspect SegmentWall(Clone)"));
 			Assert.Contains("position (0.00, 0.00, -1234.57)", app.Do("inspect TunnelManager"));
@@ -81,6 +92,30 @@ namespace Brararix.Tests
 			Assert.Contains("position (0.00, 0.00, 1.43)", app.Do("inspect StoneWall(Clone)"));
 			app.Do("pause", "resume");
 			Assert.Contains("position (0.00, 0.00, 3.43)", app.Do("inspect StoneWall(Clone)"));
+		}
+
+		[Fact]
+		public void ADigPlaysThePickEffectWhereTheScreenIsTouched()
+		{
+			// the dig button covers the upper half of the screen: the touch at its middle is well above the view's centre
+			App app = Continue(NoBoosters);
+			float camera = Y(app.Do("inspect Camera"));
+			Assert.Contains("enabled = True", app.Do("click DigButton", "inspect PickelVisualEffect"));
+			Assert.True(Y(app.Do("inspect Pickel")) > camera + 3f);
+			Assert.Contains("enabled = False", app.Do("wait 1", "inspect PickelVisualEffect"));
+		}
+
+		[Fact]
+		public void LeavingStopsTheSoundsAndComingBackBuildsTheWallsWhereTheGameWasLeft()
+		{
+			App app = Continue(NoBoosters);
+			Assert.Contains("isPlaying = True", app.Do("inspect BackgroundSound"));
+			app.Do("wait 8", "click BackButton", "wait 3");
+			Assert.Contains("isPlaying = False", app.Do("inspect BackgroundSound"));
+			app.Do("click gameContinueButton", "wait 5");
+			Assert.Contains("isPlaying = True", app.Do("inspect BackgroundSound"));
+			Assert.Contains("position (0.00, 0.00, -1236.57)", app.Do("inspect TunnelManager"));
+			Assert.Contains("position (0.00, 0.00, 1.43)", app.Do("inspect StoneWall(Clone)"));
 		}
 
 		[Fact]
