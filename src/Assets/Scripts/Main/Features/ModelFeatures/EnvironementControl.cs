@@ -25,6 +25,7 @@ public class EnvironementControl : MonoBehaviourSingleton<EnvironementControl> {
     protected const float FadeTimeOut = .5f;
 
     public override void Awake() {
+        mInstance = this;
         base.Awake();
         _stateMachine = new GenericStateMachine(OnInitStateMachine, OnStateChangeStarted, OnStateChangeEnded);
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Vectrosity;
 using Lorrerel.Engine.Generic;
-using Lorrerel.Engine.Library;
 
 public class VectrosityLineDispenser : SingletonScene<VectrosityLineDispenser> 
 {
