@@ -19,7 +19,6 @@ namespace Vectrosity
 		public Material material;
 		public Texture texture;
 		public LineType lineType;
-		public bool active = true;
 		readonly RectTransform rect;
 		readonly VectorObject3D drawn;
 		bool auto;
@@ -38,6 +37,9 @@ namespace Vectrosity
 		}
 
 		public RectTransform rectTransform { get { return rect; } }
+		/// An inactive line draws nothing.
+		public bool active { get { return isActive; } set { isActive = value; if (rect) rect.GetComponent<MeshRenderer>().enabled = value; } }
+		bool isActive = true;
 		public int layer { get { return rect.gameObject.layer; } set { rect.gameObject.layer = value; } }
 
 		public static void SetCamera3D(Camera camera) { camera3D = camera; }

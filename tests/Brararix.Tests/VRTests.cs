@@ -57,7 +57,7 @@ namespace Brararix.Tests
 			Assert.Contains("[panel MobileView]", app.Do("click StartMobileButton", "wait 4", "screen"));
 			Assert.Contains(" active", app.Do("inspect ArrowLeft"));
 			Assert.Contains("dynamicPixelsPerUnit = 1", app.Do("inspect MobileView/Center/ViewCanvas"));
-			Assert.Contains("'VRGallery'", app.Do("tap GalleryButton", "wait 2"));
+			Assert.Contains("PhotoSphere active", app.Do("tap GalleryButton", "wait 2", "inspect PhotoSphere"));
 		}
 
 		[Fact]
@@ -106,8 +106,8 @@ namespace Brararix.Tests
 			Assert.Contains("IsGazeTargetActive = True", app.Do("inspect GalleryButton"));
 			Assert.Contains("RectilePointColor = RGBA(1.000, 0.500, 0.000, 1.000)", app.Do("inspect VRInput"));
 
-			string switched = app.Do("look GalleryButton", "trigger", "wait 3");
-			Assert.Contains("'VRGallery'", switched);
+			string switched = app.Do("look GalleryButton", "trigger", "wait 3", "inspect PhotoSphere");
+			Assert.Contains("PhotoSphere active", switched);
 			Assert.Contains("IsGazeTargetActive = False", app.Do("inspect GalleryButton"));
 			Assert.Contains("inactive", app.Do("inspect ArrowLeft"));
 			Assert.Contains("RectilePointColor = RGBA(1.000, 1.000, 1.000, 1.000)", app.Do("inspect VRInput"));
@@ -121,9 +121,9 @@ namespace Brararix.Tests
 		{
 			App app = Hub(true);
 			app.Do("click StartCardboardButton", "wait 4", "trigger", "wait 4");
-			string chosen = app.Do("look DiretissimaButton", "trigger", "wait 1");
-			Assert.Contains("'VRDirettissima'", chosen);
-			Assert.DoesNotContain("'VRRace'", chosen);
+			string chosen = app.Do("look DiretissimaButton", "trigger", "wait 1", "inspect EnvironementControl", "inspect RaceDirector");
+			Assert.Contains("EnvironementControl active", chosen);
+			Assert.Contains("no object 'RaceDirector'", chosen);
 		}
 
 		[Fact]
