@@ -18,7 +18,6 @@ namespace Vectrosity
 		public float lineWidth;
 		public Material material;
 		public Texture texture;
-		public LineType lineType;
 		readonly RectTransform rect;
 		readonly VectorObject3D drawn;
 		bool auto;
@@ -30,7 +29,6 @@ namespace Vectrosity
 			points3 = points;
 			this.texture = texture;
 			lineWidth = width;
-			this.lineType = lineType;
 			GameObject g = new GameObject(name, typeof(RectTransform), typeof(MeshFilter), typeof(MeshRenderer), typeof(VectorObject3D));
 			rect = (RectTransform)g.transform;
 			drawn = g.GetComponent<VectorObject3D>();

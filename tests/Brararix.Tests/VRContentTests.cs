@@ -49,6 +49,7 @@ namespace Brararix.Tests
 			app.Do("trigger", "wait 1");
 			Assert.Contains("text = Fakten zum Tunnel", app.Do("inspect FirstPOI/Panel/Title"));
 			Assert.Contains("text = 57 km lang", app.Do("inspect FirstPOI/Panel/Text"));
+			Assert.Contains("FirstPOI/Panel active", app.Do("look FirstPOI/Panel/Title", "wait 1", "inspect FirstPOI/Panel"));
 			Assert.Contains("FirstPOI/Panel active", app.Do("look WelcomePOI", "wait 0.2", "inspect FirstPOI/Panel"));
 			Assert.Contains("FirstPOI/Panel inactive", app.Do("wait 1", "inspect FirstPOI/Panel"));
 			Assert.Contains("scale (1.00, 1.00, 1.00)", app.Do("inspect FirstPOI/Pivot/Marker"));

@@ -11,8 +11,6 @@ public class PathProgression : MonoBehaviour
     public PathProgressTime[] ProgressTimes = new PathProgressTime[0];
     public bool ReverseDirection;
     public Material PathTunnelMaterial;
-    public Material ProgressMaterial;
-    public Color LineColor = Color.white;
     public float LineWidth = 4f;
 
     private VectorLine[] _pathLines;
@@ -35,10 +33,8 @@ public class PathProgression : MonoBehaviour
                 }
                 VectorLine path = new VectorLine(name, points, LineWidth, LineType.Continuous);
                 path.material = PathTunnelMaterial;
-                path.color = LineColor;
                 VectorLine progress = new VectorLine(name + " progress", new List<Vector3>(), LineWidth, LineType.Continuous);
-                progress.material = ProgressMaterial;
-                progress.color = LineColor;
+                progress.material = PathTunnelMaterial;
                 _pathLines = new VectorLine[] { path, progress };
                 path.rectTransform.SetParent(transform);
                 progress.rectTransform.SetParent(transform);

@@ -9,9 +9,8 @@ using Vectrosity;
 public class PathToVectorLine : MonoBehaviour
 {
     public float YLineOffset;
-    public Color LineColor = Color.white;
-    public Material LineMaterial;
-    public float LineWidth = 4f;
+
+    private const float LineWidth = 4f;
 
     private VectorLine _line;
 
@@ -27,8 +26,6 @@ public class PathToVectorLine : MonoBehaviour
                     points.Add(poi.transform.position + Vector3.up * YLineOffset);
                 }
                 _line = new VectorLine(name, points, LineWidth, LineType.Continuous);
-                _line.material = LineMaterial;
-                _line.color = LineColor;
                 _line.active = enabled;
                 _line.rectTransform.SetParent(transform);
                 _line.rectTransform.gameObject.AddComponent<VectorLineDrawOnlyVisible>().vectorLine = _line;
