@@ -21,6 +21,8 @@ namespace Brararix.Tests
 
 		static int Count(string text, string pattern) { return Regex.Matches(text, pattern).Count; }
 
+		static string Prefs(App app) { string f = Path.Combine(app.Data, "PlayerPrefs.txt"); return File.Exists(f) ? File.ReadAllText(f) : ""; }
+
 		const string Lines = "material VectrosityLineDispenser/VectrosityLine/VectrosityLine";
 
 		[Fact]
@@ -33,26 +35,31 @@ namespace Brararix.Tests
 			Assert.Contains(" inactive", app.Do("inspect WelcomePOI/Panel"));
 			Assert.Contains("scale (0.00, 0.00, 0.00)", app.Do("inspect NavigationPOI/Pivot/Marker"));
 			Assert.Contains("scale (1.00, 1.00, 1.00)", app.Do("wait 2", "inspect NavigationPOI/Pivot/Marker"));
+			Assert.DoesNotContain("pk_vr_tutorial\ti:1", Prefs(app));
 			app.Do("look NavigationPOI", "wait 1", "trigger", "wait 1");
 			Assert.Matches(@"text = [\d.]+\u00A0km", app.Do("inspect NavigationPOI/Panel/Distance"));
-			Assert.Contains("pk_vr_tutorial\ti:1", File.ReadAllText(Path.Combine(app.Data, "PlayerPrefs.txt")));
+			Assert.Contains("pk_vr_tutorial\ti:1", Prefs(app));
 			Assert.Contains("HUDMenu inactive", app.Do("inspect HUDMenu"));
 			Assert.Contains("HUDMenu active", app.Do("wait 4", "inspect HUDMenu"));
 			Assert.Contains("text = Gut gemacht!", app.Do("inspect EndPOI/Panel/Title"));
+			Assert.Contains("no object 'TutorialDirector'", app.Do("look ToSelectionButton", "wait 1", "trigger", "wait 4", "inspect TutorialDirector"));
 		}
 
 		[Fact]
-		public void GazeHoversAMarkerTheButtonOpensItsPanelAndLookingAwayClosesIt()
+		public void GazeHoversAMarkerTheButtonOpensItsPanelAndClosingOrLookingAwayReturnsIt()
 		{
-			App app = VR();
-			Assert.Contains("scale (1.50, 1.50, 1.50)", app.Do("look FirstPOI", "wait 1", "inspect FirstPOI/Pivot/Marker"));
+			App app = VR("DiretissimaButton");
+			Assert.Contains("scale (1.50, 1.50, 1.50)", app.Do("look TempPOI", "wait 1", "inspect TempPOI/Pivot/Marker"));
 			app.Do("trigger", "wait 1");
-			Assert.Contains("text = Fakten zum Tunnel", app.Do("inspect FirstPOI/Panel/Title"));
-			Assert.Contains("text = 57 km lang", app.Do("inspect FirstPOI/Panel/Text"));
-			Assert.Contains("FirstPOI/Panel active", app.Do("look FirstPOI/Panel/Title", "wait 1", "inspect FirstPOI/Panel"));
-			Assert.Contains("FirstPOI/Panel active", app.Do("look WelcomePOI", "wait 0.2", "inspect FirstPOI/Panel"));
-			Assert.Contains("FirstPOI/Panel inactive", app.Do("wait 1", "inspect FirstPOI/Panel"));
-			Assert.Contains("scale (1.00, 1.00, 1.00)", app.Do("inspect FirstPOI/Pivot/Marker"));
+			Assert.Contains("text = Temperatur", app.Do("inspect TempPOI/Panel/Title"));
+			Assert.Contains("text = Im Fels wurden bis zu 46", app.Do("inspect TempPOI/Panel/Text"));
+			Assert.Contains("TempPOI/Panel active", app.Do("look TempPOI/Panel/Title", "wait 1", "inspect TempPOI/Panel"));
+			Assert.Contains("TempPOI/Panel inactive", app.Do("look TempPOI", "trigger", "wait 1", "inspect TempPOI/Panel"));
+			Assert.Contains("scale (1.50, 1.50, 1.50)", app.Do("inspect TempPOI/Pivot/Marker"));
+			app.Do("trigger", "wait 1");
+			Assert.Contains("TempPOI/Panel active", app.Do("look GBTPOI", "wait 0.2", "inspect TempPOI/Panel"));
+			Assert.Contains("TempPOI/Panel inactive", app.Do("wait 1", "inspect TempPOI/Panel"));
+			Assert.Contains("scale (1.00, 1.00, 1.00)", app.Do("inspect TempPOI/Pivot/Marker"));
 		}
 
 		[Fact]
