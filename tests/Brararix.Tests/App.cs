@@ -44,6 +44,17 @@ namespace Brararix.Tests
 			return r;
 		}
 
+		/// The app started over a saved, suspended game (PlayerPrefs lines) and continued from the game hub.
+		public static App Saved(string prefs)
+		{
+			string data = Path.Combine(Path.GetTempPath(), "brararix-test-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(data);
+			File.WriteAllText(Path.Combine(data, "PlayerPrefs.txt"), "pk_gamestate\ti:3\n" + prefs);
+			App app = new App(data);
+			app.Do("click ToGameHubButton", "wait 2", "click gameContinueButton", "wait 5");
+			return app;
+		}
+
 		/// Starts the app again over the same data, as after closing it.
 		public App Restart(params string[] options) { Dispose(); return new App(Data, options); }
 

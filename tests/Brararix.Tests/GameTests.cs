@@ -25,17 +25,6 @@ namespace Brararix.Tests
 			return app;
 		}
 
-		/// The app started over a saved game (PlayerPrefs lines) and continued from the game hub.
-		static App Saved(string prefs)
-		{
-			string data = Path.Combine(Path.GetTempPath(), "brararix-test-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(data);
-			File.WriteAllText(Path.Combine(data, "PlayerPrefs.txt"), "pk_gamestate\ti:3\n" + prefs);
-			App app = new App(data);
-			app.Do("click ToGameHubButton", "wait 2", "click gameContinueButton", "wait 5");
-			return app;
-		}
-
 		/// Waits for the dropped booster's crystal to come out of the face and hover (BoosterClaim), taps it open
 		/// and returns the booster's detail page.
 		static string ClaimCrystal(App app)
@@ -152,7 +141,7 @@ namespace Brararix.Tests
 		public void BoostersDropEveryTwentySecondsInListOrderOnceTheirThresholdIsReached()
 		{
 			// a saved game at 1.7 km with 200 TBMs, the first three boosters spent
-			App app = Saved("pk_progress\ti:1700000\npk_tool_quantity_4\ti:200\npk_booster0\ti:3\npk_booster1\ti:3\npk_booster2\ti:3\n");
+			App app = App.Saved("pk_progress\ti:1700000\npk_tool_quantity_4\ti:200\npk_booster0\ti:3\npk_booster1\ti:3\npk_booster2\ti:3\n");
 			Assert.Contains("text EffectTitle: Vortrieb", ClaimCrystal(app));
 			app.Do("click BackButton", "wait 15");
 			Assert.Contains("crystal = Crystal", app.Do("inspect TunnelManager"));
@@ -166,7 +155,7 @@ namespace Brararix.Tests
 		public void AtTheTargetTheGameIsSavedAndEndsWithTenTapsTheFlightAndTheContestOverlay()
 		{
 			// 1 m before the 57 km: 200 TBMs dig 1 m each 4 s; all boosters spent, so no crystal comes between
-			App app = Saved("pk_progress\ti:56999000\npk_tool_quantity_4\ti:200\n" + string.Concat(Enumerable.Range(0, 15).Select(i => "pk_booster" + i + "\ti:3\n")));
+			App app = App.Saved("pk_progress\ti:56999000\npk_tool_quantity_4\ti:200\n" + string.Concat(Enumerable.Range(0, 15).Select(i => "pk_booster" + i + "\ti:3\n")));
 			Assert.Contains("[panel PreGameEnd]", app.Do("wait 6", "screen"));
 			Assert.Contains("State = Ending", app.Do("inspect GameManager"));
 			Assert.Contains("pk_progress\ti:56999999", File.ReadAllText(Path.Combine(app.Data, "PlayerPrefs.txt")));

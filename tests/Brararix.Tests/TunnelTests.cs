@@ -9,15 +9,7 @@ namespace Brararix.Tests
 	public class TunnelTests
 	{
 		/// A player coming back to a saved game at 1234.567 m with 200 TBMs (1 m each 4 s) and 10 explosives.
-		static App Continue(string extra = "")
-		{
-			string data = Path.Combine(Path.GetTempPath(), "brararix-test-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(data);
-			File.WriteAllText(Path.Combine(data, "PlayerPrefs.txt"), "pk_gamestate\ti:3\npk_progress\ti:1234567\npk_tool_quantity_4\ti:200\npk_tool_quantity_3\ti:10\n" + extra);
-			App app = new App(data);
-			app.Do("click ToGameHubButton", "wait 2", "click gameContinueButton", "wait 5");
-			return app;
-		}
+		static App Continue(string extra = "") { return App.Saved("pk_progress\ti:1234567\npk_tool_quantity_4\ti:200\npk_tool_quantity_3\ti:10\n" + extra); }
 
 		/// All 15 boosters spent: no crystal drops (a hovering crystal opens BoosterClaim, which pauses the game).
 		static readonly string NoBoosters = string.Concat(Enumerable.Range(0, 15).Select(i => "pk_booster" + i + "\ti:3\n"));
