@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Reflection;
+using DG.Tweening;
 using FenveNor.Setup;
 using UnityEngine;
 using UnityEngine.UI;
@@ -59,5 +61,53 @@ namespace Player
 			dust.SpeedFrom = 0f; dust.SpeedTo = 2f;
 			dust.GravityFrom = 0f; dust.GravityTo = 1f;
 		}
+		/// The race scene's development and editor part: LineTest (only in a development run), a viewpoint under the
+		/// progression director, the POI factory with its table and prefabs, and the POI path it fills (a DOTweenPath).
+		public static void AddToVRRace(VRPathProgressionDirector progression)
+		{
+			if (Engine.DevelopmentBuild) Kit.Add<LineTest>("LineTest");
+			progression.PlayerHead = GameObject.Find("Head").transform;
+			Kit.Add<ViewPoint>("ViewPoint", progression.transform).transform.position = new Vector3(0, 50, 250);
+
+			PathProgression path = Kit.Add<PathProgression>("POIPath");
+			path.gameObject.AddComponent<DOTweenPath>().autoPlay = false;
+			path.gameObject.AddComponent<PathHelper>();
+			path.gameObject.AddComponent<DOTweenPathGizmo>().path = path.GetComponent<DOTweenPath>();
+			path.GetComponent<DOTweenPath>().wps = new List<Vector3> { new Vector3(0, 5, 0), new Vector3(100, 14, -170) };
+
+			POIFactory factory = Kit.Add<POIFactory>("POIFactory");
+			factory.gameObject.AddComponent<POIFactoryEditor>();
+			factory.PathProgression = path;
+			factory.TranformPOI = Engine.Prefab("TransformPOI", typeof(PoiTransform));
+			factory.LandmarkPOI = Engine.Prefab("LandmarkPOI", typeof(PoiMarkerManual));
+			GameObject panel = Engine.Prefab("Panel", typeof(RectTransform), typeof(Canvas), typeof(PoiInformationPanelText));
+			panel.transform.SetParent(factory.LandmarkPOI.transform);
+			factory.LandmarkPOI.GetComponent<PoiMarkerManual>().poiInformation = panel.GetComponent<PoiInformationPanelText>();
+		}
+	}
+
+	/// The editor's inspector of POIFactory and PathHelper: it reads the POI table (here a few rows of LV03
+	/// coordinates) and hands it to the factory; it runs PathHelper's waypoint tools.
+	public class POIFactoryEditor : MonoBehaviour
+	{
+		static Dictionary<string, POITableEntry> Table()
+		{
+			return new Dictionary<string, POITableEntry>
+			{
+				{ "PORTAL_ERSTFELD", new POITableEntry { Type = PoiType.Transform, East = 692400f, North = 187200f, Height = 460f } },
+				{ "SEDRUN", new POITableEntry { Type = PoiType.Landmark, East = 702500f, North = 170000f, Height = 1400f, Priority = 1 } },
+				{ "PORTAL_BODIO", new POITableEntry { Type = PoiType.Transform, East = 714000f, North = 135000f, Height = 330f } },
+				{ "NOWHERE", new POITableEntry { Type = PoiType.Unknown } }
+			};
+		}
+
+		[ContextMenu("Create POIs from Table")]
+		void CreatePOIs() { GetComponent<POIFactory>().CreatePOIsFromTable(Table()); }
+
+		[ContextMenu("Create POI Path from Table")]
+		void CreatePath() { GetComponent<POIFactory>().CreatePOIPathFromTable(Table()); }
+
+		[ContextMenu("Create Transform Waypoints")]
+		void CreateWaypoints() { GetComponent<POIFactory>().PathProgression.GetComponent<PathHelper>().CreateTransformWaypoints(); }
 	}
 }

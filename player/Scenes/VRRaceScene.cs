@@ -60,6 +60,7 @@ namespace Player
 			trail.LineColor = Color.yellow;
 			trail.Vehicle = Kit.Object("Car").transform;
 			Points(trail.transform, new Vector3(0, 0, 100), new Vector3(40, 0, 250), new Vector3(0, 0, 400));
+			DevTools.AddToVRRace(progression);
 		}
 
 		/// A route: its points and its time table (start at 0 min, at the finish after the drive time).

@@ -139,5 +139,55 @@ namespace Brararix.Tests
 			Assert.DoesNotContain("rotation (-0.00, 26.5", app.Do("inspect HUD"));
 			Assert.Contains("rotation (-0.00, 26.5", app.Do("wait 4", "inspect HUD"));
 		}
+		static App Race(params string[] options)
+		{
+			string data = Path.Combine(Path.GetTempPath(), "brararix-test-" + System.Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(data);
+			File.WriteAllText(Path.Combine(data, "PlayerPrefs.txt"), "pk_vr_tutorial\ti:1\n");
+			App app = new App(data, options);
+			app.Do("click ToVirtualBrararixButton", "wait 3", "click StartMobileButton", "wait 4", "tap RaceButton", "wait 4");
+			return app;
+		}
+
+		[Fact]
+		public void TheLineTestTakesItsThirtyLinesFromTheDispenserOnlyInADevelopmentRun()
+		{
+			Assert.Equal(31, Regex.Matches(Race("--development").Do("material VectrosityLine"), "VectrosityLine/VectrosityLine:").Count);
+			App app = Race();
+			Assert.Equal(10, Regex.Matches(app.Do("material VectrosityLine"), "VectrosityLine/VectrosityLine:").Count);
+			Assert.Contains("no object", app.Do("inspect LineTest"));
+		}
+
+		[Fact]
+		public void ThePOIFactoryPlacesTheTablesPOIsAndPathByTheirLV03CoordinatesAndReplacesTheOldOnes()
+		{
+			App app = Race();
+			app.Do("menu POIFactory Create Transform Waypoints");
+			Assert.Contains("POIPath/Waypoint_Transform_2 active position (100.00, 14.00, -170.00)", app.Do("inspect Waypoint_Transform_2"));
+			Assert.Contains("Could not create POI: NOWHERE", app.Do("menu POIFactory Create POIs from Table", "menu POIFactory Create POIs from Table"));
+			string sedrun = app.Do("inspect POIFactory/Landmark-SEDRUN");
+			Assert.Contains("active position (101.00, 14.00, -172.00)", sedrun);
+			Assert.Contains("poiInformation = Panel", sedrun);
+			Assert.Contains("scale (0.10, 0.10, 0.10)", app.Do("inspect POIFactory/Landmark-SEDRUN/Panel"));
+			Assert.Contains("position (0.00, 4.60, 0.00)", app.Do("inspect POIFactory/Transform-PORTAL_ERSTFELD"));
+
+			app.Do("menu POIFactory Create POI Path from Table", "menu POIFactory Create POI Path from Table");
+			Assert.Contains("no object", app.Do("inspect Waypoint_Transform_2"));
+			string bodio = app.Do("inspect POIPath/Transform-PORTAL_BODIO");
+			Assert.Contains("position (216.00, 3.30, -522.00)", bodio);
+			Assert.Contains("east = 714000", bodio);
+		}
+
+		[Fact]
+		public void TheGizmosDrawThePathTheViewpointAndTheMarkersAndTheViewpointTakesTheHead()
+		{
+			App app = Race();
+			Assert.Contains("[gizmo RGBA(0.000, 1.000, 0.000, 1.000)] line (0.00, 5.00, 0.00) -> (100.00, 14.00, -170.00)", app.Do("gizmos POIPath"));
+			string view = app.Do("gizmos RaceDirector");
+			Assert.Contains("wire cube at (0.00, 50.00, 250.00) size (10.00, 10.00, 10.00)", view);
+			Assert.Contains("frustum at (0.00, 50.00, 250.00) fov 60", view);
+			Assert.Contains("wire sphere at (0.00, 20.00, 400.00)", app.Do("gizmos FinishPOI"));
+			Assert.Contains("Head active position (0.00, 50.00, 250.00)", app.Do("menu ViewPoint Camera: adopt this viewpoint", "inspect Head"));
+		}
 	}
 }
