@@ -32,7 +32,6 @@ namespace DG.Tweening
 		public float Elapsed(bool includeLoops = true) { return includeLoops ? completedLoops * duration + position : position; }
 		public bool IsPlaying() { return playing && !killed && !complete; }
 		public bool IsActive() { return !killed; }
-		public bool IsComplete() { return complete; }
 
 		internal abstract void Startup();
 		internal abstract void Apply(float t);
@@ -93,7 +92,6 @@ namespace DG.Tweening
 			completedLoops = loops - 1;
 			Advance(float.MaxValue / 4);
 		}
-		public void Rewind() { position = 0; completedLoops = 0; complete = false; playing = false; if (started) Apply(Evaluate(ease, 0)); }
 
 		internal static float Evaluate(Ease e, float t)
 		{
@@ -141,10 +139,8 @@ namespace DG.Tweening
 		public Sequence Append(Tween t) { lastAppendAt = duration; Add(duration, t); return this; }
 		public Sequence Join(Tween t) { Add(lastAppendAt, t); return this; }
 		public Sequence Insert(float at, Tween t) { Add(at, t); return this; }
-		public Sequence Prepend(Tween t) { foreach (var i in items.ToList()) { } Add(0, t); return this; }
 		public Sequence AppendInterval(float interval) { lastAppendAt = duration; duration += interval; return this; }
 		public Sequence AppendCallback(TweenCallback cb) { callbacks.Add((duration, cb)); return this; }
-		public Sequence InsertCallback(float at, TweenCallback cb) { callbacks.Add((at, cb)); duration = Mathf.Max(duration, at); return this; }
 
 		internal override void Startup() { }
 		internal override void Apply(float t)
@@ -205,7 +201,6 @@ namespace DG.Tweening
 			foreach (Tween t in active.Where(x => x.target == target).ToList()) { t.Kill(complete); n++; }
 			return n;
 		}
-		public static int KillAll(bool complete = false) { int n = active.Count; foreach (Tween t in active.ToList()) t.Kill(complete); return n; }
 	}
 
 	public static partial class DOVirtual
@@ -235,8 +230,6 @@ namespace DG.Tweening
 		public static T SetOptions<T>(this T t, bool snapping) where T : Tween { return t; }
 		public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
 		public static T OnKill<T>(this T t, TweenCallback action) where T : Tween { t.onKill = action; return t; }
-		public static T OnUpdate<T>(this T t, TweenCallback action) where T : Tween { t.onUpdate = action; return t; }
-		public static T OnStart<T>(this T t, TweenCallback action) where T : Tween { t.onStart = action; return t; }
 		public static T Play<T>(this T t) where T : Tween { t.playing = true; return t; }
 		public static T Pause<T>(this T t) where T : Tween { t.playing = false; return t; }
 		/// A yield instruction that waits until the tween completes or is killed.
@@ -252,10 +245,7 @@ namespace DG.Tweening
 		public static TweenerCore<Vector3> DOScale(this Transform t, Vector3 endValue, float duration) { return DOTween.To(() => t.localScale, x => t.localScale = x, endValue, duration).SetTarget(t); }
 		public static TweenerCore<float> DOScaleX(this Transform t, float endValue, float duration) { return DOTween.To(() => t.localScale.x, x => t.localScale = new Vector3(x, t.localScale.y, t.localScale.z), endValue, duration).SetTarget(t); }
 		public static TweenerCore<float> DOLocalMoveY(this Transform t, float endValue, float duration) { return DOTween.To(() => t.localPosition.y, y => t.localPosition = new Vector3(t.localPosition.x, y, t.localPosition.z), endValue, duration).SetTarget(t); }
-		public static TweenerCore<Vector3> DOMove(this Transform t, Vector3 endValue, float duration) { return DOTween.To(() => t.position, x => t.position = x, endValue, duration).SetTarget(t); }
-		public static TweenerCore<Vector3> DOLocalMove(this Transform t, Vector3 endValue, float duration) { return DOTween.To(() => t.localPosition, x => t.localPosition = x, endValue, duration).SetTarget(t); }
 		public static TweenerCore<Vector2> DOOffset(this Material m, Vector2 endValue, float duration) { return DOTween.To(() => m.mainTextureOffset, x => m.mainTextureOffset = x, endValue, duration).SetTarget(m); }
-		public static int DOKill(this Component c, bool complete = false) { return DOTween.Kill(c, complete); }
 	}
 }
 
@@ -278,7 +268,6 @@ namespace DG.Tweening.Core
 			this.getter = getter; this.setter = setter; this.endValue = endValue; this.duration = duration; this.lerp = lerp;
 		}
 		public TweenerCore<T> ChangeStartValue(T v, float newDuration = -1) { startValue = v; startSet = true; if (newDuration >= 0) duration = newDuration; return this; }
-		public TweenerCore<T> ChangeEndValue(T v, bool snapStartValue = false) { endValue = v; return this; }
 		internal override void Startup() { if (!startSet) { startValue = getter(); startSet = true; } }
 		internal override void Apply(float t) { setter(lerp(startValue, endValue, t)); }
 	}

@@ -30,7 +30,6 @@ namespace DG.Tweening
 		}
 
 		public void DOPlay() { tween.Play(); }
-		public void DOPause() { tween.Pause(); }
 
 		class PathTween : Tween
 		{

@@ -4,23 +4,19 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using UnityEngine.Rendering;
 
 namespace UnityEngine
 {
-	public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
 	public partial class Camera : Behaviour
 	{
 		public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f, depth;
 		public float aspect { get { return (float)Screen.width / Screen.height; } set { } }
-		public int cullingMask = -1;
-		public Color backgroundColor = Color.black;
-		public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
 		public bool orthographic;
 		public float orthographicSize = 5f;
 		public Rect rect = new Rect(0, 0, 1, 1);
 		public Matrix4x4 projectionMatrix;
 		public static Camera main { get { return Engine.FindObjectsOfType(typeof(Camera)).Cast<Camera>().FirstOrDefault(c => c.CompareTag("MainCamera")); } }
-		public static Camera[] allCameras { get { return Engine.FindObjectsOfType(typeof(Camera)).Cast<Camera>().ToArray(); } }
 
 		/// A pinhole projection: screen pixels to a point at distance z in front of the camera.
 		public Vector3 ScreenToWorldPoint(Vector3 p)
@@ -42,7 +38,6 @@ namespace UnityEngine
 			if (Mathf.Abs(l.z) < 1e-5f) return new Vector3(0, 0, l.z);
 			return new Vector3((l.x / (l.z * h * aspect) + 1f) * 0.5f * Screen.width, (l.y / (l.z * h) + 1f) * 0.5f * Screen.height, l.z);
 		}
-		public Vector3 WorldToViewportPoint(Vector3 w) { Vector3 s = WorldToScreenPoint(w); return new Vector3(s.x / Screen.width, s.y / Screen.height, s.z); }
 	}
 
 	public partial class AudioClip : Object
@@ -66,15 +61,11 @@ namespace UnityEngine
 		public void Pause() { endsAt = -1; }
 	}
 
-	public partial class AudioListener : Behaviour { public static float volume = 1f; }
-
-	public partial class RuntimeAnimatorController : Object { }
 	/// Keeps its parameters; no state graph runs.
 	public partial class Animator : Behaviour
 	{
 		readonly Dictionary<int, object> parameters = new Dictionary<int, object>();
 		public readonly List<string> Triggers = new List<string>();
-		public RuntimeAnimatorController runtimeAnimatorController;
 		public float speed = 1f;
 		public bool isInitialized { get { return go != null && go.activeInHierarchy; } }
 		public static int StringToHash(string name) { unchecked { int h = 0; foreach (char c in name) h = h * 31 + c; names[h] = name; return h; } }
@@ -84,12 +75,10 @@ namespace UnityEngine
 		public bool GetBool(int id) { return parameters.TryGetValue(id, out object v) && (bool)v; }
 		public void SetInteger(string name, int v) { parameters[StringToHash(name)] = v; }
 		public void SetInteger(int id, int v) { parameters[id] = v; }
-		public int GetInteger(string name) { return parameters.TryGetValue(StringToHash(name), out object v) ? (int)v : 0; }
 		public void SetFloat(string name, float v) { parameters[StringToHash(name)] = v; }
 		public float GetFloat(string name) { return parameters.TryGetValue(StringToHash(name), out object v) ? (float)v : 0f; }
 		public void SetTrigger(string name) { Triggers.Add(name); }
 		public void SetTrigger(int id) { Triggers.Add(id.ToString()); }
-		public void ResetTrigger(string name) { Triggers.Remove(name); }
 		public void Play(string state) { }
 	}
 
@@ -104,7 +93,6 @@ namespace UnityEngine
 	public partial class Shader : Object
 	{
 		public static Shader Find(string name) { return new Shader { name = name }; }
-		public static int PropertyToID(string name) { return Animator.StringToHash(name); }
 	}
 
 	public partial class Material : Object
@@ -116,16 +104,13 @@ namespace UnityEngine
 		public Color color = Color.white;
 		public Texture mainTexture;
 		public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
-		public int renderQueue;
 		public void SetFloat(string name, float v) { props[name] = v; }
 		public float GetFloat(string name) { return props.TryGetValue(name, out object v) && v is float f ? f : 0f; }
-		public void SetColor(string name, Color c) { if (name == "_Color") color = c; else props[name] = c; }
 		public Color GetColor(string name) { return name == "_Color" ? color : props.TryGetValue(name, out object v) && v is Color c ? c : Color.white; }
 		public void SetTexture(string name, Texture t) { if (name == "_MainTex") mainTexture = t; else props[name] = t; }
 		public Texture GetTexture(string name) { return name == "_MainTex" ? mainTexture : props.TryGetValue(name, out object v) ? v as Texture : null; }
 		public void SetTextureOffset(string name, Vector2 o) { props["offset" + name] = o; }
 		public Vector2 GetTextureOffset(string name) { return props.TryGetValue("offset" + name, out object v) ? (Vector2)v : Vector2.zero; }
-		public bool HasProperty(string name) { return props.ContainsKey(name) || name == "_Color" || name == "_MainTex"; }
 		public void SetInt(string name, int v) { props[name] = (float)v; }
 	}
 
@@ -137,11 +122,9 @@ namespace UnityEngine
 	{
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
-		public void SetPixel(int x, int y, Color c) { }
 		public void Apply() { }
 	}
 	public partial class Cubemap : Texture { }
-	public partial class RenderTexture : Texture { }
 
 	public partial class Sprite : Object
 	{
@@ -149,8 +132,6 @@ namespace UnityEngine
 		public Rect rect;
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture, rect = rect, name = texture == null ? "" : texture.name }; }
 	}
-
-	public partial class Font : Object { }
 
 	public partial class Renderer : Component
 	{
@@ -163,23 +144,17 @@ namespace UnityEngine
 		bool ownMaterial;
 		public Material[] sharedMaterials { get { return mats ?? (mat == null ? new Material[0] : new[] { mat }); } set { mats = value; mat = value.FirstOrDefault(); } }
 		public Material[] materials { get { return sharedMaterials; } set { sharedMaterials = value; } }
-		public bool isVisible { get { return enabled && go.activeInHierarchy; } }
 		public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
 		public int sortingOrder;
 	}
 	public partial class MeshRenderer : Renderer { }
-	public partial class SkinnedMeshRenderer : Renderer { }
 	public partial class LineRenderer : Renderer
 	{
 		public Vector3[] Positions = new Vector3[0];
 		public int positionCount { get { return Positions.Length; } set { Array.Resize(ref Positions, value); } }
-		public bool useWorldSpace = true;
 		public float startWidth, endWidth;
 		public Color startColor, endColor;
 		public void SetPositions(Vector3[] positions) { Positions = (Vector3[])positions.Clone(); }
-		public void SetPosition(int index, Vector3 p) { Positions[index] = p; }
-		public void SetVertexCount(int n) { positionCount = n; }
-		public void SetWidth(float a, float b) { startWidth = a; endWidth = b; }
 	}
 	public partial class TrailRenderer : Renderer { public float time = 5f; public void Clear() { } }
 
@@ -188,7 +163,6 @@ namespace UnityEngine
 		public Vector3[] vertices = new Vector3[0];
 		public int[] triangles = new int[0];
 		public Bounds bounds;
-		public int subMeshCount = 1;
 		public void CombineMeshes(CombineInstance[] combine) { CombineMeshes(combine, true, true); }
 		public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes, bool useMatrices)
 		{
@@ -210,7 +184,6 @@ namespace UnityEngine
 			foreach (Vector3 p in vertices) b.Encapsulate(p);
 			bounds = b;
 		}
-		public void RecalculateNormals() { }
 	}
 	public partial struct CombineInstance { public Mesh mesh; public Matrix4x4 transform; public int subMeshIndex; }
 	public partial class MeshFilter : Component { public Mesh sharedMesh; public Mesh mesh { get { return sharedMesh ?? (sharedMesh = new Mesh()); } set { sharedMesh = value; } } }
@@ -218,15 +191,9 @@ namespace UnityEngine
 	public enum LightType { Spot, Directional, Point }
 	public partial class Light : Behaviour { public float intensity = 1f, range = 10f; public Color color = Color.white; public LightType type = LightType.Point; }
 
-	public enum FogMode { Linear = 1, Exponential = 2, ExponentialSquared = 3 }
 	public static partial class RenderSettings
 	{
-		public static bool fog;
 		public static float fogDensity = 0.01f;
-		public static Color fogColor = Color.gray;
-		public static FogMode fogMode = FogMode.Exponential;
-		public static Material skybox;
-		public static Color ambientLight = Color.gray;
 	}
 
 	public partial struct LayerMask
@@ -234,9 +201,35 @@ namespace UnityEngine
 		public int value;
 		static readonly List<string> names = new List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
 		public static int NameToLayer(string name) { int i = names.IndexOf(name); if (i < 0 && !string.IsNullOrEmpty(name)) { names.Add(name); i = names.Count - 1; } return i; }
-		public static string LayerToName(int layer) { return layer >= 0 && layer < names.Count ? names[layer] : ""; }
-		public static int GetMask(params string[] layerNames) { int m = 0; foreach (string n in layerNames) m |= 1 << NameToLayer(n); return m; }
 		public static implicit operator int(LayerMask m) { return m.value; }
 		public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
 	}
+}
+
+namespace UnityEngine
+{
+	public partial class Animator
+	{
+		/// The names hashed so far (StringToHash), to show the parameters by name.
+		static readonly Dictionary<int, string> names = new Dictionary<int, string>();
+
+		/// The parameters set so far, read-only ("FoldoutOpen: True, ..."); `inspect` shows them.
+		public string Parameters { get { return string.Join(", ", parameters.Select(p => (names.TryGetValue(p.Key, out string n) ? n : p.Key.ToString()) + ": " + p.Value)); } }
+	}
+}
+
+namespace UnityEngine
+{
+	public partial class Renderer
+	{
+		public ShadowCastingMode shadowCastingMode = ShadowCastingMode.On;
+		public bool receiveShadows = true, useLightProbes = true;
+		public ReflectionProbeUsage reflectionProbeUsage = ReflectionProbeUsage.BlendProbes;
+	}
+}
+
+namespace UnityEngine.Rendering
+{
+	public enum ShadowCastingMode { Off, On, TwoSided, ShadowsOnly }
+	public enum ReflectionProbeUsage { Off, BlendProbes, BlendProbesAndSkybox, Simple }
 }

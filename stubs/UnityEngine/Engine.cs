@@ -624,7 +624,6 @@ namespace UnityEngine
 
 	public sealed partial class WaitForSeconds : YieldInstruction { internal readonly float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
 	public sealed partial class WaitForEndOfFrame : YieldInstruction { }
-	public sealed partial class WaitForFixedUpdate : YieldInstruction { }
 	public abstract partial class CustomYieldInstruction : IEnumerator
 	{
 		public abstract bool keepWaiting { get; }

@@ -45,7 +45,6 @@ namespace UnityEngine
 		public static void DrawLine(Vector3 from, Vector3 to) { Print("line " + matrix.MultiplyPoint(from) + " -> " + matrix.MultiplyPoint(to)); }
 		public static void DrawWireCube(Vector3 center, Vector3 size) { Print("wire cube at " + matrix.MultiplyPoint(center) + " size " + size); }
 		public static void DrawWireSphere(Vector3 center, float radius) { Print("wire sphere at " + matrix.MultiplyPoint(center) + " radius " + radius); }
-		public static void DrawSphere(Vector3 center, float radius) { Print("sphere at " + matrix.MultiplyPoint(center) + " radius " + radius); }
 		public static void DrawFrustum(Vector3 center, float fov, float maxRange, float minRange, float aspect) { Print("frustum at " + matrix.MultiplyPoint(center) + " fov " + fov + " range " + minRange + ".." + maxRange + " aspect " + aspect.ToString("F2")); }
 	}
 }

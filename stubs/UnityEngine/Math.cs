@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's math types (Vector2/3, Quaternion, Color, Mathf, Random, Rect, Matrix4x4):
+// Stand-in for the Unity engine's math types (Vector2/3, Quaternion, Color, Mathf, Random, Rect, Bounds, Plane, Matrix4x4):
 // plain value types with the members the scripts call.
 using System;
 
@@ -61,7 +61,6 @@ namespace UnityEngine
 		public static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 		public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
 		public static Vector3 Project(Vector3 v, Vector3 n) { float d = Dot(n, n); return d < 1e-10f ? zero : n * (Dot(v, n) / d); }
-		public static Vector3 ProjectOnPlane(Vector3 v, Vector3 n) => v - Project(v, n);
 		public static float Angle(Vector3 a, Vector3 b) { float d = a.magnitude * b.magnitude; return d < 1e-10f ? 0 : (float)(Math.Acos(Mathf.Clamp(Dot(a, b) / d, -1, 1)) * Mathf.Rad2Deg); }
 		public static Vector3 Min(Vector3 a, Vector3 b) => new Vector3(Math.Min(a.x, b.x), Math.Min(a.y, b.y), Math.Min(a.z, b.z));
 		public static Vector3 Max(Vector3 a, Vector3 b) => new Vector3(Math.Max(a.x, b.x), Math.Max(a.y, b.y), Math.Max(a.z, b.z));
@@ -177,11 +176,6 @@ namespace UnityEngine
 			if (Dot(a, b) < 0) b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
 			return Normalize(new Quaternion(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t));
 		}
-		public static Quaternion RotateTowards(Quaternion a, Quaternion b, float maxDegrees)
-		{
-			float angle = Angle(a, b);
-			return angle <= maxDegrees || angle == 0 ? b : SlerpUnclamped(a, b, maxDegrees / angle);
-		}
 		public static float Angle(Quaternion a, Quaternion b) => (float)(Math.Acos(Math.Min(Math.Abs(Dot(a, b)), 1f)) * 2 * Mathf.Rad2Deg);
 		public override string ToString() => eulerAngles.ToString();
 	}
@@ -268,7 +262,6 @@ namespace UnityEngine
 		public static float Ceil(float f) => (float)Math.Ceiling(f);
 		public static float Floor(float f) => (float)Math.Floor(f);
 		public static float Round(float f) => (float)Math.Round(f, MidpointRounding.ToEven);
-		public static int CeilToInt(float f) => (int)Math.Ceiling(f);
 		public static int FloorToInt(float f) => (int)Math.Floor(f);
 		public static int RoundToInt(float f) => (int)Math.Round(f, MidpointRounding.ToEven);
 		public static float Min(float a, float b) => a < b ? a : b;
@@ -283,10 +276,8 @@ namespace UnityEngine
 		public static float LerpUnclamped(float a, float b, float t) => a + (b - a) * t;
 		public static float InverseLerp(float a, float b, float v) => a != b ? Clamp01((v - a) / (b - a)) : 0f;
 		public static float Repeat(float t, float length) => Clamp(t - Floor(t / length) * length, 0, length);
-		public static float PingPong(float t, float length) { t = Repeat(t, length * 2f); return length - Abs(t - length); }
 		public static float MoveTowards(float a, float b, float d) => Abs(b - a) <= d ? b : a + Sign(b - a) * d;
 		public static float DeltaAngle(float a, float b) { float d = Repeat(b - a, 360f); if (d > 180f) d -= 360f; return d; }
-		public static bool Approximately(float a, float b) => Abs(b - a) < Max(1e-6f * Max(Abs(a), Abs(b)), 1e-6f);
 		public static float SmoothDamp(float current, float target, ref float velocity, float smoothTime) => SmoothDamp(current, target, ref velocity, smoothTime, Infinity, Time.deltaTime);
 		public static float SmoothDamp(float current, float target, ref float velocity, float smoothTime, float maxSpeed, float deltaTime)
 		{
@@ -319,7 +310,84 @@ namespace UnityEngine
 		public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
 		public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
 		public static Vector3 insideUnitSphere { get { Vector3 v; do { v = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f)); } while (v.sqrMagnitude > 1); return v; } }
-		public static Vector2 insideUnitCircle { get { Vector2 v; do { v = new Vector2(Range(-1f, 1f), Range(-1f, 1f)); } while (v.magnitude > 1); return v; } }
-		public static Vector3 onUnitSphere => insideUnitSphere.normalized;
 	}
+}
+
+namespace UnityEngine
+{
+	public partial struct Plane
+	{
+		public Vector3 normal;
+		public float distance;
+		public Plane(Vector3 inNormal, Vector3 inPoint) { normal = inNormal.normalized; distance = -Vector3.Dot(normal, inPoint); }
+
+		/// True if the ray hits the plane in front of its origin; enter is the distance along the ray.
+		public bool Raycast(Ray ray, out float enter)
+		{
+			float d = Vector3.Dot(ray.direction, normal);
+			float n = -Vector3.Dot(ray.origin, normal) - distance;
+			if (Mathf.Abs(d) < 1e-6f) { enter = 0f; return false; }
+			enter = n / d;
+			return enter > 0f;
+		}
+	}
+
+	public partial struct Bounds
+	{
+		public void Encapsulate(Bounds b) { Encapsulate(b.min); Encapsulate(b.max); }
+	}
+
+	public partial struct Matrix4x4
+	{
+		float[] elements;
+
+		/// The element at row, column: of the translation, rotation and scale until an element is set.
+		public float this[int row, int column]
+		{
+			get
+			{
+				if (elements != null) return elements[row * 4 + column];
+				if (row == 3) return column == 3 ? 1f : 0f;
+				if (column == 3) return position[row];
+				Vector3 axis = Vector3.zero;
+				axis[column] = scale[column];
+				return (rotation * axis)[row];
+			}
+			set
+			{
+				float[] e = new float[16];
+				for (int i = 0; i < 16; i++) e[i] = this[i / 4, i % 4];
+				e[row * 4 + column] = value;
+				elements = e;
+			}
+		}
+	}
+}
+
+namespace UnityEngine
+{
+	public partial struct Vector3
+	{
+		/// Multiplies this vector by another, component by component.
+		public void Scale(Vector3 scale) { x *= scale.x; y *= scale.y; z *= scale.z; }
+	}
+}
+
+namespace UnityEngine
+{
+	public partial struct Matrix4x4
+	{
+		/// A matrix of its 16 elements, row by row.
+		internal static Matrix4x4 FromElements(float[] e) { return new Matrix4x4 { elements = e }; }
+
+		public static Matrix4x4 operator *(Matrix4x4 a, Matrix4x4 b)
+		{
+			float[] e = new float[16];
+			for (int r = 0; r < 4; r++)
+				for (int c = 0; c < 4; c++)
+					for (int k = 0; k < 4; k++) e[r * 4 + c] += a[r, k] * b[k, c];
+			return FromElements(e);
+		}
+	}
+
 }

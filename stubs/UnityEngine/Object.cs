@@ -8,9 +8,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	public enum HideFlags { None = 0, HideInHierarchy = 1, DontSave = 52, HideAndDontSave = 61 }
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-	public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
 
 	public partial class Object
 	{
@@ -18,10 +16,8 @@ namespace UnityEngine
 		readonly int id = nextId++;
 		string _name = "";
 		internal bool destroyed;
-		public HideFlags hideFlags;
 
 		public virtual string name { get { return _name; } set { _name = value ?? ""; } }
-		public int GetInstanceID() { return id; }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
 		static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
@@ -64,7 +60,6 @@ namespace UnityEngine
 
 		public string tag = "Untagged";
 		public int layer;
-		public bool isStatic;
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, new Type[0]) { }
@@ -145,15 +140,6 @@ namespace UnityEngine
 		public static GameObject Find(string name) { return Engine.Find(name); }
 		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 		public static GameObject FindGameObjectWithTag(string tag) { return Engine.AllObjects().FirstOrDefault(g => g.activeInHierarchy && g.tag == tag); }
-		public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.AllObjects().Where(g => g.activeInHierarchy && g.tag == tag).ToArray(); }
-		public static GameObject CreatePrimitive(PrimitiveType type)
-		{
-			GameObject g = new GameObject(type.ToString());
-			g.AddComponent<MeshFilter>();
-			g.AddComponent<MeshRenderer>();
-			if (type == PrimitiveType.Sphere) g.AddComponent<SphereCollider>(); else g.AddComponent<BoxCollider>();
-			return g;
-		}
 	}
 
 	public partial class Component : Object
@@ -195,7 +181,6 @@ namespace UnityEngine
 
 	public partial class MonoBehaviour : Behaviour
 	{
-		public bool useGUILayout = true;
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
@@ -211,7 +196,6 @@ namespace UnityEngine
 		public void StopAllCoroutines() { Engine.StopCoroutines(this, c => true); }
 
 		public void Invoke(string methodName, float time) { Engine.Invoke(this, methodName, time, -1f); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.Invoke(this, methodName, time, repeatRate); }
 		public void CancelInvoke() { Engine.CancelInvoke(this, null); }
 		public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
 		public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's physics and particles, kept plain: a Rigidbody integrates velocity,
 // gravity, forces and torque (kinematic bodies and sleeping bodies stay put); Physics.Raycast tests box
-// and sphere colliders; there is no contact solving. A ParticleSystem counts what it emits and lets
+// and sphere colliders; there is no contact solving, but a trigger collider that comes to overlap another sends
+// OnTriggerEnter to both. A ParticleSystem counts what it emits and lets
 // particles die after their lifetime.
 using System;
 using System.Collections.Generic;
@@ -9,23 +10,16 @@ using System.Linq;
 namespace UnityEngine
 {
 	public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
-	public enum RigidbodyConstraints { None = 0, FreezeAll = 126 }
-	public enum CollisionDetectionMode { Discrete, Continuous, ContinuousDynamic }
-	public enum RigidbodyInterpolation { None, Interpolate, Extrapolate }
 
 	public partial class Rigidbody : Component
 	{
 		public float mass = 1f, drag, angularDrag = 0.05f;
 		public bool useGravity = true;
 		public Vector3 velocity, angularVelocity;
-		public RigidbodyConstraints constraints;
-		public CollisionDetectionMode collisionDetectionMode;
-		public RigidbodyInterpolation interpolation;
 		bool kinematic, sleeping;
 		public bool isKinematic { get { return kinematic; } set { kinematic = value; Physics.Track(this); } }
 		public bool IsSleeping() { return sleeping || kinematic; }
 		public void Sleep() { sleeping = true; velocity = angularVelocity = Vector3.zero; }
-		public void WakeUp() { sleeping = false; }
 		public void AddForce(Vector3 f) { AddForce(f, ForceMode.Force); }
 		public void AddForce(Vector3 f, ForceMode mode)
 		{
@@ -42,8 +36,6 @@ namespace UnityEngine
 			Physics.Track(this);
 			angularVelocity += mode == ForceMode.Impulse ? t / mass : mode == ForceMode.VelocityChange ? t : t / mass * Time.deltaTime;
 		}
-		public void MovePosition(Vector3 p) { transform.position = p; }
-		public void MoveRotation(Quaternion q) { transform.rotation = q; }
 
 		internal void Integrate(float dt)
 		{
@@ -107,8 +99,6 @@ namespace UnityEngine
 			return distance >= 0 && distance <= maxDistance;
 		}
 	}
-	public partial class CapsuleCollider : SphereCollider { public float height = 2f; }
-	public partial class MeshCollider : Collider { public Mesh sharedMesh; public bool convex; }
 
 	public partial struct Ray
 	{
@@ -123,7 +113,6 @@ namespace UnityEngine
 		public float distance;
 		public Collider collider;
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
-		public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
 	}
 
 	public static partial class Physics
@@ -170,6 +159,7 @@ namespace UnityEngine
 	/// Counts its live particles: emitted ones die after startLifetime; emission runs at emissionRate.
 	public partial class ParticleSystem : Component
 	{
+		public float gravityModifier;
 		public float startLifetime = 1f, startSpeed = 1f, startSize = 1f, duration = 5f, playbackSpeed = 1f;
 		public bool loop = true, playOnAwake = true;
 		public Color startColor = Color.white;
@@ -181,14 +171,12 @@ namespace UnityEngine
 		public EmissionModule emission { get { return new EmissionModule(this); } }
 		public int particleCount { get { deaths.RemoveAll(t => t <= Time.time); return deaths.Count; } }
 		public bool isPlaying { get { return playing; } }
-		public bool isStopped { get { return !playing; } }
 		public void Emit(int count) { Hook(); for (int i = 0; i < count && deaths.Count < maxParticles; i++) deaths.Add(Time.time + startLifetime); }
 		public void Play() { playing = true; Hook(); }
 		public void Play(bool withChildren) { Play(); }
 		public void Stop() { playing = false; }
 		public void Stop(bool withChildren) { Stop(); }
 		public void Clear() { deaths.Clear(); }
-		public void Simulate(float t) { }
 		bool hooked;
 		void Hook() { if (!hooked) { hooked = true; Engine.TweenUpdate += Tick; } }
 		void Tick()
@@ -206,7 +194,6 @@ namespace UnityEngine
 			internal EmissionModule(ParticleSystem ps) { this.ps = ps; }
 			public bool enabled { get { return ps.playing; } set { ps.playing = value; } }
 			public MinMaxCurve rate { get { return new MinMaxCurve(ps.emitRate); } set { ps.emissionRate = value.constantMax; } }
-			public MinMaxCurve rateOverTime { get { return rate; } set { rate = value; } }
 		}
 		public partial struct MinMaxCurve
 		{
@@ -218,4 +205,55 @@ namespace UnityEngine
 		}
 	}
 	public enum ParticleSystemCurveMode { Constant, Curve, TwoCurves, TwoConstants }
+}
+
+namespace UnityEngine
+{
+	public partial class Collision
+	{
+		public Collider collider;
+		public Vector3 relativeVelocity;
+		public ContactPoint[] contacts = new ContactPoint[0];
+		public Transform transform { get { return collider == null ? null : collider.transform; } }
+	}
+
+	public partial struct ContactPoint { public Vector3 point, normal; }
+}
+
+namespace UnityEngine
+{
+	public partial class Collider
+	{
+		static readonly List<Collider> all = new List<Collider>();
+		static readonly HashSet<(Collider, Collider)> overlapping = new HashSet<(Collider, Collider)>();
+
+		public Collider()
+		{
+			if (all.Count == 0) Engine.TweenUpdate += StepTriggers;
+			all.Add(this);
+		}
+
+		static void StepTriggers()
+		{
+			all.RemoveAll(c => c.destroyed);
+			List<Collider> live = all.Where(c => c.enabled && c.go != null && c.go.activeInHierarchy && !Engine.IsAsset(c.go)).ToList();
+			overlapping.RemoveWhere(p => !live.Contains(p.Item1) || !live.Contains(p.Item2));
+			for (int i = 0; i < live.Count; i++)
+				for (int j = i + 1; j < live.Count; j++)
+				{
+					Collider a = live[i], b = live[j];
+					if (!(a.isTrigger || b.isTrigger) || (a.attachedRigidbody == null && b.attachedRigidbody == null) || a.attachedRigidbody == b.attachedRigidbody && a.attachedRigidbody != null) continue;
+					Bounds x = a.bounds, y = b.bounds;
+					bool touch = x.min.x <= y.max.x && y.min.x <= x.max.x && x.min.y <= y.max.y && y.min.y <= x.max.y && x.min.z <= y.max.z && y.min.z <= x.max.z;
+					if (!touch) overlapping.Remove((a, b));
+					else if (overlapping.Add((a, b))) { Enter(a, b); Enter(b, a); }
+				}
+		}
+
+		static void Enter(Collider c, Collider other)
+		{
+			foreach (MonoBehaviour m in c.go.GetComponents<MonoBehaviour>())
+				if (m.isActiveAndEnabled) Engine.Call(m, "OnTriggerEnter", other);
+		}
+	}
 }

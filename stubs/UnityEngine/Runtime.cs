@@ -15,13 +15,8 @@ namespace UnityEngine
 		static float t;
 		static int frame;
 		public static float deltaTime { get { return Step * timeScale; } }
-		public static float unscaledDeltaTime { get { return Step; } }
-		public static float smoothDeltaTime { get { return deltaTime; } }
 		public static float fixedDeltaTime { get { return Step; } set { } }
 		public static float time { get { return t; } }
-		public static float unscaledTime { get { return t; } }
-		public static float realtimeSinceStartup { get { return t; } }
-		public static float timeSinceLevelLoad { get { return t; } }
 		public static int frameCount { get { return frame; } }
 		public static float timeScale = 1f;
 		internal static void Advance() { frame++; t += Step; }
@@ -34,7 +29,6 @@ namespace UnityEngine
 	{
 		public int fingerId;
 		public Vector2 position;
-		public Vector2 deltaPosition;
 		public TouchPhase phase;
 		public int tapCount;
 	}
@@ -45,18 +39,12 @@ namespace UnityEngine
 		static readonly bool[] mouseDown = new bool[3], mouseHeld = new bool[3], mouseUp = new bool[3];
 		static readonly List<Touch> touchList = new List<Touch>();
 		public static Vector3 mousePosition;
-		public static bool multiTouchEnabled = true;
 
 		public static bool GetKeyDown(KeyCode k) { return down.Contains(k); }
-		public static bool GetKey(KeyCode k) { return held.Contains(k) || down.Contains(k); }
-		public static bool GetKeyUp(KeyCode k) { return false; }
-		public static bool anyKeyDown { get { return down.Count > 0 || mouseDown.Any(b => b); } }
 		public static bool GetMouseButtonDown(int b) { return mouseDown[b]; }
 		public static bool GetMouseButton(int b) { return mouseHeld[b] || mouseDown[b]; }
-		public static bool GetMouseButtonUp(int b) { return mouseUp[b]; }
 		public static int touchCount { get { return touchList.Count; } }
 		public static Touch[] touches { get { return touchList.ToArray(); } }
-		public static Touch GetTouch(int i) { return touchList[i]; }
 
 		// ---- the host's side
 		public static void PressKey(KeyCode k) { down.Add(k); }
@@ -84,7 +72,6 @@ namespace UnityEngine
 		public static int height = 1920;
 		public static float dpi = 440;
 		public static ScreenOrientation orientation = ScreenOrientation.Portrait;
-		public static int sleepTimeout;
 	}
 
 	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
@@ -95,32 +82,25 @@ namespace UnityEngine
 		public static string persistentDataPath = Path.Combine(Path.GetTempPath(), "brararix");
 		public static SystemLanguage systemLanguage = SystemLanguage.German;
 		public static RuntimePlatform platform = RuntimePlatform.Android;
-		public static bool isEditor { get { return false; } }
 		public static bool isPlaying { get { return true; } }
-		public static bool isMobilePlatform { get { return true; } }
-		public static int targetFrameRate = -1;
 		public static void OpenURL(string url) { Engine.Out.WriteLine("[OpenURL] " + url); }
 		public static void Quit() { Engine.Out.WriteLine("[Quit] the app quits"); Engine.QuitRequested = true; }
 	}
 
-	public enum LogType { Error, Assert, Warning, Log, Exception }
 	public static partial class Debug
 	{
 		public static bool isDebugBuild { get { return Engine.DevelopmentBuild; } }
 		public static void Log(object message) { Engine.Out.WriteLine(message); }
 		public static void Log(object message, Object context) { Log(message); }
-		public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
 		public static void LogWarning(object message) { Engine.Out.WriteLine("Warning: " + message); }
 		public static void LogWarning(object message, Object context) { LogWarning(message); }
 		public static void LogWarningFormat(string format, params object[] args) { LogWarning(string.Format(format, args)); }
 		public static void LogError(object message) { Engine.Out.WriteLine("Error: " + message); }
 		public static void LogError(object message, Object context) { LogError(message); }
-		public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
 		public static void LogException(Exception e) { Engine.Out.WriteLine("Exception: " + e); }
 		public static void DrawLine(Vector3 start, Vector3 end) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
 	}
 
 	/// Kept in memory and written through to a file in Application.persistentDataPath.
@@ -173,7 +153,6 @@ namespace UnityEngine
 			return Values.TryGetValue(key, out string v) && v.StartsWith("s:") ? v.Substring(2) : defaultValue;
 		}
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { Values.Remove(key); Save(); }
 		public static void DeleteAll() { Values.Clear(); Save(); }
 	}
 

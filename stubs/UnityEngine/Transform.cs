@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's Transform and RectTransform: a parent/child hierarchy with local
-// position, rotation and scale, and world values derived through the parents.
+// position, rotation and scale, and world values derived through the parents; RectTransformUtility's
+// screen point test.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -16,19 +17,14 @@ namespace UnityEngine
 		public Vector3 localPosition;
 		public Quaternion localRotation = Quaternion.identity;
 		public Vector3 localScale = Vector3.one;
-		public bool hasChanged;
 
 		public Transform parent { get { return parentT; } set { SetParent(value, true); } }
 		public Transform root { get { Transform t = this; while (t.parentT != null) t = t.parentT; return t; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int i) { return children[i]; }
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
-		public int GetSiblingIndex() { return parentT == null ? 0 : parentT.children.IndexOf(this); }
 		public void SetSiblingIndex(int i) { if (parentT != null) { parentT.children.Remove(this); parentT.children.Insert(Mathf.Clamp(i, 0, parentT.children.Count), this); } }
 		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-		public void SetAsFirstSibling() { SetSiblingIndex(0); }
-		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentT) if (t == p) return true; return false; }
-		public void DetachChildren() { foreach (Transform c in children.ToList()) c.SetParent(null); }
 
 		public void SetParent(Transform p) { SetParent(p, true); }
 		public void SetParent(Transform p, bool worldPositionStays)
@@ -78,7 +74,6 @@ namespace UnityEngine
 		}
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
-		public Vector3 TransformVector(Vector3 v) { return rotation * Vector3.Scale(lossyScale, v); }
 
 		public void Translate(Vector3 t) { Translate(t, Space.Self); }
 		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
@@ -96,12 +91,6 @@ namespace UnityEngine
 		public void Rotate(Vector3 axis, float angle, Space space)
 		{
 			if (space == Space.Self) localRotation = localRotation * Quaternion.AngleAxis(angle, axis); else rotation = Quaternion.AngleAxis(angle, axis) * rotation;
-		}
-		public void RotateAround(Vector3 point, Vector3 axis, float angle)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			position = point + q * (position - point);
-			rotation = q * rotation;
 		}
 		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
 		public void LookAt(Transform target, Vector3 worldUp) { LookAt(target.position, worldUp); }
@@ -129,7 +118,6 @@ namespace UnityEngine
 		public Vector2 pivot = new Vector2(0.5f, 0.5f);
 		public Vector2 sizeDelta = new Vector2(100, 100);
 		public Vector2 anchoredPosition { get { return new Vector2(localPosition.x, localPosition.y); } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
-		public Vector3 anchoredPosition3D { get { return localPosition; } set { localPosition = value; } }
 		public Vector2 offsetMin { get { return anchoredPosition - Vector2.Scale2(sizeDelta, pivot); } set { Vector2 max = offsetMax; sizeDelta = max - value; anchoredPosition = value + Vector2.Scale2(sizeDelta, pivot); } }
 		public Vector2 offsetMax { get { return anchoredPosition + Vector2.Scale2(sizeDelta, Vector2.one - pivot); } set { Vector2 min = offsetMin; sizeDelta = value - min; anchoredPosition = min + Vector2.Scale2(sizeDelta, pivot); } }
 		/// The size: the parent's size between the anchors, plus sizeDelta.
@@ -142,7 +130,6 @@ namespace UnityEngine
 				return new Rect(-pivot.x * size.x, -pivot.y * size.y, size.x, size.y);
 			}
 		}
-		public void SetSizeWithCurrentAnchors(Axis axis, float size) { if (axis == Axis.Horizontal) sizeDelta = new Vector2(size, sizeDelta.y); else sizeDelta = new Vector2(sizeDelta.x, size); }
 		public void GetWorldCorners(Vector3[] corners)
 		{
 			Rect r = rect;
@@ -151,6 +138,46 @@ namespace UnityEngine
 			corners[2] = TransformPoint(new Vector3(r.x + r.width, r.y + r.height, 0));
 			corners[3] = TransformPoint(new Vector3(r.x + r.width, r.y, 0));
 		}
-		public enum Axis { Horizontal, Vertical }
+	}
+}
+
+namespace UnityEngine
+{
+	public static partial class RectTransformUtility
+	{
+		/// The rectangle's world corners seen through the camera (without one: world is screen space).
+		public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint, Camera cam)
+		{
+			Vector3[] corners = new Vector3[4];
+			rect.GetWorldCorners(corners);
+			Vector3 min = cam == null ? corners[0] : cam.WorldToScreenPoint(corners[0]);
+			Vector3 max = cam == null ? corners[2] : cam.WorldToScreenPoint(corners[2]);
+			return screenPoint.x >= Mathf.Min(min.x, max.x) && screenPoint.x <= Mathf.Max(min.x, max.x)
+				&& screenPoint.y >= Mathf.Min(min.y, max.y) && screenPoint.y <= Mathf.Max(min.y, max.y);
+		}
+	}
+}
+
+namespace UnityEngine
+{
+	public partial class Transform
+	{
+		/// The inverse of localToWorldMatrix: a world point back into this transform's space.
+		public Matrix4x4 worldToLocalMatrix
+		{
+			get
+			{
+				Quaternion inv = Quaternion.Inverse(rotation);
+				Vector3 s = lossyScale;
+				float[] e = new float[16];
+				for (int c = 0; c < 4; c++)
+				{
+					Vector3 v = c < 3 ? inv * (c == 0 ? Vector3.right : c == 1 ? Vector3.up : Vector3.forward) : inv * -position;
+					e[c] = v.x / s.x; e[4 + c] = v.y / s.y; e[8 + c] = v.z / s.z;
+				}
+				e[15] = 1f;
+				return Matrix4x4.FromElements(e);
+			}
+		}
 	}
 }

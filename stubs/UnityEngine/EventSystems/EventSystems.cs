@@ -4,7 +4,6 @@ namespace UnityEngine.EventSystems
 	public partial class EventSystem : MonoBehaviour
 	{
 		public static EventSystem current { get { return Object.FindObjectOfType<EventSystem>(); } }
-		public GameObject currentSelectedGameObject;
 		public bool IsPointerOverGameObject() { return false; }
 		public bool IsPointerOverGameObject(int pointerId) { return false; }
 	}

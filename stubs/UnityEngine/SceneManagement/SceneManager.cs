@@ -14,9 +14,6 @@ namespace UnityEngine.SceneManagement
 		internal Engine.SceneData Data { get { return data; } }
 		public string name { get { return sceneName; } }
 		public bool isLoaded { get { return data != null && data.loaded; } }
-		public bool IsValid() { return data != null; }
-		public int buildIndex { get { return Engine.SceneNames.ToList().IndexOf(sceneName); } }
-		public GameObject[] GetRootGameObjects() { var d = data; return Engine.AllObjects().Where(g => g.transform.parent == null && d != null && g.sceneHandle == d.handle).ToArray(); }
 		public static bool operator ==(Scene a, Scene b) { return a.data == b.data; }
 		public static bool operator !=(Scene a, Scene b) { return a.data != b.data; }
 		public override bool Equals(object o) { return o is Scene s && s == this; }
@@ -25,7 +22,6 @@ namespace UnityEngine.SceneManagement
 
 	public static partial class SceneManager
 	{
-		public static int sceneCount { get { return Engine.scenes.Count(s => s.handle != Engine.DontDestroyHandle); } }
 		public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
 		public static void LoadScene(string sceneName, LoadSceneMode mode) { Engine.QueueLoad(sceneName, mode, true); }
 		public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
@@ -33,7 +29,6 @@ namespace UnityEngine.SceneManagement
 		public static Scene GetActiveScene() { var d = Engine.activeScene; return d == null ? new Scene(null, null) : new Scene(d, d.name); }
 		public static bool SetActiveScene(Scene scene) { if (!scene.isLoaded) return false; Engine.activeScene = scene.Data; return true; }
 		public static Scene GetSceneByName(string name) { var d = Engine.scenes.LastOrDefault(s => s.name == name); return d == null ? new Scene(null, name) : new Scene(d, d.name); }
-		public static Scene GetSceneAt(int index) { var d = Engine.scenes.Where(s => s.handle != Engine.DontDestroyHandle).ElementAt(index); return new Scene(d, d.name); }
 		public static bool UnloadScene(string sceneName) { return Engine.Unload(Engine.scenes.LastOrDefault(s => s.name == sceneName)); }
 		public static bool UnloadScene(Scene scene) { return Engine.Unload(scene.Data); }
 	}

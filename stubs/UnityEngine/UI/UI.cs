@@ -12,16 +12,16 @@ namespace UnityEngine
 	{
 		public RenderMode renderMode;
 		public Camera worldCamera;
-		public float planeDistance = 100f, scaleFactor = 1f;
+		public float scaleFactor = 1f;
+		/// A screen-space canvas covers the whole screen.
+		public Rect pixelRect { get { return new Rect(0, 0, Screen.width, Screen.height); } }
 		public int sortingOrder;
-		public bool overrideSorting;
 	}
 	public partial class CanvasGroup : Component
 	{
 		public float alpha = 1f;
 		public bool interactable = true, blocksRaycasts = true, ignoreParentGroups;
 	}
-	public partial class CanvasRenderer : Component { public float GetAlpha() { return 1f; } public void SetAlpha(float a) { } }
 }
 
 namespace UnityEngine.UI
@@ -54,8 +54,6 @@ namespace UnityEngine.UI
 			Engine.TweenUpdate += fade;
 		}
 		Action fade;
-		public virtual void SetAllDirty() { }
-		public virtual void SetVerticesDirty() { }
 	}
 	public abstract partial class MaskableGraphic : Graphic { public bool maskable = true; }
 
@@ -64,11 +62,7 @@ namespace UnityEngine.UI
 	{
 		public string text = "";
 		public int fontSize = 14;
-		public Font font;
-		public TextAnchor alignment;
 		public bool resizeTextForBestFit, supportRichText = true;
-		public int resizeTextMaxSize = 40, resizeTextMinSize = 10;
-		public FontStyle fontStyle;
 		public float lineSpacing = 1f;
 		public float preferredHeight { get { return (text.Split('\n').Length) * fontSize * lineSpacing; } }
 		public float preferredWidth { get { return text.Split('\n').Max(l => l.Length) * fontSize * 0.5f; } }
@@ -77,14 +71,10 @@ namespace UnityEngine.UI
 	public partial class Image : MaskableGraphic
 	{
 		public enum Type { Simple, Sliced, Tiled, Filled }
-		public enum FillMethod { Horizontal, Vertical, Radial90, Radial180, Radial360 }
 		public Sprite sprite;
 		public Sprite overrideSprite;
 		public Type type;
-		public FillMethod fillMethod;
 		public float fillAmount = 1f;
-		public bool preserveAspect;
-		public void SetNativeSize() { }
 	}
 	public partial class RawImage : MaskableGraphic { public Texture texture; public Rect uvRect = new Rect(0, 0, 1, 1); }
 
@@ -120,22 +110,12 @@ namespace UnityEngine.UI
 		}
 	}
 
-	public partial class Toggle : Selectable
-	{
-		public partial class ToggleEvent : UnityEvent<bool> { }
-		public ToggleEvent onValueChanged = new ToggleEvent();
-		bool on;
-		public bool isOn { get { return on; } set { if (on != value) { on = value; onValueChanged.Invoke(value); } } }
-	}
-
 	public partial class InputField : Selectable
 	{
-		public enum ContentType { Standard, Autocorrected, IntegerNumber, DecimalNumber, Alphanumeric, Name, EmailAddress, Password, Pin, Custom }
 		public partial class SubmitEvent : UnityEvent<string> { }
 		public partial class OnChangeEvent : UnityEvent<string> { }
 		public SubmitEvent onEndEdit = new SubmitEvent();
 		public OnChangeEvent onValueChanged = new OnChangeEvent();
-		public ContentType contentType;
 		public int characterLimit;
 		public Text textComponent;
 		public Graphic placeholder;
@@ -165,40 +145,20 @@ namespace UnityEngine.UI
 		public bool wholeNumbers;
 		float v;
 		public float value { get { return v; } set { float n = Mathf.Clamp(wholeNumbers ? Mathf.Round(value) : value, minValue, maxValue); if (n != v) { v = n; onValueChanged.Invoke(n); } } }
-		public float normalizedValue { get { return Mathf.InverseLerp(minValue, maxValue, v); } set { this.value = Mathf.Lerp(minValue, maxValue, value); } }
 	}
 
 	public partial class ScrollRect : UIBehaviour
 	{
 		public RectTransform content, viewport;
-		public bool horizontal = true, vertical = true;
 		public Vector2 normalizedPosition = new Vector2(0, 1);
-		public float verticalNormalizedPosition { get { return normalizedPosition.y; } set { normalizedPosition = new Vector2(normalizedPosition.x, value); } }
-		public float horizontalNormalizedPosition { get { return normalizedPosition.x; } set { normalizedPosition = new Vector2(value, normalizedPosition.y); } }
 	}
 
 	public partial class CanvasScaler : UIBehaviour
 	{
-		public enum ScaleMode { ConstantPixelSize, ScaleWithScreenSize, ConstantPhysicalSize }
-		public ScaleMode uiScaleMode;
-		public Vector2 referenceResolution = new Vector2(800, 600);
 		public float matchWidthOrHeight, scaleFactor = 1f;
+		public float dynamicPixelsPerUnit = 1f;
 	}
 
-	public partial class LayoutElement : UIBehaviour { public float minHeight = -1, preferredHeight = -1, minWidth = -1, preferredWidth = -1, flexibleHeight = -1, flexibleWidth = -1; public bool ignoreLayout; }
-	public abstract partial class LayoutGroup : UIBehaviour { public RectOffset padding = new RectOffset(); public TextAnchor childAlignment; }
-	public partial class HorizontalOrVerticalLayoutGroup : LayoutGroup { public float spacing; public bool childForceExpandWidth = true, childForceExpandHeight = true; }
-	public partial class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
-	public partial class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
-	public partial class GridLayoutGroup : LayoutGroup { public Vector2 cellSize, spacing; }
-	public partial class ContentSizeFitter : UIBehaviour { }
-	public partial class Mask : UIBehaviour { public bool showMaskGraphic = true; }
-	public partial class Outline : UIBehaviour { public Color effectColor; }
-	public static partial class LayoutRebuilder { public static void ForceRebuildLayoutImmediate(RectTransform r) { } public static void MarkLayoutForRebuild(RectTransform r) { } }
+	public partial class VerticalLayoutGroup : UIBehaviour { }
 }
 
-namespace UnityEngine
-{
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
-	public partial class RectOffset { public int left, right, top, bottom; }
-}
