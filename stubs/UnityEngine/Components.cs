@@ -151,9 +151,6 @@ namespace UnityEngine
 	public partial class LineRenderer : Renderer
 	{
 		public Vector3[] Positions = new Vector3[0];
-		public int positionCount { get { return Positions.Length; } set { Array.Resize(ref Positions, value); } }
-		public float startWidth, endWidth;
-		public Color startColor, endColor;
 		public void SetPositions(Vector3[] positions) { Positions = (Vector3[])positions.Clone(); }
 	}
 	public partial class TrailRenderer : Renderer { public float time = 5f; public void Clear() { } }

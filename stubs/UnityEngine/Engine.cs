@@ -420,7 +420,6 @@ namespace UnityEngine
 
 		// ------------------------------------------------------------------ scenes
 		public static void RegisterScene(string name, Action builder) { builders[name] = builder; }
-		public static IEnumerable<string> SceneNames { get { return builders.Keys; } }
 
 		internal static Scene SceneOf(GameObject g)
 		{

@@ -55,20 +55,13 @@ namespace UnityEngine.UI
 		}
 		Action fade;
 	}
-	public abstract partial class MaskableGraphic : Graphic { public bool maskable = true; }
-
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public partial class Text : MaskableGraphic
+	public partial class Text : Graphic
 	{
 		public string text = "";
 		public int fontSize = 14;
-		public bool resizeTextForBestFit, supportRichText = true;
-		public float lineSpacing = 1f;
-		public float preferredHeight { get { return (text.Split('\n').Length) * fontSize * lineSpacing; } }
-		public float preferredWidth { get { return text.Split('\n').Max(l => l.Length) * fontSize * 0.5f; } }
 	}
 
-	public partial class Image : MaskableGraphic
+	public partial class Image : Graphic
 	{
 		public enum Type { Simple, Sliced, Tiled, Filled }
 		public Sprite sprite;
@@ -76,7 +69,7 @@ namespace UnityEngine.UI
 		public Type type;
 		public float fillAmount = 1f;
 	}
-	public partial class RawImage : MaskableGraphic { public Texture texture; public Rect uvRect = new Rect(0, 0, 1, 1); }
+	public partial class RawImage : Graphic { public Texture texture; public Rect uvRect = new Rect(0, 0, 1, 1); }
 
 	public partial class Selectable : UIBehaviour
 	{
@@ -155,7 +148,6 @@ namespace UnityEngine.UI
 
 	public partial class CanvasScaler : UIBehaviour
 	{
-		public float matchWidthOrHeight, scaleFactor = 1f;
 		public float dynamicPixelsPerUnit = 1f;
 	}
 
