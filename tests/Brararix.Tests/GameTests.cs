@@ -257,5 +257,17 @@ namespace Brararix.Tests
 			Assert.DoesNotContain("Neues Werkzeug", paused);
 			Assert.Contains("[notification 0 in 02:00:00] Werkzeuge kaufen", paused);
 		}
+
+		[Fact]
+		public void UnitStringsFormatDistancesPricesAndDriveTimes()
+		{
+			Assert.Equal("1km 200m", UnitStrings.GetFormattedDistanceString(1200000));
+			Assert.Equal("1km 5mm", UnitStrings.GetFormattedDistanceString(1000005));
+			Assert.Equal("0mm", UnitStrings.GetFormattedDistanceString(0));
+			Assert.Equal("1km 0m 0mm", UnitStrings.GetFormattedDistanceString(1000000, true, true));
+			Assert.Equal("1'234'567.–", UnitStrings.GetPriceString(1234567));
+			Assert.Equal("150.–", UnitStrings.GetPriceString(150));
+			Assert.Equal("1\u00A0Std.\u00A025\u00A0Min.", UnitStrings.GetFormattedDriveTimeString(85));
+		}
 	}
 }
