@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.Loader;
 
@@ -27,7 +28,7 @@ namespace Brararix.Tests
 
 		public App(string data = null, params string[] options)
 		{
-			Data = data ?? Path.Combine(Path.GetTempPath(), "brararix-test-" + Guid.NewGuid().ToString("N"));
+			Data = data ?? FreshFolder();
 			string[] args = new string[options.Length + 2];
 			args[0] = "--data"; args[1] = Data;
 			options.CopyTo(args, 2);
@@ -44,13 +45,24 @@ namespace Brararix.Tests
 			return r;
 		}
 
+		static string FreshFolder() { return Path.Combine(Path.GetTempPath(), "brararix-test-" + Guid.NewGuid().ToString("N")); }
+
+		/// The app started over a fresh data folder holding the given PlayerPrefs lines.
+		public static App WithPrefs(string prefs, params string[] options)
+		{
+			string data = FreshFolder();
+			Directory.CreateDirectory(data);
+			File.WriteAllText(Path.Combine(data, "PlayerPrefs.txt"), prefs);
+			return new App(data, options);
+		}
+
+		/// Saved prefs of all 15 boosters spent: no crystal drops.
+		public static readonly string AllBoostersSpent = string.Concat(Enumerable.Range(0, 15).Select(i => "pk_booster" + i + "\ti:3\n"));
+
 		/// The app started over a saved, suspended game (PlayerPrefs lines) and continued from the game hub.
 		public static App Saved(string prefs)
 		{
-			string data = Path.Combine(Path.GetTempPath(), "brararix-test-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(data);
-			File.WriteAllText(Path.Combine(data, "PlayerPrefs.txt"), "pk_gamestate\ti:3\n" + prefs);
-			App app = new App(data);
+			App app = WithPrefs("pk_gamestate\ti:3\n" + prefs);
 			app.Do("click ToGameHubButton", "wait 2", "click gameContinueButton", "wait 5");
 			return app;
 		}

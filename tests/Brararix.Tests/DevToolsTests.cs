@@ -122,10 +122,7 @@ namespace Brararix.Tests
 		[Fact]
 		public void TheHudFollowsTheCameraTheTerrainIsCombinedAndTheDustIsTweened()
 		{
-			string data = Path.Combine(Path.GetTempPath(), "brararix-test-" + System.Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(data);
-			File.WriteAllText(Path.Combine(data, "PlayerPrefs.txt"), "pk_vr_tutorial\ti:1\n");
-			App app = new App(data);
+			App app = App.WithPrefs("pk_vr_tutorial\ti:1\n");
 			string entered = app.Do("click ToVirtualBrararixButton", "wait 3", "click StartMobileButton", "wait 3");
 			Assert.Matches(@"\n3\r?\ntile0 \(Mesh\)\r?\ntile1 \(Mesh\)", entered);
 			Assert.DoesNotContain("sharedMesh = null", app.Do("inspect Terrain"));
@@ -141,10 +138,7 @@ namespace Brararix.Tests
 		}
 		static App Race(params string[] options)
 		{
-			string data = Path.Combine(Path.GetTempPath(), "brararix-test-" + System.Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(data);
-			File.WriteAllText(Path.Combine(data, "PlayerPrefs.txt"), "pk_vr_tutorial\ti:1\n");
-			App app = new App(data, options);
+			App app = App.WithPrefs("pk_vr_tutorial\ti:1\n", options);
 			app.Do("click ToVirtualBrararixButton", "wait 3", "click StartMobileButton", "wait 4", "tap RaceButton", "wait 4");
 			return app;
 		}

@@ -155,7 +155,7 @@ namespace Brararix.Tests
 		public void AtTheTargetTheGameIsSavedAndEndsWithTenTapsTheFlightAndTheContestOverlay()
 		{
 			// 1 m before the 57 km: 200 TBMs dig 1 m each 4 s; all boosters spent, so no crystal comes between
-			App app = App.Saved("pk_progress\ti:56999000\npk_tool_quantity_4\ti:200\n" + string.Concat(Enumerable.Range(0, 15).Select(i => "pk_booster" + i + "\ti:3\n")));
+			App app = App.Saved("pk_progress\ti:56999000\npk_tool_quantity_4\ti:200\n" + App.AllBoostersSpent);
 			Assert.Contains("[panel PreGameEnd]", app.Do("wait 6", "screen"));
 			Assert.Contains("State = Ending", app.Do("inspect GameManager"));
 			Assert.Contains("pk_progress\ti:56999999", File.ReadAllText(Path.Combine(app.Data, "PlayerPrefs.txt")));

@@ -12,7 +12,7 @@ namespace Brararix.Tests
 		static App Continue(string extra = "") { return App.Saved("pk_progress\ti:1234567\npk_tool_quantity_4\ti:200\npk_tool_quantity_3\ti:10\n" + extra); }
 
 		/// All 15 boosters spent: no crystal drops (a hovering crystal opens BoosterClaim, which pauses the game).
-		static readonly string NoBoosters = string.Concat(Enumerable.Range(0, 15).Select(i => "pk_booster" + i + "\ti:3\n"));
+		static readonly string NoBoosters = App.AllBoostersSpent;
 
 		static float Z(string inspect) { return float.Parse(Regex.Match(inspect, @"position \([-\d.]+, [-\d.]+, ([-\d.]+)\)").Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture); }
 

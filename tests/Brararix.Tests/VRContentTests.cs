@@ -10,10 +10,7 @@ namespace Brararix.Tests
 		/// The mobile VR view on the tutorial (a first visit), or on a scene chosen in the selection.
 		static App VR(string sceneButton = null)
 		{
-			string data = Path.Combine(Path.GetTempPath(), "brararix-test-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(data);
-			if (sceneButton != null) File.WriteAllText(Path.Combine(data, "PlayerPrefs.txt"), "pk_vr_tutorial\ti:1\n");
-			App app = new App(data);
+			App app = App.WithPrefs(sceneButton != null ? "pk_vr_tutorial\ti:1\n" : "");
 			app.Do("click ToVirtualBrararixButton", "wait 3", "click StartMobileButton", "wait 4");
 			if (sceneButton != null) app.Do("tap " + sceneButton, "wait 4");
 			return app;

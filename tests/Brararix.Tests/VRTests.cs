@@ -10,13 +10,7 @@ namespace Brararix.Tests
 		/// The app on the VR hub; a run whose VR tutorial was completed before.
 		static App Hub(bool tutorialDone = false, params string[] options)
 		{
-			string data = Path.Combine(Path.GetTempPath(), "brararix-test-" + Guid.NewGuid().ToString("N"));
-			if (tutorialDone)
-			{
-				Directory.CreateDirectory(data);
-				File.WriteAllText(Path.Combine(data, "PlayerPrefs.txt"), "pk_vr_tutorial\ti:1\n");
-			}
-			App app = new App(data, options);
+			App app = App.WithPrefs(tutorialDone ? "pk_vr_tutorial\ti:1\n" : "", options);
 			app.Do("click ToVirtualBrararixButton", "wait 3");
 			return app;
 		}
