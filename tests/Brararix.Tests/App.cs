@@ -67,6 +67,9 @@ namespace Brararix.Tests
 			return app;
 		}
 
+		/// What the app has saved (its PlayerPrefs file), empty before the first save.
+		public string Prefs() { string f = Path.Combine(Data, "PlayerPrefs.txt"); return File.Exists(f) ? File.ReadAllText(f) : ""; }
+
 		/// Starts the app again over the same data, as after closing it.
 		public App Restart(params string[] options) { Dispose(); return new App(Data, options); }
 

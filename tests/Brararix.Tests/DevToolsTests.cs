@@ -6,7 +6,6 @@ namespace Brararix.Tests
 {
 	public class DevToolsTests
 	{
-		static string Prefs(App app) { return File.ReadAllText(Path.Combine(app.Data, "PlayerPrefs.txt")); }
 
 		static string Field(string inspect, string name) { return Regex.Match(inspect, @"\n    " + name + @" = (.*)\r?\n").Groups[1].Value; }
 
@@ -28,19 +27,19 @@ namespace Brararix.Tests
 			Assert.NotEqual("0mm", Field(app.Do("inspect Distance"), "text"));
 			app.Do("gui Unlock all boosters", "wait 1");
 			string hub = app.Do("click Game/Top/BackButton", "wait 3", "screen");
-			Assert.DoesNotMatch(@"pk_booster\d+\ti:[01]\n", Prefs(app));
+			Assert.DoesNotMatch(@"pk_booster\d+\ti:[01]\n", app.Prefs());
 			Assert.Contains("[gui] [button] set tutorial start", hub);
 			app.Do("guitype 0 2000", "gui Set Saved Progress", "gui set tutorial start");
-			Assert.Contains("pk_progress\ti:2000", Prefs(app));
-			Assert.Contains("TUTORIAL_STATE\ti:0", Prefs(app));
+			Assert.Contains("pk_progress\ti:2000", app.Prefs());
+			Assert.Contains("TUTORIAL_STATE\ti:0", app.Prefs());
 			app.Do("gui set tutorial done", "gui unlock all boosters");
-			Assert.Contains("TUTORIAL_STATE\ti:9", Prefs(app));
-			Assert.DoesNotMatch(@"pk_booster\d+\ti:[^3]", Prefs(app));
+			Assert.Contains("TUTORIAL_STATE\ti:9", app.Prefs());
+			Assert.DoesNotMatch(@"pk_booster\d+\ti:[^3]", app.Prefs());
 			string continued = app.Do("wait 1", "click gameContinueButton", "wait 5", "screen");
 			Assert.Contains("text Distance: 2m 0mm", continued);
 			Assert.DoesNotContain("Tippe auf den Knopf", continued);
 			app.Do("click Game/Top/BackButton", "wait 3", "gui delete all playerprefs");
-			Assert.DoesNotContain("pk_progress", Prefs(app));
+			Assert.DoesNotContain("pk_progress", app.Prefs());
 			Assert.DoesNotContain("set tutorial start", app.Do("wait 1", "screen"));
 
 			app = Game();

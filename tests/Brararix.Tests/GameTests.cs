@@ -158,7 +158,7 @@ namespace Brararix.Tests
 			App app = App.Saved("pk_progress\ti:56999000\npk_tool_quantity_4\ti:200\n" + App.AllBoostersSpent);
 			Assert.Contains("[panel PreGameEnd]", app.Do("wait 6", "screen"));
 			Assert.Contains("State = Ending", app.Do("inspect GameManager"));
-			Assert.Contains("pk_progress\ti:56999999", File.ReadAllText(Path.Combine(app.Data, "PlayerPrefs.txt")));
+			Assert.Contains("pk_progress\ti:56999999", app.Prefs());
 			Assert.Contains("[panel GameEnd]", app.Do("click OkButton", "wait 2", "screen"));
 			for (int i = 9; i > 0; i--)
 			{
@@ -180,7 +180,7 @@ namespace Brararix.Tests
 			Assert.DoesNotContain("TeilnehmenButton", overlay);
 			Assert.Contains("color = RGBA(1.000, 1.000, 1.000, 1.000)", app.Do("inspect whiteFadeImage"));
 			Assert.Contains("State = Ended", app.Do("inspect GameManager"));
-			Assert.Contains("CONTEST_CAN_PARTICIPATE\ti:1", File.ReadAllText(Path.Combine(app.Data, "PlayerPrefs.txt")));
+			Assert.Contains("CONTEST_CAN_PARTICIPATE\ti:1", app.Prefs());
 			Assert.Contains("[panel GameHub]", app.Do("click NoWettbewerb_OK", "wait 4", "screen"));
 		}
 

@@ -68,7 +68,7 @@ namespace Brararix.Tests
 			Assert.Contains("[panel Game]", app.Do("click BackButton", "wait 2", "screen"));
 			Assert.True(WaitFor(app, "TunnelManager", "crystal = \r?\n", 25), "the next booster drop takes the crystal again");
 			app.Do("pause");
-			Assert.Contains("pk_booster0\ti:2", File.ReadAllText(Path.Combine(app.Data, "PlayerPrefs.txt")));
+			Assert.Contains("pk_booster0\ti:2", app.Prefs());
 		}
 
 		[Fact]

@@ -18,7 +18,6 @@ namespace Brararix.Tests
 
 		static int Count(string text, string pattern) { return Regex.Matches(text, pattern).Count; }
 
-		static string Prefs(App app) { string f = Path.Combine(app.Data, "PlayerPrefs.txt"); return File.Exists(f) ? File.ReadAllText(f) : ""; }
 
 		const string Lines = "material VectrosityLineDispenser/VectrosityLine/VectrosityLine";
 
@@ -32,10 +31,10 @@ namespace Brararix.Tests
 			Assert.Contains(" inactive", app.Do("inspect WelcomePOI/Panel"));
 			Assert.Contains("scale (0.00, 0.00, 0.00)", app.Do("inspect NavigationPOI/Pivot/Marker"));
 			Assert.Contains("scale (1.00, 1.00, 1.00)", app.Do("wait 2", "inspect NavigationPOI/Pivot/Marker"));
-			Assert.DoesNotContain("pk_vr_tutorial\ti:1", Prefs(app));
+			Assert.DoesNotContain("pk_vr_tutorial\ti:1", app.Prefs());
 			app.Do("look NavigationPOI", "wait 1", "trigger", "wait 1");
 			Assert.Matches(@"text = [\d.]+\u00A0km", app.Do("inspect NavigationPOI/Panel/Distance"));
-			Assert.Contains("pk_vr_tutorial\ti:1", Prefs(app));
+			Assert.Contains("pk_vr_tutorial\ti:1", app.Prefs());
 			Assert.Contains("HUDMenu inactive", app.Do("inspect HUDMenu"));
 			Assert.Contains("HUDMenu active", app.Do("wait 4", "inspect HUDMenu"));
 			Assert.Contains("text = Gut gemacht!", app.Do("inspect EndPOI/Panel/Title"));
