@@ -113,6 +113,10 @@ namespace Player
 			t.toolNameWhenLocked = Kit.Text("LockedName", t.lockedFoldout);
 			Kit.Text("LockedLabel", t.lockedFoldout, "GU_LOCKED");
 			t.toolUnlockRequirement = Kit.Text("UnlockAt", t.lockedFoldout);
+			ToolFoldouts foldouts = g.AddComponent<ToolFoldouts>();
+			foldouts.animator = t.stateAnimator;
+			foldouts.unlocked = t.unlockedFoldout.gameObject;
+			foldouts.locked = t.lockedFoldout.gameObject;
 			return t;
 		}
 
@@ -158,5 +162,21 @@ namespace Player
 
 		/// Sets a private [SerializeField] as the inspector does.
 		static void Field(object target, string name, object value) { target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value); }
+	}
+
+	/// What the tool's Animator controller did in the original scene: while the foldout is open (FoldoutOpen) it
+	/// shows the unlocked foldout if the tool is Unlocked (UnlockingState), else the locked one; closed, neither.
+	public sealed class ToolFoldouts : MonoBehaviour
+	{
+		public Animator animator;
+		public GameObject unlocked, locked;
+
+		void LateUpdate()
+		{
+			bool open = animator.GetBool("FoldoutOpen");
+			bool isUnlocked = animator.GetInteger("UnlockingState") == (int)Tool.ToolUnlockingState.Unlocked;
+			unlocked.SetActive(open && isUnlocked);
+			locked.SetActive(open && !isUnlocked);
+		}
 	}
 }

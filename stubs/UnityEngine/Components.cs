@@ -75,6 +75,7 @@ namespace UnityEngine
 		public bool GetBool(int id) { return parameters.TryGetValue(id, out object v) && (bool)v; }
 		public void SetInteger(string name, int v) { parameters[StringToHash(name)] = v; }
 		public void SetInteger(int id, int v) { parameters[id] = v; }
+		public int GetInteger(string name) { return parameters.TryGetValue(StringToHash(name), out object v) ? (int)v : 0; }
 		public void SetFloat(string name, float v) { parameters[StringToHash(name)] = v; }
 		public float GetFloat(string name) { return parameters.TryGetValue(StringToHash(name), out object v) ? (float)v : 0f; }
 		public void SetTrigger(string name) { Triggers.Add(name); }

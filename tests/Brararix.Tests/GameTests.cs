@@ -49,7 +49,7 @@ namespace Brararix.Tests
 			Assert.Contains("[panel Game]", app.Do("screen"));
 			Assert.Contains("State = Running", app.Do("inspect GameManager"));
 			Cheat(app, "Set Bank Amount", 0, "200");
-			app.Do("click " + Buy1, "wait 10.5");
+			app.Do("click Tool1/ToolBar", "click " + Buy1, "wait 10.5");
 			Assert.Equal("1mm", Text(app, "Distance"));
 			Assert.Equal("0.1 mm/s", Text(app, "ProgressView/Speed"));
 			Assert.Equal("51.–", Text(app, "BankAmount"));
@@ -69,9 +69,9 @@ namespace Brararix.Tests
 		{
 			App app = NewGame();
 			Cheat(app, "Set Bank Amount", 0, "473");
-			string screen = app.Do("screen");
-			Assert.Contains("button BuyButton \"150.–\"\n", screen.Replace("\r", ""));
-			Assert.Contains("button BuyButton \"1'000.–\" (not interactable)", screen);
+			// a tool's foldout shows only after its tool bar is touched
+			Assert.DoesNotContain("BuyButton", app.Do("screen"));
+			Assert.Contains("button BuyButton \"150.–\"\n", app.Do("click Tool1/ToolBar", "wait 1", "screen").Replace("\r", ""));
 			app.Do("click " + Buy1, "click " + Buy1, "click " + Buy1, "wait 1");
 			Assert.Equal("Anzahl: 3", Text(app, "Tool1/ToolBar/Quantity"));
 			Assert.Equal("174.–", Text(app, "Tool1/UnlockedFoldout/BuyButton/Price"));
@@ -79,6 +79,11 @@ namespace Brararix.Tests
 			Assert.Contains("not clickable", app.Do("click " + Buy1));
 			Assert.Equal("1m", Text(app, "Tool2/LockedFoldout/UnlockAt"));
 			Assert.Equal("1km", Text(app, "Tool4/LockedFoldout/UnlockAt"));
+			// a locked tool opens its locked foldout only: its buy button can't be pressed, even with the money
+			Cheat(app, "Set Bank Amount", 0, "100000");
+			Assert.Contains("text UnlockAt: 1km", app.Do("click Tool4/ToolBar", "wait 1", "screen"));
+			Assert.Contains("not clickable", app.Do("click Tool4/UnlockedFoldout/BuyButton"));
+			Assert.Equal("Anzahl: 0", Text(app, "Tool4/ToolBar/Quantity"));
 			// the tool bar opens and closes the foldout; a touch outside the tool closes it too
 			Assert.Contains("FoldoutOpen: True", app.Do("click Tool2/ToolBar", "wait 1", "inspect Tool2"));
 			Assert.Contains("FoldoutOpen: False", app.Do("click Tool2/ToolBar", "wait 1", "inspect Tool2"));
@@ -98,7 +103,7 @@ namespace Brararix.Tests
 			Assert.Equal("3'000'000.–", Text(app, "BankAmount"));
 			Assert.Equal("Belohnung für Meilenstein 1 abgeholt.", Text(app, "Milestone1/Menu/MilestoneText"));
 			Assert.Contains("not clickable", app.Do("click Milestone1/Menu/RewardButton"));
-			app.Do("click " + Buy1);
+			app.Do("click Tool1/ToolBar", "click " + Buy1);
 
 			app.Do("click BackButton", "wait 3");
 			app = Continue(app);
@@ -232,7 +237,7 @@ namespace Brararix.Tests
 			// a tunnel boring machine digs 5 mm every 4 s, also while the app is in the background
 			Cheat(app, "Set delta Progress", 1, "1000000");
 			Cheat(app, "Set Bank Amount", 0, "30000");
-			app.Do("click Tool4/UnlockedFoldout/BuyButton");
+			app.Do("click Tool4/ToolBar", "click Tool4/UnlockedFoldout/BuyButton");
 			string paused = app.Do("pause");
 			Assert.Contains("State = AppSuspended", app.Do("inspect GameManager"));
 			Thread.Sleep(4200);
@@ -247,7 +252,7 @@ namespace Brararix.Tests
 		{
 			App app = NewGame();
 			Cheat(app, "Set Bank Amount", 0, "30000");
-			app.Do("click Tool4/UnlockedFoldout/BuyButton");
+			app.Do("click Tool1/ToolBar", "click " + Buy1, "click " + Buy1);
 			string paused = app.Do("pause");
 			Assert.Contains("[notification 0 in 02:00:00] Neues Werkzeug", paused);
 			Assert.Contains("Kristall gefunden", paused);
