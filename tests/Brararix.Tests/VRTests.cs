@@ -59,6 +59,8 @@ namespace Brararix.Tests
 		{
 			App app = Hub(true);
 			Assert.Contains("[panel VREinstieg]", app.Do("click StartCardboardButton", "wait 4", "screen"));
+			Assert.Contains("[panel VRHub]", app.Do("click VREinstieg/Top/BackButton", "wait 5", "screen"));
+			Assert.Contains("[panel VREinstieg]", app.Do("click StartCardboardButton", "wait 4", "screen"));
 			Assert.Contains("[panel VRView]", app.Do("trigger", "wait 4", "screen"));
 			Assert.Contains("dynamicPixelsPerUnit = 0.5", app.Do("inspect VRView/Center/ViewCanvas"));
 			Assert.Contains(" active", app.Do("inspect ArrowLeft"));
@@ -79,6 +81,8 @@ namespace Brararix.Tests
 			Assert.Contains("dynamicPixelsPerUnit = 1", app.Do("inspect VRView/Center/ViewCanvas"));
 			Assert.Contains("[panel VRView]", app.Do("click ModeButton", "wait 2", "screen"));
 			Assert.Contains("[Cardboard] the viewer settings dialog opens", app.Do("click SettingButton"));
+			// the touch is the button's only: the gaze button in the middle of the selection loads no scene
+			Assert.Contains("no object 'RaceDirector'", app.Do("wait 2", "inspect RaceDirector"));
 			Assert.Contains("[panel VRCardboardHelp]", app.Do("click HelpButton", "wait 2", "screen"));
 			Assert.Contains("[panel VRView]", app.Do("click HelpCloseButton", "wait 2", "screen"));
 

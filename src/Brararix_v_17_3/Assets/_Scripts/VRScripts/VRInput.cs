@@ -56,7 +56,8 @@ public class VRInput : MonoBehaviour
     }
 
     /// <summary>
-    /// Whether the cursor lies on a UI rect: the gaze hits world canvases only, a touch in mono mode hits every canvas.
+    /// Whether the cursor lies on a UI rect: a touch on the screen hits screen-space canvases (in mono and in VR
+    /// mode); world canvases are hit by the gaze in the middle of the view, or by a touch in mono mode.
     /// </summary>
     public static bool IsCursorOn(RectTransform rect)
     {
@@ -64,32 +65,23 @@ public class VRInput : MonoBehaviour
         if (canvases.Length == 0)
             return false;
         Canvas canvas = canvases[canvases.Length - 1];
+        if (canvas.renderMode != RenderMode.WorldSpace)
+            return Input.GetMouseButton(0) && RectTransformUtility.RectangleContainsScreenPoint(rect, Input.mousePosition,
+                canvas.renderMode == RenderMode.ScreenSpaceCamera ? canvas.worldCamera : null);
         Cardboard cardboard = Cardboard.SDK;
         bool touch = (cardboard == null || !cardboard.VRModeEnabled) && Input.GetMouseButton(0);
-        bool world = canvas.renderMode == RenderMode.WorldSpace;
-        if (!touch && !world)
-            return false;
         Vector2 cursor = touch ? (Vector2)Input.mousePosition : new Vector2(Screen.width / 2f, Screen.height / 2f);
         Camera cam = VRCameraSingleton.GetVRCamera();
+        if (cam == null)
+            return false;
         Vector3[] corners = new Vector3[4];
         rect.GetWorldCorners(corners);
         Vector2 min = new Vector2(float.MaxValue, float.MaxValue), max = new Vector2(float.MinValue, float.MinValue);
         foreach (Vector3 corner in corners)
         {
-            Vector3 p;
-            if (world)
-            {
-                if (cam == null)
-                    return false;
-                p = cam.WorldToScreenPoint(corner);
-                if (p.z <= 0)
-                    return false;
-            }
-            else
-            {
-                RectTransform root = (RectTransform)canvas.transform;
-                p = corner - root.position - new Vector3(root.rect.x, root.rect.y, 0f);
-            }
+            Vector3 p = cam.WorldToScreenPoint(corner);
+            if (p.z <= 0)
+                return false;
             min = new Vector2(Mathf.Min(min.x, p.x), Mathf.Min(min.y, p.y));
             max = new Vector2(Mathf.Max(max.x, p.x), Mathf.Max(max.y, p.y));
         }
