@@ -65,6 +65,12 @@ namespace Player
 			return b;
 		}
 
+		/// A button whose inspector OnClick opens a panel forward.
+		public static void Opener(string name, Transform parent, string panel, string labelKey)
+		{
+			Button(name, parent, labelKey).onClick.AddPersistentCall(MonoBehaviourSingleton<PanelManager>.Instance, "OpenPanelForward", panel);
+		}
+
 		public static Image Image(string name, Transform parent) { return UI(name, parent).AddComponent<Image>(); }
 	}
 }

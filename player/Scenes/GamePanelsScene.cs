@@ -85,6 +85,7 @@ namespace Player
 			m.ReachedIndicator = Kit.Image("ReachedIndicator", g.transform);
 			menu.MenuRect = menu.FoldOutAnimationRoot = Kit.UI("Menu", g.transform).GetComponent<RectTransform>();
 			m.DistanceLable = Kit.Text("DistanceLabel", menu.MenuRect);
+			m.DistanceLable.gameObject.AddComponent<ColorUILightGrey>();
 			m.MilestoneTitle = Kit.Text("MilestoneTitle", menu.MenuRect);
 			m.MilestoneText = Kit.Text("MilestoneText", menu.MenuRect);
 			m.RewardButton = Kit.Button("RewardButton", menu.MenuRect);
@@ -101,7 +102,9 @@ namespace Player
 			t.toolFoldOut = Kit.Button("ToolBar", g.transform);
 			t.toolBarRect = (RectTransform)t.toolFoldOut.transform;
 			t.toolName = Kit.Text("ToolName", t.toolFoldOut.transform);
+			t.toolName.gameObject.AddComponent<ColorUIWhite>();
 			t.toolQuantity = Kit.Text("Quantity", t.toolFoldOut.transform);
+			t.toolQuantity.gameObject.AddComponent<TextSizeToolboxes>();
 			t.toolImageCooldown = Kit.Image("Cooldown", t.toolFoldOut.transform);
 			t.unlockedFoldout = Kit.UI("UnlockedFoldout", g.transform).GetComponent<RectTransform>();
 			t.toolDescriptionBaseEffect = Kit.Text("Effect", t.unlockedFoldout);
@@ -145,6 +148,7 @@ namespace Player
 			d.scrollRect.content = Kit.UI("Content", d.scrollRect.transform).GetComponent<RectTransform>();
 			d.boosterImage = Kit.UI("BoosterImage", d.scrollRect.content).AddComponent<RawImage>();
 			d.imageCopyrightText = Kit.Text("Copyright", d.scrollRect.content);
+			d.imageCopyrightText.gameObject.AddComponent<TextSizeSmall>();
 			d.boosterEffectImage = Kit.Image("EffectIcon", d.scrollRect.content);
 			d.boosterEffectTitle = Kit.Text("EffectTitle", d.scrollRect.content);
 			d.boosterEffectText = Kit.Text("EffectText", d.scrollRect.content);

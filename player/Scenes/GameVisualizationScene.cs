@@ -10,6 +10,8 @@ namespace Player
 	{
 		public static void Build()
 		{
+			// the scene's fog: the ten final taps thin it out by BeforeBreakDensitySteps (0.0025) each, down to none
+			RenderSettings.fogDensity = 0.025f;
 			TunnelManager tunnel = Kit.Add<TunnelManager>("TunnelManager");
 			Transform t = tunnel.transform;
 

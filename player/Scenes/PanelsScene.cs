@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 namespace Player
 {
-	/// The launcher: main menu, impressum, the game hub and the loading overlay.
+	/// The launcher: main menu, impressum, the VR teaser, the game hub and the loading overlay.
 	[Scene("Panels")]
 	public static class PanelsScene
 	{
@@ -19,6 +19,7 @@ namespace Player
 			menu.MenuAppWebpageButton = Kit.Button("MenuAppWebpageButton", c, "WEBSITE_NAME");
 			menu.MenuBRARODEXVideoButton = Kit.Button("MenuBRARODEXVideoButton", c);
 			menu.MenuImpressumButton = Kit.Button("MenuImpressumButton", c);
+			Kit.Opener("VRTeaserButton", c, "VRTeaser", "VIC_BUTTON_INFO");
 			GameObject countdown = Kit.UI("CountdownDisplay", c);
 			CountdownDisplay display = countdown.AddComponent<CountdownDisplay>();
 			display.DaysLabel = Kit.Text("Days", countdown.transform);
@@ -30,6 +31,10 @@ namespace Player
 
 			Impressum impressum = Kit.Panel<Impressum>("Impressum", canvas);
 			impressum.BackButton = Kit.Button("BackButton", impressum.transform.Find("Top"), "MISC_BACK");
+
+			VRTeaser teaser = Kit.Panel<VRTeaser>("VRTeaser", canvas);
+			teaser.BackButton = Kit.Button("BackButton", teaser.transform.Find("Top"), "MISC_BACK");
+			teaser.ToVRWebInfoButton = Kit.Button("ToVRWebInfoButton", Kit.Center(teaser), "VIC_BUTTON_INFO");
 
 			GameHub hub = Kit.Panel<GameHub>("GameHub", canvas);
 			c = Kit.Center(hub);

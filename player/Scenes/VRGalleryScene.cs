@@ -13,6 +13,8 @@ namespace Player
 			FotoSwitcher switcher = Kit.Add<FotoSwitcher>("PhotoSphere");
 			switcher.GetComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Skybox/Cubemap")) { name = "PhotoSphere" };
 			switcher.Textures = new[] { Cubemap("Gallery1"), Cubemap("Gallery2"), Cubemap("Gallery3") };
+			// the sphere's material starts with the first photo
+			switcher.GetComponent<MeshRenderer>().sharedMaterial.SetTexture("_Tex", switcher.Textures[0]);
 
 			GameObject help = Kit.UI("HelpCanvas", null, typeof(Canvas));
 			help.GetComponent<Canvas>().renderMode = RenderMode.WorldSpace;

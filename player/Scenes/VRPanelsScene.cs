@@ -21,12 +21,7 @@ namespace Player
 			hub.startCardboardButton = Kit.Button("StartCardboardButton", c, "V_BUTTON_START_CB");
 			hub.startMobileButton = Kit.Button("StartMobileButton", c, "V_BUTTON_START_NORMAL");
 			hub.aboutCardboardButton = Kit.Button("AboutCardboardButton", c, "V_BUTTON_CARDBOARD_INFO");
-			Opener("VRTeaserButton", c, "VRTeaser", "VIC_BUTTON_INFO");
-			Opener("VRSRFButton", c, "VRSRF", "VRSRF_BUTTON");
-
-			VRTeaser teaser = Kit.Panel<VRTeaser>("VRTeaser", canvas);
-			teaser.BackButton = Kit.Button("BackButton", teaser.transform.Find("Top"), "MISC_BACK");
-			teaser.ToVRWebInfoButton = Kit.Button("ToVRWebInfoButton", Kit.Center(teaser), "VIC_BUTTON_INFO");
+			Kit.Opener("VRSRFButton", c, "VRSRF", "VRSRF_BUTTON");
 
 			VRSRF srf = Kit.Panel<VRSRF>("VRSRF", canvas);
 			srf.backButton = Kit.Button("BackButton", srf.transform.Find("Top"), "MISC_BACK");
@@ -50,12 +45,6 @@ namespace Player
 			Help<VRMobileHelpPanel>("MobileHelp", canvas);
 
 			PanelsScene.Overlay(canvas);
-		}
-
-		/// A button whose inspector OnClick opens a panel forward.
-		static void Opener(string name, Transform parent, string panel, string labelKey)
-		{
-			Kit.Button(name, parent, labelKey).onClick.AddPersistentCall(MonoBehaviourSingleton<PanelManager>.Instance, "OpenPanelForward", panel);
 		}
 
 		/// The VR or mono view: its bar's buttons, and a canvas whose scalers follow the VR mode.

@@ -47,10 +47,12 @@ namespace Player
 
 			WettbewerbNOK nok = Kit.Panel<WettbewerbNOK>("WettbewerbNOK", canvas);
 			nok.errorText = Kit.Text("errorText", Kit.Center(nok));
+			nok.errorText.gameObject.AddComponent<ColorUIRed>();
 			nok.AbortButton = Kit.Button("AbortButton", Kit.Center(nok), "MISC_OK");
 
 			WettbewerbNotYet notYet = Kit.Panel<WettbewerbNotYet>("WettbewerbNotYet", canvas);
 			notYet.title = Kit.Text("title", Kit.Center(notYet));
+			notYet.title.gameObject.AddComponent<TextSizeLarge>();
 			notYet.message = Kit.Text("message", Kit.Center(notYet));
 			notYet.OKButton = Kit.Button("OKButton", Kit.Center(notYet), "MISC_OK");
 

@@ -70,6 +70,7 @@ namespace Brararix.Tests
 			string notYet = app.Do("click TeilnehmenButton", "wait 2", "screen");
 			Assert.Contains("[panel WettbewerbNotYet]", notYet);
 			Assert.Contains("text title: Wettbewerb beendet", notYet);
+			Assert.Contains("fontSize = 65", app.Do("inspect WettbewerbNotYet/Center/title"));
 			Assert.DoesNotContain("[panel WettbewerbNotYet]", app.Do("click OKButton", "wait 2", "screen"));
 			string prizes = app.Do("click PreiseButton", "wait 2", "screen");
 			Assert.Contains("[panel Preise]", prizes);
@@ -89,6 +90,7 @@ namespace Brararix.Tests
 			string nok = app.Do("click AbsendenButton", "wait 0.5", "screen");
 			Assert.Contains("[panel WettbewerbNOK]", nok);
 			Assert.Contains("text errorText: Bitte füll alle Felder richtig aus.", nok);
+			Assert.Contains("color = RGBA(0.922, 0.000, 0.000, 1.000)", app.Do("inspect errorText"));
 			app.Do("click AbortButton", "wait 2");
 			Assert.Contains("[panel WettbewerbSEND]", Fill(app, "Muster", "Anna", "20.05.1990", "anna@example.ch"));
 			Assert.Contains("text errorText: Keine Verbindung zum Server", AwaitSend(app));

@@ -30,7 +30,7 @@ namespace Brararix.Tests
 		static string ClaimCrystal(App app)
 		{
 			for (int i = 0; i < 120 && !app.Do("wait 0.5", "inspect Crystal").Contains("HoveringPosition/Crystal active"); i++) { }
-			return app.Do("wait 1", "tap Crystal", "tap Crystal", "tap Crystal", "tap Crystal", "tap Crystal", "wait 3", "screen");
+			return app.Do("wait 1", "tap Crystal", "tap Crystal", "tap Crystal", "tap Crystal", "tap Crystal", "tap Crystal", "wait 3", "screen");
 		}
 
 		/// The text shown by a Text object.
@@ -74,6 +74,8 @@ namespace Brararix.Tests
 			Assert.Contains("button BuyButton \"150.–\"\n", app.Do("click Tool1/ToolBar", "wait 1", "screen").Replace("\r", ""));
 			app.Do("click " + Buy1, "click " + Buy1, "click " + Buy1, "wait 1");
 			Assert.Equal("Anzahl: 3", Text(app, "Tool1/ToolBar/Quantity"));
+			Assert.Contains("fontSize = 35", app.Do("inspect Tool1/ToolBar/Quantity"));
+			Assert.Contains("color = RGBA(1.000, 1.000, 1.000, 1.000)", app.Do("inspect Tool1/ToolBar/ToolName"));
 			Assert.Equal("174.–", Text(app, "Tool1/UnlockedFoldout/BuyButton/Price"));
 			Assert.Equal("0.–", Text(app, "BankAmount"));
 			Assert.Contains("not clickable", app.Do("click " + Buy1));
@@ -95,6 +97,7 @@ namespace Brararix.Tests
 		{
 			App app = NewGame();
 			Assert.Equal("Noch 8km", Text(app, "Milestone1/Menu/DistanceLabel"));
+			Assert.Contains("color = RGBA(0.784, 0.784, 0.784, 1.000)", app.Do("inspect Milestone1/Menu/DistanceLabel"));
 			Cheat(app, "Set delta Progress", 1, "8000000");
 			Assert.Equal("Meilenstein 1 erreicht!", Text(app, "Milestone1/Menu/MilestoneTitle"));
 			Assert.Equal(1f, Scale(app, "Milestone1/Menu"));
@@ -132,6 +135,7 @@ namespace Brararix.Tests
 			Assert.Contains("text EffectTitle: Pickel", detail);
 			Assert.Contains("text EffectText: 1 Sekunden kürzere Zykluszeit.", detail);
 			Assert.Contains("text Copyright: Bild: © Example AG", detail);
+			Assert.Contains("fontSize = 46", app.Do("inspect Copyright"));
 			Assert.Contains("texture = booster_04", app.Do("inspect BoosterImage"));
 			Assert.Contains("[OpenURL] https://www.example.ch/brararix/de/booster/4", app.Do("click WebButton"));
 			Assert.Contains("[panel BoosterInfoCollection]", app.Do("click BackButton", "wait 2", "screen"));

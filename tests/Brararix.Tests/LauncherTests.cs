@@ -16,12 +16,17 @@ namespace Brararix.Tests
 		}
 
 		[Fact]
-		public void ImpressumOpensAndBackReturnsAndTheLinksOpenTheirUrls()
+		public void ImpressumAndTheVRTeaserOpenAndBackReturnsAndTheLinksOpenTheirUrls()
 		{
 			App app = new App();
 			Assert.Contains("[panel Impressum]", app.Do("click MenuImpressumButton", "wait 2", "screen"));
 			Assert.Contains("[panel MainMenu]", app.Do("key escape", "wait 2", "screen"));
 			Assert.Contains("[panel Impressum]", app.Do("click MenuImpressumButton", "wait 2", "screen"));
+			Assert.Contains("[panel MainMenu]", app.Do("click BackButton", "wait 2", "screen"));
+			Assert.Contains("[panel VRTeaser]", app.Do("click VRTeaserButton", "wait 2", "screen"));
+			Assert.Matches(@"\[OpenURL\] https://\S+", app.Do("click ToVRWebInfoButton"));
+			Assert.Contains("[panel MainMenu]", app.Do("key escape", "wait 2", "screen"));
+			Assert.Contains("[panel VRTeaser]", app.Do("click VRTeaserButton", "wait 2", "screen"));
 			Assert.Contains("[panel MainMenu]", app.Do("click BackButton", "wait 2", "screen"));
 			Assert.Matches(@"\[OpenURL\] https://\S+", app.Do("click MenuAppWebpageButton"));
 			Assert.Matches(@"\[OpenURL\] https://\S+video", app.Do("click MenuBRARODEXVideoButton"));

@@ -58,7 +58,8 @@ namespace Brararix.Tests
 			Assert.True(WaitFor(app, "Crystal", "HoveringPosition/Crystal active", 10));
 			Assert.Contains("[panel BoosterClaim]", app.Do("wait 1", "screen"));
 			Assert.Contains("State = Paused", app.Do("inspect GameManager"));
-			app.Do("tap Crystal", "tap Crystal", "tap Crystal", "tap Crystal");
+			// openTabCount (5) taps punch it, the next one breaks it open
+			app.Do("tap Crystal", "tap Crystal", "tap Crystal", "tap Crystal", "tap Crystal");
 			Assert.Contains("HoveringPosition/Crystal active", app.Do("inspect Crystal"));
 			string detail = app.Do("tap Crystal", "wait 3", "screen");
 			Assert.Contains("[panel BoosterInfoDetail]", detail);

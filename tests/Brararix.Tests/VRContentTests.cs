@@ -102,7 +102,7 @@ namespace Brararix.Tests
 
 			app = VR("GalleryButton");
 			Assert.Contains("no object 'HelpCanvas'", app.Do("trigger", "wait 1.5", "inspect HelpCanvas"));
-			Assert.Matches(@"_Tex = 0\n  _Exposure = 0\.\d", app.Do("trigger", "wait 1", "material PhotoSphere _Tex _Exposure"));
+			Assert.Matches(@"_Tex = Gallery1\n  _Exposure = 0\.\d", app.Do("trigger", "wait 1", "material PhotoSphere _Tex _Exposure"));
 			Assert.Matches(@"_Tex = Gallery2\n  _Exposure = 0\.\d", app.Do("wait 2", "material PhotoSphere _Tex _Exposure"));
 			Assert.Contains("_Exposure = 1", app.Do("wait 1.5", "material PhotoSphere _Exposure"));
 		}

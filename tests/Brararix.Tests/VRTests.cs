@@ -131,9 +131,6 @@ namespace Brararix.Tests
 			Assert.Contains("[panel VRAboutCardbord]", app.Do("click AboutCardboardButton", "wait 2", "screen"));
 			Assert.Matches(@"\[OpenURL\] https://\S+cardboard", app.Do("click GetCardboardButton"));
 			Assert.Contains("[panel VRHub]", app.Do("click BackButton", "wait 2", "screen"));
-			Assert.Contains("[panel VRTeaser]", app.Do("click VRTeaserButton", "wait 2", "screen"));
-			Assert.Matches(@"\[OpenURL\] https://\S+", app.Do("click ToVRWebInfoButton"));
-			Assert.Contains("[panel VRHub]", app.Do("key escape", "wait 2", "screen"));
 			Assert.Contains("[panel VRSRF]", app.Do("click VRSRFButton", "wait 2", "screen"));
 			Assert.Matches(@"\[OpenURL\] https://\S+video", app.Do("click GotoBRARODEX"));
 			Assert.Contains("[panel VRHub]", app.Do("click BackButton", "wait 2", "screen"));

@@ -109,7 +109,7 @@ public class Crystal : MonoBehaviour
                     PanelManager.Instance.OpenPanelForward("BoosterClaim");
 
                     iTween.MoveTo(gameObject, iTween.Hash("position", Vector3.zero,
-                        "islocal", true, "time", 1.0f, "oncomplete", "OnMouseDown"));
+                        "islocal", true, "time", 1.0f, "oncomplete", "StartWaitForPickup"));
 
                     break;
 

@@ -22,7 +22,7 @@ public class VRTeaser : PanelBase
 
     void GoToMainMenu()
     {
-        MonoBehaviourSingleton<PanelManager>.Instance.OpenPanelBackward("VRHub");
+        MonoBehaviourSingleton<PanelManager>.Instance.OpenPanelBackward("MainMenu");
     }
 
     void GoToVRWebInfo()
