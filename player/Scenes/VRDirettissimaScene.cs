@@ -12,9 +12,6 @@ namespace Player
 		{
 			VREntranceScene.Frame();
 			VRTutorialScene.Dispenser();
-			PoiFilterManager filter = Kit.Add<PoiFilterManager>("PoiFilterManager");
-			filter.VisibleTypes = new[] { PoiType.GBTImage, PoiType.GBTText };
-			filter.ApplyOnStart = true;
 
 			EnvironementControl environment = Kit.Add<EnvironementControl>("EnvironementControl");
 			environment.CapMeshRenderer = Kit.Add<MeshRenderer>("TerrainCap", environment.transform);
@@ -25,10 +22,14 @@ namespace Player
 			environment.GBTLine.YLineOffset = 2f;
 			VRRaceScene.Points(environment.GBTLine.transform, new Vector3(-20, -40, 100), new Vector3(-20, -40, 400));
 
+			// no director here: the scene's markers show from the start
 			PoiMarkerRingImageGBT gbt = VRTutorialScene.Marker<PoiMarkerRingImageGBT>("GBTPOI", new Vector3(-20, 10, 150), "GBT_STAGE_SEDRUN", PoiType.GBTImage);
+			gbt.RenderingActive = true;
 			gbt.groundMarker = Kit.Image("GroundMarker", gbt.transform);
 			VRTutorialScene.TextPanel(gbt).lineColor = new Color(1f, 0.5f, 0f, 1f);
-			VRTutorialScene.TextPanel(VRTutorialScene.Marker<PoiMarkerRingImage>("TempPOI", new Vector3(30, 15, 120), "GBT_TEMP", PoiType.GBTText));
+			PoiMarkerRingImage temp = VRTutorialScene.Marker<PoiMarkerRingImage>("TempPOI", new Vector3(30, 15, 120), "GBT_TEMP", PoiType.GBTText);
+			temp.RenderingActive = true;
+			VRTutorialScene.TextPanel(temp);
 
 			PathProgression tunnel = Kit.Add<PathProgression>("GBTPath");
 			tunnel.PathTunnelMaterial = new Material(Shader.Find("Vectrosity/Tunnel")) { name = "Tunnel" };

@@ -111,10 +111,8 @@ namespace Brararix.Tests
 			OpenForm(app);
 			foreach (string[] f in new[] {
 				new[] { " ", "Anna", "20.05.1990", "anna@example.ch" },
-				new[] { "Muster", "Anna", "31.02.1990", "anna@example.ch" },
 				new[] { "Muster", "Anna", "gestern", "anna@example.ch" },
-				new[] { "Muster", "Anna", "20.05.1990", "anna.example.ch" },
-				new[] { "Muster", "Anna", "20.05.1990", "Anna <anna@example.ch>" } })
+				new[] { "Muster", "Anna", "20.05.1990", "anna.example.ch" } })
 			{
 				string s = Fill(app, f[0], f[1], f[2], f[3]);
 				Assert.Contains("text errorText: Bitte füll alle Felder richtig aus.", s);

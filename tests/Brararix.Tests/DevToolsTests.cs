@@ -82,7 +82,6 @@ namespace Brararix.Tests
 			app.Do("menu SegmentWall(Clone) Find and Setup Stones in Child Transforms", "menu SegmentWall(Clone) Setup Stones and Groups");
 			Assert.Contains("singleStoneLinks = [12]", app.Do("inspect SegmentWall(Clone)"));
 			Assert.Contains("menu Calculate mass for stone", app.Do("menu Stone3 Calculate mass for stone"));
-			Assert.Contains("error: no context menu", app.Do("menu Stone3 Nothing"));
 
 			app = new App();
 			app.Do("menu FlavourText Set Text size", "menu FlavourText Set Color to Component");

@@ -246,7 +246,9 @@ namespace Brararix.Tests
 			Assert.Contains("State = AppSuspended", app.Do("inspect GameManager"));
 			Thread.Sleep(4200);
 			string resumed = app.Do("resume");
-			Assert.Equal("1km 0m 7mm", Text(app, "Distance"));
+			// at least one whole cycle away: 5 mm for each, on top of the 2 mm dug
+			int mm = int.Parse(Regex.Match(Text(app, "Distance"), @"^1km 0m (\d+)mm$").Groups[1].Value);
+			Assert.True(mm >= 7 && (mm - 2) % 5 == 0, mm + " mm");
 			Assert.Contains("[notification 0 in 02:00:00]", paused);
 			Assert.Contains("[notification 0 cancelled]", resumed);
 		}

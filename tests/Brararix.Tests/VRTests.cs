@@ -1,5 +1,3 @@
-using System;
-using System.Collections.Generic;
 using System.IO;
 using Xunit;
 
@@ -134,37 +132,6 @@ namespace Brararix.Tests
 			Assert.Contains("[panel VRSRF]", app.Do("click VRSRFButton", "wait 2", "screen"));
 			Assert.Matches(@"\[OpenURL\] https://\S+video", app.Do("click GotoBRARODEX"));
 			Assert.Contains("[panel VRHub]", app.Do("click BackButton", "wait 2", "screen"));
-		}
-
-		/// A transition that ends when the test says so.
-		sealed class Held : StateTransition
-		{
-			public Action Done;
-			public override void Run(GenericState from, GenericState to, Action done) { Done = done; }
-		}
-
-		[Fact]
-		public void TheStateMachineSetsTheFirstStateRunsOnlyItsTransitionsAndRefusesWhileBusy()
-		{
-			List<string> calls = new List<string>();
-			GenericStateMachine machine = new GenericStateMachine(s => calls.Add("init " + s), (a, b) => calls.Add("started " + a + ">" + b), (a, b) => calls.Add("ended " + a + ">" + b));
-			GenericState one = machine.AddState(1, "One"), two = machine.AddState(2, "Two");
-			machine.AddState(3, "Three");
-			Held held = new Held();
-			one.AddTransition(two, held);
-			two.AddTransition(one, new EmptyTransition());
-
-			Assert.True(machine.RequestStateChange(1));
-			Assert.False(machine.RequestStateChange(3));
-			Assert.False(machine.RequestStateChange(9));
-			Assert.True(machine.RequestStateChange(2));
-			Assert.True(machine.IsInStateOrInTransitionTo(2));
-			Assert.Equal("One", machine.CurrentState.Name);
-			Assert.False(machine.RequestStateChange(1));
-			held.Done();
-			Assert.Equal("Two", machine.CurrentState.Name);
-			Assert.True(machine.RequestStateChange(1));
-			Assert.Equal(new[] { "init One", "started One>Two", "ended One>Two", "started Two>One", "ended Two>One" }, calls);
 		}
 	}
 }

@@ -60,10 +60,6 @@ public class ContestData {
         get { return BrararixData.WettbewerbDates.Count(date => date > DateTime.Now); }
     }
 
-    /*! \brief The environment variable that holds the URL of the contest server; without it no entry can be sent.
-     */
-    public const string ServerUrlVariable = "BRARARIX_CONTEST_URL";
-
     /*! \brief Checks the form's fields and, if they are valid, posts the entry to the contest server on a background task.
      * \param[in] formular the entry form with its four fields
      */
@@ -77,7 +73,8 @@ public class ContestData {
             State = ContestState.INVALID_FORMDATA;
             return;
         }
-        string url = Environment.GetEnvironmentVariable(ServerUrlVariable);
+        // the contest server's URL; without it no entry can be sent
+        string url = Environment.GetEnvironmentVariable("BRARARIX_CONTEST_URL");
         if (string.IsNullOrEmpty(url)) {
             State = ContestState.CONNECTION_FAILED;
             return;

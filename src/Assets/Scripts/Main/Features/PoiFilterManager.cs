@@ -7,19 +7,6 @@ public class PoiFilterManager : SingletonScene<PoiFilterManager>
 {
     public PoiType[] VisibleTypes = new PoiType[0];
 
-    /// <summary>
-    /// For scenes without a director that applies the filter.
-    /// </summary>
-    public bool ApplyOnStart;
-
-    private void Start()
-    {
-        if (ApplyOnStart)
-        {
-            ApplyPoiTypeFilter();
-        }
-    }
-
     public void ApplyPoiTypeFilter()
     {
         foreach (PoiMarkerBase marker in FindObjectsOfType<PoiMarkerBase>())

@@ -20,10 +20,6 @@ public class GenericState {
 	public void AddTransition(GenericState to, StateTransition transition) {
 		Transitions[to.Id] = transition;
 	}
-
-	public override string ToString() {
-		return Name;
-	}
 }
 
 /// <summary>
@@ -71,13 +67,9 @@ public class CoroutineTransition : StateTransition {
 /// </summary>
 public class DynamicTweenTransition : StateTransition {
 	private readonly Func<int, int, Tween> _createTween;
-	public readonly string Name;
-	public readonly float Duration;
 
 	public DynamicTweenTransition(Func<int, int, Tween> createTween, string name, float duration) {
 		_createTween = createTween;
-		Name = name;
-		Duration = duration;
 	}
 
 	public override void Run(GenericState from, GenericState to, Action done) {

@@ -7,10 +7,6 @@ public class SingletonScene<T> : MonoBehaviour where T : MonoBehaviour
 {
     public static T Instance { get; private set; }
 
-    public SingletonScene()
-    {
-    }
-
     public virtual void Awake()
     {
         Instance = this as T;

@@ -31,12 +31,6 @@ public class TextKey {
 	public static explicit operator TextKey(string s) {
 		return new TextKey(s);
 	}
-
-	/*! \brief Returns the key.
-	  */
-	public override string ToString() {
-		return Key;
-	}
 }
 
 
