@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's runtime: the object registry, the MonoBehaviour lifecycle (called by
-// reflection on whatever a class declares), coroutines, Invoke, scene loading and the frame loop.
+// reflection on whatever a class declares), coroutines, scene loading and the frame loop.
 // The host (player/) registers one builder per scene name and runs frames.
 using System;
 using System.Collections;
@@ -24,7 +24,6 @@ namespace UnityEngine
 		static readonly List<Behaviour> toStart = new List<Behaviour>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<(Object obj, float time)> toDestroy = new List<(Object, float)>();
-		static readonly List<InvokeCall> invokes = new List<InvokeCall>();
 		static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
 		internal static readonly List<SceneData> scenes = new List<SceneData>();
 		static readonly List<AsyncOperation> loadQueue = new List<AsyncOperation>();
@@ -36,7 +35,6 @@ namespace UnityEngine
 		static readonly Dictionary<(Type, string, int), MethodInfo> methodCache = new Dictionary<(Type, string, int), MethodInfo>();
 
 		internal partial class SceneData { public string name; public int handle; public bool loaded; }
-		class InvokeCall { public MonoBehaviour target; public string method; public float time; public float repeat; }
 
 		// ------------------------------------------------------------------ registry
 		internal static void Register(GameObject g)
@@ -381,7 +379,7 @@ namespace UnityEngine
 			foreach (GameObject o in Subtree(g, true)) o.sceneHandle = DontDestroyHandle;
 		}
 
-		// ------------------------------------------------------------------ coroutines & invoke
+		// ------------------------------------------------------------------ coroutines
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			if (routine == null) return null;
@@ -411,21 +409,8 @@ namespace UnityEngine
 			coroutines.RemoveAll(c => c.Done);
 		}
 
-		internal static void Invoke(MonoBehaviour target, string method, float time, float repeat)
-		{
-			invokes.Add(new InvokeCall { target = target, method = method, time = Time.time + time, repeat = repeat });
-		}
-		internal static void CancelInvoke(MonoBehaviour target, string method) { invokes.RemoveAll(i => i.target == (object)target && (method == null || i.method == method)); }
-		internal static bool IsInvoking(MonoBehaviour target, string method) { return invokes.Any(i => i.target == (object)target && i.method == method); }
-
 		// ------------------------------------------------------------------ scenes
 		public static void RegisterScene(string name, Action builder) { builders[name] = builder; }
-
-		internal static Scene SceneOf(GameObject g)
-		{
-			SceneData d = scenes.FirstOrDefault(s => s.handle == g.sceneHandle);
-			return d == null ? (g.sceneHandle == DontDestroyHandle ? new Scene(null, "DontDestroyOnLoad") : new Scene(null, null)) : new Scene(d, d.name);
-		}
 
 		internal static AsyncOperation QueueLoad(string name, LoadSceneMode mode, bool sync)
 		{
@@ -484,7 +469,7 @@ namespace UnityEngine
 		/// Resets the whole engine: a fresh start of the app.
 		public static void Reset()
 		{
-			objects.Clear(); toStart.Clear(); coroutines.Clear(); toDestroy.Clear(); invokes.Clear();
+			objects.Clear(); toStart.Clear(); coroutines.Clear(); toDestroy.Clear();
 			scenes.Clear(); loadQueue.Clear(); activeScene = null; QuitRequested = false;
 			Time.Reset(); Input.Reset();
 		}
@@ -504,12 +489,6 @@ namespace UnityEngine
 			}
 			ForEachBehaviour("FixedUpdate");
 			ForEachBehaviour("Update");
-			foreach (InvokeCall i in invokes.Where(x => x.time <= Time.time).ToList())
-			{
-				if (i.repeat > 0) i.time += i.repeat; else invokes.Remove(i);
-				if (i.target != null && i.target.isActiveAndEnabled) Call(i.target, i.method);
-			}
-			invokes.RemoveAll(x => x.target == null);
 			RunCoroutines(false);
 			ForEachBehaviour("LateUpdate");
 			TweenUpdate?.Invoke();
@@ -531,11 +510,10 @@ namespace UnityEngine
 			while (loadQueue.Count > 0)
 			{
 				AsyncOperation op = loadQueue[0];
-				if (!op.sync && (!op.allowSceneActivation || Time.frameCount <= op.queuedFrame + 1)) { op.progressValue = 0.9f; break; }
+				if (!op.sync && (!op.allowSceneActivation || Time.frameCount <= op.queuedFrame + 1)) break;
 				loadQueue.RemoveAt(0);
 				LoadNow(op.sceneName, op.mode);
 				op.isDoneFlag = true;
-				op.progressValue = 1f;
 			}
 		}
 
@@ -570,8 +548,6 @@ namespace UnityEngine
 	{
 		readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal readonly MonoBehaviour Owner;
-		internal readonly IEnumerator Routine;
-		internal string MethodName;
 		internal bool Done;
 		object waitFor;
 		float waitUntil;
@@ -579,8 +555,7 @@ namespace UnityEngine
 
 		internal Coroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			Owner = owner; Routine = routine;
-			MethodName = routine.GetType().Name.Split('>')[0].TrimStart('<');
+			Owner = owner;
 			stack.Push(routine);
 		}
 
@@ -631,7 +606,6 @@ namespace UnityEngine
 		public void Reset() { }
 	}
 	public sealed partial class WaitUntil : CustomYieldInstruction { readonly Func<bool> p; public WaitUntil(Func<bool> predicate) { p = predicate; } public override bool keepWaiting { get { return !p(); } } }
-	public sealed partial class WaitWhile : CustomYieldInstruction { readonly Func<bool> p; public WaitWhile(Func<bool> predicate) { p = predicate; } public override bool keepWaiting { get { return p(); } } }
 
 	public partial class AsyncOperation : YieldInstruction
 	{
@@ -640,10 +614,7 @@ namespace UnityEngine
 		internal bool sync;
 		internal int queuedFrame;
 		internal bool isDoneFlag;
-		internal float progressValue;
 		public bool allowSceneActivation = true;
-		public int priority;
 		public bool isDone { get { return isDoneFlag; } }
-		public float progress { get { return progressValue; } }
 	}
 }

@@ -15,7 +15,7 @@ namespace UnityEngine
 		static float t;
 		static int frame;
 		public static float deltaTime { get { return Step * timeScale; } }
-		public static float fixedDeltaTime { get { return Step; } set { } }
+		public static float fixedDeltaTime { get { return Step; } }
 		public static float time { get { return t; } }
 		public static int frameCount { get { return frame; } }
 		public static float timeScale = 1f;
@@ -24,25 +24,21 @@ namespace UnityEngine
 	}
 
 	public enum KeyCode { None = 0, Escape = 27, Space = 32, Return = 13, Menu = 319, Mouse0 = 323 }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 	public partial struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
-		public TouchPhase phase;
-		public int tapCount;
 	}
 
 	public static partial class Input
 	{
-		static readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), held = new HashSet<KeyCode>();
-		static readonly bool[] mouseDown = new bool[3], mouseHeld = new bool[3], mouseUp = new bool[3];
+		static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
+		static readonly bool[] mouseDown = new bool[3];
 		static readonly List<Touch> touchList = new List<Touch>();
 		public static Vector3 mousePosition;
 
 		public static bool GetKeyDown(KeyCode k) { return down.Contains(k); }
 		public static bool GetMouseButtonDown(int b) { return mouseDown[b]; }
-		public static bool GetMouseButton(int b) { return mouseHeld[b] || mouseDown[b]; }
+		public static bool GetMouseButton(int b) { return mouseDown[b]; }
 		public static int touchCount { get { return touchList.Count; } }
 		public static Touch[] touches { get { return touchList.ToArray(); } }
 
@@ -53,25 +49,22 @@ namespace UnityEngine
 		{
 			mousePosition = screenPosition;
 			mouseDown[0] = true;
-			touchList.Add(new Touch { fingerId = 0, position = screenPosition, phase = TouchPhase.Began, tapCount = 1 });
+			touchList.Add(new Touch { position = screenPosition });
 		}
 		internal static void EndFrame()
 		{
 			down.Clear();
-			bool wasDown = mouseDown[0];
-			for (int i = 0; i < 3; i++) { mouseUp[i] = mouseDown[i]; mouseDown[i] = false; }
+			for (int i = 0; i < 3; i++) mouseDown[i] = false;
 			touchList.Clear();
 		}
-		internal static void Reset() { down.Clear(); held.Clear(); touchList.Clear(); for (int i = 0; i < 3; i++) mouseDown[i] = mouseHeld[i] = mouseUp[i] = false; }
+		internal static void Reset() { down.Clear(); touchList.Clear(); for (int i = 0; i < 3; i++) mouseDown[i] = false; }
 	}
 
-	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
 	public static partial class Screen
 	{
 		public static int width = 1080;
 		public static int height = 1920;
 		public static float dpi = 440;
-		public static ScreenOrientation orientation = ScreenOrientation.Portrait;
 	}
 
 	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
@@ -82,7 +75,6 @@ namespace UnityEngine
 		public static string persistentDataPath = Path.Combine(Path.GetTempPath(), "brararix");
 		public static SystemLanguage systemLanguage = SystemLanguage.German;
 		public static RuntimePlatform platform = RuntimePlatform.Android;
-		public static bool isPlaying { get { return true; } }
 		public static void OpenURL(string url) { Engine.Out.WriteLine("[OpenURL] " + url); }
 		public static void Quit() { Engine.Out.WriteLine("[Quit] the app quits"); Engine.QuitRequested = true; }
 	}
@@ -91,16 +83,11 @@ namespace UnityEngine
 	{
 		public static bool isDebugBuild { get { return Engine.DevelopmentBuild; } }
 		public static void Log(object message) { Engine.Out.WriteLine(message); }
-		public static void Log(object message, Object context) { Log(message); }
 		public static void LogWarning(object message) { Engine.Out.WriteLine("Warning: " + message); }
-		public static void LogWarning(object message, Object context) { LogWarning(message); }
 		public static void LogWarningFormat(string format, params object[] args) { LogWarning(string.Format(format, args)); }
 		public static void LogError(object message) { Engine.Out.WriteLine("Error: " + message); }
-		public static void LogError(object message, Object context) { LogError(message); }
 		public static void LogException(Exception e) { Engine.Out.WriteLine("Exception: " + e); }
-		public static void DrawLine(Vector3 start, Vector3 end) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
 	}
 
 	/// Kept in memory and written through to a file in Application.persistentDataPath.
@@ -138,15 +125,10 @@ namespace UnityEngine
 		}
 		static void Set(string key, string v) { Values[key] = v; Save(); }
 		public static void SetInt(string key, int value) { Set(key, "i:" + value.ToString(CultureInfo.InvariantCulture)); }
-		public static void SetFloat(string key, float value) { Set(key, "f:" + value.ToString("R", CultureInfo.InvariantCulture)); }
 		public static void SetString(string key, string value) { Set(key, "s:" + value); }
 		public static int GetInt(string key, int defaultValue = 0)
 		{
 			return Values.TryGetValue(key, out string v) && v.StartsWith("i:") ? int.Parse(v.Substring(2), CultureInfo.InvariantCulture) : defaultValue;
-		}
-		public static float GetFloat(string key, float defaultValue = 0f)
-		{
-			return Values.TryGetValue(key, out string v) && v.StartsWith("f:") ? float.Parse(v.Substring(2), CultureInfo.InvariantCulture) : defaultValue;
 		}
 		public static string GetString(string key, string defaultValue = "")
 		{
@@ -192,6 +174,6 @@ namespace UnityEngine
 			cache[key] = o;
 			return o;
 		}
-		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDoneFlag = true, progressValue = 1 }; }
+		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDoneFlag = true }; }
 	}
 }

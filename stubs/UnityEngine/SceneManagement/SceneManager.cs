@@ -22,7 +22,6 @@ namespace UnityEngine.SceneManagement
 
 	public static partial class SceneManager
 	{
-		public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
 		public static void LoadScene(string sceneName, LoadSceneMode mode) { Engine.QueueLoad(sceneName, mode, true); }
 		public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
 		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) { return Engine.QueueLoad(sceneName, mode, false); }
@@ -30,6 +29,5 @@ namespace UnityEngine.SceneManagement
 		public static bool SetActiveScene(Scene scene) { if (!scene.isLoaded) return false; Engine.activeScene = scene.Data; return true; }
 		public static Scene GetSceneByName(string name) { var d = Engine.scenes.LastOrDefault(s => s.name == name); return d == null ? new Scene(null, name) : new Scene(d, d.name); }
 		public static bool UnloadScene(string sceneName) { return Engine.Unload(Engine.scenes.LastOrDefault(s => s.name == sceneName)); }
-		public static bool UnloadScene(Scene scene) { return Engine.Unload(scene.Data); }
 	}
 }
