@@ -23,7 +23,7 @@ namespace DG.Tweening
 		internal LoopType loopType;
 		internal Ease ease = Ease.OutQuad;
 		internal Sequence parent;
-		internal TweenCallback onComplete, onKill, onUpdate, onStart, onPlay;
+		internal TweenCallback onComplete, onKill, onUpdate, onStart;
 		public object target;
 
 		protected Tween() { DOTween.Add(this); }
@@ -31,7 +31,6 @@ namespace DG.Tweening
 		public float Duration(bool includeLoops = true) { return includeLoops && loops > 0 ? duration * loops : duration; }
 		public float Elapsed(bool includeLoops = true) { return includeLoops ? completedLoops * duration + position : position; }
 		public bool IsPlaying() { return playing && !killed && !complete; }
-		public bool IsActive() { return !killed; }
 
 		internal abstract void Startup();
 		internal abstract void Apply(float t);
@@ -84,7 +83,6 @@ namespace DG.Tweening
 		}
 		public void Play() { playing = true; }
 		public void Pause() { playing = false; }
-		public void Restart() { position = 0; completedLoops = 0; complete = false; killed = false; playing = true; started = false; DOTween.Add(this); }
 		public void Complete()
 		{
 			if (killed || complete) return;
@@ -194,13 +192,6 @@ namespace DG.Tweening
 		public static TweenerCore<float> To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration) { return new TweenerCore<float>(getter, setter, endValue, duration, Mathf.LerpUnclamped); }
 		public static TweenerCore<Vector3> To(DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float duration) { return new TweenerCore<Vector3>(getter, setter, endValue, duration, Vector3.LerpUnclamped); }
 		public static TweenerCore<Vector2> To(DOGetter<Vector2> getter, DOSetter<Vector2> setter, Vector2 endValue, float duration) { return new TweenerCore<Vector2>(getter, setter, endValue, duration, (a, b, t) => a + (b - a) * t); }
-		public static TweenerCore<Color> To(DOGetter<Color> getter, DOSetter<Color> setter, Color endValue, float duration) { return new TweenerCore<Color>(getter, setter, endValue, duration, (a, b, t) => a + (b + a * -1f) * t); }
-		public static int Kill(object target, bool complete = false)
-		{
-			int n = 0;
-			foreach (Tween t in active.Where(x => x.target == target).ToList()) { t.Kill(complete); n++; }
-			return n;
-		}
 	}
 
 	public static partial class DOVirtual
@@ -230,8 +221,6 @@ namespace DG.Tweening
 		public static T SetOptions<T>(this T t, bool snapping) where T : Tween { return t; }
 		public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
 		public static T OnKill<T>(this T t, TweenCallback action) where T : Tween { t.onKill = action; return t; }
-		public static T Play<T>(this T t) where T : Tween { t.playing = true; return t; }
-		public static T Pause<T>(this T t) where T : Tween { t.playing = false; return t; }
 		/// A yield instruction that waits until the tween completes or is killed.
 		public static CustomYieldInstruction WaitForCompletion(this Tween t) { return new WaitUntil(() => t.complete || t.killed); }
 	}
@@ -240,7 +229,6 @@ namespace DG.Tweening
 	{
 		public static TweenerCore<float> DOFade(this CanvasGroup g, float endValue, float duration) { return DOTween.To(() => g.alpha, x => g.alpha = x, endValue, duration).SetTarget(g); }
 		public static TweenerCore<float> DOFade(this Graphic g, float endValue, float duration) { return DOTween.To(() => g.color.a, x => { Color c = g.color; c.a = x; g.color = c; }, endValue, duration).SetTarget(g); }
-		public static TweenerCore<float> DOFade(this Material m, float endValue, float duration) { return DOTween.To(() => m.color.a, x => { Color c = m.color; c.a = x; m.color = c; }, endValue, duration).SetTarget(m); }
 		public static TweenerCore<Vector3> DOScale(this Transform t, float endValue, float duration) { return t.DOScale(new Vector3(endValue, endValue, endValue), duration); }
 		public static TweenerCore<Vector3> DOScale(this Transform t, Vector3 endValue, float duration) { return DOTween.To(() => t.localScale, x => t.localScale = x, endValue, duration).SetTarget(t); }
 		public static TweenerCore<float> DOScaleX(this Transform t, float endValue, float duration) { return DOTween.To(() => t.localScale.x, x => t.localScale = new Vector3(x, t.localScale.y, t.localScale.z), endValue, duration).SetTarget(t); }

@@ -10,11 +10,10 @@ namespace UnityEngine
 {
 	public partial class Camera : Behaviour
 	{
-		public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f, depth;
-		public float aspect { get { return (float)Screen.width / Screen.height; } set { } }
+		public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f;
+		public float aspect { get { return (float)Screen.width / Screen.height; } }
 		public bool orthographic;
 		public float orthographicSize = 5f;
-		public Rect rect = new Rect(0, 0, 1, 1);
 		public Matrix4x4 projectionMatrix;
 		public static Camera main { get { return Engine.FindObjectsOfType(typeof(Camera)).Cast<Camera>().FirstOrDefault(c => c.CompareTag("MainCamera")); } }
 
@@ -43,22 +42,20 @@ namespace UnityEngine
 	public partial class AudioClip : Object
 	{
 		public float length = 1f;
-		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) { return new AudioClip { name = name, length = (float)lengthSamples / frequency }; }
 	}
 
 	/// Knows what it plays and until when.
 	public partial class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1f, pitch = 1f, time;
-		public bool loop, mute, playOnAwake = true;
+		public float volume = 1f, pitch = 1f;
+		public bool loop, playOnAwake = true;
 		float endsAt = -1;
 		public bool isPlaying { get { return endsAt >= 0 && (loop || Time.time < endsAt) && go != null && go.activeInHierarchy && enabledFlag; } }
 		public void Play() { if (clip != null) endsAt = Time.time + clip.length / Mathf.Max(Mathf.Abs(pitch), 0.01f); }
 		public void PlayOneShot(AudioClip c) { PlayOneShot(c, 1f); }
 		public void PlayOneShot(AudioClip c, float volumeScale) { if (c != null && endsAt < Time.time + c.length) endsAt = Time.time + c.length; }
 		public void Stop() { endsAt = -1; }
-		public void Pause() { endsAt = -1; }
 	}
 
 	/// Keeps its parameters; no state graph runs.
@@ -66,28 +63,19 @@ namespace UnityEngine
 	{
 		readonly Dictionary<int, object> parameters = new Dictionary<int, object>();
 		public readonly List<string> Triggers = new List<string>();
-		public float speed = 1f;
 		public bool isInitialized { get { return go != null && go.activeInHierarchy; } }
 		public static int StringToHash(string name) { unchecked { int h = 0; foreach (char c in name) h = h * 31 + c; names[h] = name; return h; } }
-		public void SetBool(string name, bool v) { parameters[StringToHash(name)] = v; }
 		public void SetBool(int id, bool v) { parameters[id] = v; }
 		public bool GetBool(string name) { return GetBool(StringToHash(name)); }
 		public bool GetBool(int id) { return parameters.TryGetValue(id, out object v) && (bool)v; }
-		public void SetInteger(string name, int v) { parameters[StringToHash(name)] = v; }
 		public void SetInteger(int id, int v) { parameters[id] = v; }
-		public void SetFloat(string name, float v) { parameters[StringToHash(name)] = v; }
-		public float GetFloat(string name) { return parameters.TryGetValue(StringToHash(name), out object v) ? (float)v : 0f; }
-		public void SetTrigger(string name) { Triggers.Add(name); }
 		public void SetTrigger(int id) { Triggers.Add(id.ToString()); }
-		public void Play(string state) { }
 	}
 
 	public partial class Animation : Behaviour
 	{
 		public bool isPlaying;
 		public bool Play() { isPlaying = true; return true; }
-		public bool Play(string name) { isPlaying = true; return true; }
-		public void Stop() { isPlaying = false; }
 	}
 
 	public partial class Shader : Object
@@ -106,46 +94,33 @@ namespace UnityEngine
 		public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
 		public void SetFloat(string name, float v) { props[name] = v; }
 		public float GetFloat(string name) { return props.TryGetValue(name, out object v) && v is float f ? f : 0f; }
-		public Color GetColor(string name) { return name == "_Color" ? color : props.TryGetValue(name, out object v) && v is Color c ? c : Color.white; }
 		public void SetTexture(string name, Texture t) { if (name == "_MainTex") mainTexture = t; else props[name] = t; }
 		public Texture GetTexture(string name) { return name == "_MainTex" ? mainTexture : props.TryGetValue(name, out object v) ? v as Texture : null; }
 		public void SetTextureOffset(string name, Vector2 o) { props["offset" + name] = o; }
 		public Vector2 GetTextureOffset(string name) { return props.TryGetValue("offset" + name, out object v) ? (Vector2)v : Vector2.zero; }
-		public void SetInt(string name, int v) { props[name] = (float)v; }
 	}
 
-	public enum TextureWrapMode { Repeat, Clamp }
-	public enum FilterMode { Point, Bilinear, Trilinear }
-	public partial class Texture : Object { public int width, height; public TextureWrapMode wrapMode; public FilterMode filterMode; }
-	public enum TextureFormat { ARGB32 = 5, RGB24 = 3, RGBA32 = 4 }
+	public partial class Texture : Object { public int width, height; }
 	public partial class Texture2D : Texture
 	{
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
-		public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
-		public void Apply() { }
 	}
 	public partial class Cubemap : Texture { }
 
 	public partial class Sprite : Object
 	{
-		public Texture2D texture;
-		public Rect rect;
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture, rect = rect, name = texture == null ? "" : texture.name }; }
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { name = texture == null ? "" : texture.name }; }
 	}
 
 	public partial class Renderer : Component
 	{
 		public bool enabled = true;
 		Material mat;
-		Material[] mats;
 		public Material sharedMaterial { get { return mat; } set { mat = value; } }
 		/// The renderer's own copy, made on first access as Unity does.
-		public Material material { get { if (mat != null && !ownMaterial) { mat = new Material(mat); ownMaterial = true; } return mat; } set { mat = value; ownMaterial = true; } }
+		public Material material { get { if (mat != null && !ownMaterial) { mat = new Material(mat); ownMaterial = true; } return mat; } }
 		bool ownMaterial;
-		public Material[] sharedMaterials { get { return mats ?? (mat == null ? new Material[0] : new[] { mat }); } set { mats = value; mat = value.FirstOrDefault(); } }
-		public Material[] materials { get { return sharedMaterials; } set { sharedMaterials = value; } }
 		public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
-		public int sortingOrder;
 	}
 	public partial class MeshRenderer : Renderer { }
 	public partial class LineRenderer : Renderer
@@ -153,7 +128,7 @@ namespace UnityEngine
 		public Vector3[] Positions = new Vector3[0];
 		public void SetPositions(Vector3[] positions) { Positions = (Vector3[])positions.Clone(); }
 	}
-	public partial class TrailRenderer : Renderer { public float time = 5f; public void Clear() { } }
+	public partial class TrailRenderer : Renderer { public float time = 5f; }
 
 	public partial class Mesh : Object
 	{
@@ -182,11 +157,10 @@ namespace UnityEngine
 			bounds = b;
 		}
 	}
-	public partial struct CombineInstance { public Mesh mesh; public Matrix4x4 transform; public int subMeshIndex; }
-	public partial class MeshFilter : Component { public Mesh sharedMesh; public Mesh mesh { get { return sharedMesh ?? (sharedMesh = new Mesh()); } set { sharedMesh = value; } } }
+	public partial struct CombineInstance { public Mesh mesh; public Matrix4x4 transform; }
+	public partial class MeshFilter : Component { public Mesh sharedMesh; public Mesh mesh { get { return sharedMesh ?? (sharedMesh = new Mesh()); } } }
 
-	public enum LightType { Spot, Directional, Point }
-	public partial class Light : Behaviour { public float intensity = 1f, range = 10f; public Color color = Color.white; public LightType type = LightType.Point; }
+	public partial class Light : Behaviour { }
 
 	public static partial class RenderSettings
 	{
@@ -195,11 +169,8 @@ namespace UnityEngine
 
 	public partial struct LayerMask
 	{
-		public int value;
 		static readonly List<string> names = new List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
 		public static int NameToLayer(string name) { int i = names.IndexOf(name); if (i < 0 && !string.IsNullOrEmpty(name)) { names.Add(name); i = names.Count - 1; } return i; }
-		public static implicit operator int(LayerMask m) { return m.value; }
-		public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
 	}
 }
 

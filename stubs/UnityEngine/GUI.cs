@@ -12,13 +12,11 @@ namespace UnityEngine
 		public static string PendingClick;
 		public static readonly Dictionary<int, string> PendingText = new Dictionary<int, string>();
 		static int fieldIndex;
-		public static Color color = Color.white;
 
 		internal static void BeginPass() { Drawn.Clear(); fieldIndex = 0; }
 		internal static void EndFrame() { PendingClick = null; PendingText.Clear(); }
 
 		public static void Box(Rect position, string text) { Drawn.Add("[box] " + text); }
-		public static void Label(Rect position, string text) { Drawn.Add("[label] " + text); }
 		public static bool Button(Rect position, string text)
 		{
 			Drawn.Add("[button] " + text);

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's physics and particles, kept plain: a Rigidbody integrates velocity,
-// gravity, forces and torque (kinematic bodies and sleeping bodies stay put); Physics.Raycast tests box
+// gravity, forces and torque (kinematic bodies stay put and count as sleeping); Physics.Raycast tests box
 // and sphere colliders; there is no contact solving, but a trigger collider that comes to overlap another sends
 // OnTriggerEnter to both. A ParticleSystem counts what it emits and lets
 // particles die after their lifetime.
@@ -16,30 +16,25 @@ namespace UnityEngine
 		public float mass = 1f, drag, angularDrag = 0.05f;
 		public bool useGravity = true;
 		public Vector3 velocity, angularVelocity;
-		bool kinematic, sleeping;
+		bool kinematic;
 		public bool isKinematic { get { return kinematic; } set { kinematic = value; Physics.Track(this); } }
-		public bool IsSleeping() { return sleeping || kinematic; }
-		public void Sleep() { sleeping = true; velocity = angularVelocity = Vector3.zero; }
-		public void AddForce(Vector3 f) { AddForce(f, ForceMode.Force); }
+		public bool IsSleeping() { return kinematic; }
 		public void AddForce(Vector3 f, ForceMode mode)
 		{
 			if (kinematic) return;
-			sleeping = false;
 			Physics.Track(this);
 			velocity += mode == ForceMode.Impulse ? f / mass : mode == ForceMode.VelocityChange ? f : mode == ForceMode.Acceleration ? f * Time.deltaTime : f / mass * Time.deltaTime;
 		}
-		public void AddTorque(Vector3 t) { AddTorque(t, ForceMode.Force); }
 		public void AddTorque(Vector3 t, ForceMode mode)
 		{
 			if (kinematic) return;
-			sleeping = false;
 			Physics.Track(this);
 			angularVelocity += mode == ForceMode.Impulse ? t / mass : mode == ForceMode.VelocityChange ? t : t / mass * Time.deltaTime;
 		}
 
 		internal void Integrate(float dt)
 		{
-			if (kinematic || sleeping || go == null || !go.activeInHierarchy) return;
+			if (kinematic || go == null || !go.activeInHierarchy) return;
 			if (useGravity) velocity += Physics.gravity * dt;
 			velocity *= Mathf.Clamp01(1f - drag * dt);
 			angularVelocity *= Mathf.Clamp01(1f - angularDrag * dt);
@@ -109,10 +104,8 @@ namespace UnityEngine
 
 	public partial struct RaycastHit
 	{
-		public Vector3 point, normal;
-		public float distance;
+		public Vector3 point;
 		public Collider collider;
-		public Transform transform { get { return collider == null ? null : collider.transform; } }
 	}
 
 	public static partial class Physics
@@ -133,9 +126,6 @@ namespace UnityEngine
 			foreach (Rigidbody b in bodies.ToList()) b.Integrate(Time.deltaTime);
 		}
 
-		public static bool Raycast(Ray ray, out RaycastHit hit) { return Raycast(ray.origin, ray.direction, out hit, Mathf.Infinity, DefaultRaycastLayers); }
-		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance) { return Raycast(ray.origin, ray.direction, out hit, maxDistance, DefaultRaycastLayers); }
-		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance, int layerMask) { return Raycast(ray.origin, ray.direction, out hit, maxDistance, layerMask); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance) { return Raycast(origin, direction, out hit, maxDistance, DefaultRaycastLayers); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance, int layerMask)
 		{
@@ -148,21 +138,18 @@ namespace UnityEngine
 				if (c.Raycast(ray, maxDistance, out float d) && d < best)
 				{
 					best = d;
-					hit = new RaycastHit { collider = c, distance = d, point = ray.GetPoint(d), normal = -ray.direction };
+					hit = new RaycastHit { collider = c, point = ray.GetPoint(d) };
 				}
 			}
 			return hit.collider != null;
 		}
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) { return Raycast(origin, direction, out RaycastHit h, maxDistance); }
 	}
 
 	/// Counts its live particles: emitted ones die after startLifetime; emission runs at emissionRate.
 	public partial class ParticleSystem : Component
 	{
 		public float gravityModifier;
-		public float startLifetime = 1f, startSpeed = 1f, startSize = 1f, duration = 5f, playbackSpeed = 1f;
-		public bool loop = true, playOnAwake = true;
-		public Color startColor = Color.white;
+		public float startLifetime = 1f, startSpeed = 1f;
 		public int maxParticles = 1000;
 		readonly List<float> deaths = new List<float>();
 		float emitRate = 10f, emitCarry;
@@ -175,8 +162,6 @@ namespace UnityEngine
 		public void Play() { playing = true; Hook(); }
 		public void Play(bool withChildren) { Play(); }
 		public void Stop() { playing = false; }
-		public void Stop(bool withChildren) { Stop(); }
-		public void Clear() { deaths.Clear(); }
 		bool hooked;
 		void Hook() { if (!hooked) { hooked = true; Engine.TweenUpdate += Tick; } }
 		void Tick()
@@ -192,19 +177,13 @@ namespace UnityEngine
 		{
 			readonly ParticleSystem ps;
 			internal EmissionModule(ParticleSystem ps) { this.ps = ps; }
-			public bool enabled { get { return ps.playing; } set { ps.playing = value; } }
-			public MinMaxCurve rate { get { return new MinMaxCurve(ps.emitRate); } set { ps.emissionRate = value.constantMax; } }
+			public MinMaxCurve rate { set { ps.emissionRate = value.constantMax; } }
 		}
 		public partial struct MinMaxCurve
 		{
-			public float constantMin, constantMax;
-			public ParticleSystemCurveMode mode;
-			public MinMaxCurve(float constant) { constantMin = constantMax = constant; mode = ParticleSystemCurveMode.Constant; }
-			public MinMaxCurve(float min, float max) { constantMin = min; constantMax = max; mode = ParticleSystemCurveMode.TwoConstants; }
-			public float constant { get { return constantMax; } set { constantMin = constantMax = value; } }
+			public float constantMax;
 		}
 	}
-	public enum ParticleSystemCurveMode { Constant, Curve, TwoCurves, TwoConstants }
 }
 
 namespace UnityEngine
@@ -217,7 +196,7 @@ namespace UnityEngine
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
 	}
 
-	public partial struct ContactPoint { public Vector3 point, normal; }
+	public partial struct ContactPoint { public Vector3 normal; }
 }
 
 namespace UnityEngine

@@ -12,7 +12,6 @@ namespace Vectrosity
 
 	public partial class VectorLine
 	{
-		static Camera camera3D;
 		public List<Vector3> points3;
 		public Color32 color = new Color32(255, 255, 255, 255);
 		public float lineWidth;
@@ -38,9 +37,9 @@ namespace Vectrosity
 		/// An inactive line draws nothing.
 		public bool active { get { return isActive; } set { isActive = value; if (rect) rect.GetComponent<MeshRenderer>().enabled = value; } }
 		bool isActive = true;
-		public int layer { get { return rect.gameObject.layer; } set { rect.gameObject.layer = value; } }
+		public int layer { set { rect.gameObject.layer = value; } }
 
-		public static void SetCamera3D(Camera camera) { camera3D = camera; }
+		public static void SetCamera3D(Camera camera) { }
 
 		/// Draws the points into the line's mesh (an inactive line shows nothing).
 		public void Draw3D()

@@ -7,20 +7,17 @@ using System.Linq;
 namespace UnityEngine.Events
 {
 	public delegate void UnityAction();
-	public delegate void UnityAction<T0>(T0 arg0);
 
 	public abstract partial class UnityEventBase
 	{
 		readonly List<(Object target, string method, object arg)> persistent = new List<(Object, string, object)>();
 		/// An inspector entry: calls target.method(arg) on Invoke.
 		public void AddPersistentCall(Object target, string method, object arg) { persistent.Add((target, method, arg)); }
-		public int GetPersistentEventCount() { return persistent.Count; }
 		protected void InvokePersistent()
 		{
 			foreach (var p in persistent.ToList())
 				if (p.target) { if (p.arg == null) Engine.CallMethod(p.target, p.method); else Engine.CallMethod(p.target, p.method, p.arg); }
 		}
-		public abstract int ListenerCount { get; }
 	}
 
 	public partial class UnityEvent : UnityEventBase
@@ -29,31 +26,12 @@ namespace UnityEngine.Events
 		public void AddListener(UnityAction call) { listeners.Add(call); }
 		public void RemoveListener(UnityAction call) { listeners.Remove(call); }
 		public void RemoveAllListeners() { listeners.Clear(); }
-		public override int ListenerCount { get { return listeners.Count + GetPersistentEventCount(); } }
 		public void Invoke()
 		{
 			InvokePersistent();
 			foreach (UnityAction a in listeners.ToList())
 			{
 				try { a(); }
-				catch (Exception e) { Debug.LogException(e); }
-			}
-		}
-	}
-
-	public partial class UnityEvent<T0> : UnityEventBase
-	{
-		readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
-		public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
-		public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
-		public void RemoveAllListeners() { listeners.Clear(); }
-		public override int ListenerCount { get { return listeners.Count + GetPersistentEventCount(); } }
-		public void Invoke(T0 arg)
-		{
-			InvokePersistent();
-			foreach (UnityAction<T0> a in listeners.ToList())
-			{
-				try { a(arg); }
 				catch (Exception e) { Debug.LogException(e); }
 			}
 		}

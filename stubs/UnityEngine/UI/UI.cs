@@ -33,9 +33,7 @@ namespace UnityEngine.UI
 	{
 		public Color color = Color.white;
 		public bool raycastTarget = true;
-		public Material material;
 		public RectTransform rectTransform { get { return transform as RectTransform; } }
-		public Canvas canvas { get { return GetComponentInParent<Canvas>(); } }
 		public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) { Color c = color; c.a = alpha; CrossFadeColor(c, duration, ignoreTimeScale, true); }
 		public void CrossFadeColor(Color target, float duration, bool ignoreTimeScale, bool useAlpha)
 		{
@@ -63,19 +61,16 @@ namespace UnityEngine.UI
 
 	public partial class Image : Graphic
 	{
-		public enum Type { Simple, Sliced, Tiled, Filled }
-		public Sprite sprite;
 		public Sprite overrideSprite;
-		public Type type;
 		public float fillAmount = 1f;
 	}
-	public partial class RawImage : Graphic { public Texture texture; public Rect uvRect = new Rect(0, 0, 1, 1); }
+	public partial class RawImage : Graphic { public Texture texture; }
 
 	public partial class Selectable : UIBehaviour
 	{
 		public bool interactable = true;
 		public Graphic targetGraphic;
-		public Image image { get { return targetGraphic as Image ?? GetComponent<Image>(); } set { targetGraphic = value; } }
+		public Image image { get { return targetGraphic as Image ?? GetComponent<Image>(); } }
 		public bool IsInteractable()
 		{
 			if (!interactable) return false;
@@ -87,7 +82,6 @@ namespace UnityEngine.UI
 			}
 			return true;
 		}
-		public virtual void Select() { }
 	}
 
 	public partial class Button : Selectable
@@ -105,13 +99,8 @@ namespace UnityEngine.UI
 
 	public partial class InputField : Selectable
 	{
-		public partial class SubmitEvent : UnityEvent<string> { }
-		public partial class OnChangeEvent : UnityEvent<string> { }
-		public SubmitEvent onEndEdit = new SubmitEvent();
-		public OnChangeEvent onValueChanged = new OnChangeEvent();
 		public int characterLimit;
 		public Text textComponent;
-		public Graphic placeholder;
 		string value = "";
 		public string text
 		{
@@ -123,26 +112,23 @@ namespace UnityEngine.UI
 				if (this.value == v) return;
 				this.value = v;
 				if (textComponent != null) textComponent.text = v;
-				onValueChanged.Invoke(v);
 			}
 		}
-		/// Typing from the host: the text changes, then editing ends.
-		public void Type(string t) { text = t; onEndEdit.Invoke(text); }
+		/// Typing from the host: the text changes.
+		public void Type(string t) { text = t; }
 	}
 
 	public partial class Slider : Selectable
 	{
-		public partial class SliderEvent : UnityEvent<float> { }
-		public SliderEvent onValueChanged = new SliderEvent();
 		public float minValue, maxValue = 1f;
 		public bool wholeNumbers;
 		float v;
-		public float value { get { return v; } set { float n = Mathf.Clamp(wholeNumbers ? Mathf.Round(value) : value, minValue, maxValue); if (n != v) { v = n; onValueChanged.Invoke(n); } } }
+		public float value { get { return v; } set { v = Mathf.Clamp(wholeNumbers ? Mathf.Round(value) : value, minValue, maxValue); } }
 	}
 
 	public partial class ScrollRect : UIBehaviour
 	{
-		public RectTransform content, viewport;
+		public RectTransform content;
 		public Vector2 normalizedPosition = new Vector2(0, 1);
 	}
 
