@@ -76,7 +76,7 @@ namespace UnityEngine
 	public partial class Animation : Behaviour
 	{
 		public bool isPlaying;
-		public bool Play() { isPlaying = true; return true; }
+		public void Play() { isPlaying = true; }
 	}
 
 	public partial class Shader : Object
