@@ -96,6 +96,8 @@ namespace Player
 		static ToolView Tool(int index, Transform parent)
 		{
 			GameObject g = Kit.UI("Tool" + (index + 1), parent);
+			// a row in the lower quarter of the screen, below the milestones and the dig button
+			((RectTransform)g.transform).anchoredPosition = new Vector2((index - 1.5f) * Screen.width / 4f, -Screen.height / 4f);
 			ToolView t = g.AddComponent<ToolView>();
 			t.toolIndex = index;
 			t.stateAnimator = g.AddComponent<Animator>();

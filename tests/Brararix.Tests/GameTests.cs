@@ -86,10 +86,13 @@ namespace Brararix.Tests
 			Assert.Contains("text UnlockAt: 1km", app.Do("click Tool4/ToolBar", "wait 1", "screen"));
 			Assert.Contains("not clickable", app.Do("click Tool4/UnlockedFoldout/BuyButton"));
 			Assert.Equal("Anzahl: 0", Text(app, "Tool4/ToolBar/Quantity"));
-			// the tool bar opens and closes the foldout; a touch outside the tool closes it too
+			// the tool bar opens and closes the foldout; a touch outside the tool closes it too, also one on
+			// another tool's bar, which opens that tool's foldout
 			Assert.Contains("FoldoutOpen: True", app.Do("click Tool2/ToolBar", "wait 1", "inspect Tool2"));
 			Assert.Contains("FoldoutOpen: False", app.Do("click Tool2/ToolBar", "wait 1", "inspect Tool2"));
 			Assert.Contains("FoldoutOpen: False", app.Do("click Tool2/ToolBar", "click DigButton", "wait 1", "inspect Tool2"));
+			Assert.Contains("FoldoutOpen: False", app.Do("click Tool2/ToolBar", "click Tool1/ToolBar", "wait 1", "inspect Tool2"));
+			Assert.Contains("FoldoutOpen: True", app.Do("inspect Tool1"));
 		}
 
 		[Fact]
