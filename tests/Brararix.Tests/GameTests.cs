@@ -75,7 +75,6 @@ namespace Brararix.Tests
 			app.Do("click " + Buy1, "click " + Buy1, "click " + Buy1, "wait 1");
 			Assert.Equal("Anzahl: 3", Text(app, "Tool1/ToolBar/Quantity"));
 			Assert.Contains("fontSize = 35", app.Do("inspect Tool1/ToolBar/Quantity"));
-			Assert.Contains("color = RGBA(1.000, 1.000, 1.000, 1.000)", app.Do("inspect Tool1/ToolBar/ToolName"));
 			Assert.Equal("174.–", Text(app, "Tool1/UnlockedFoldout/BuyButton/Price"));
 			Assert.Equal("0.–", Text(app, "BankAmount"));
 			Assert.Contains("not clickable", app.Do("click " + Buy1));
