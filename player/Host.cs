@@ -101,7 +101,7 @@ namespace Player
 		{
 			Session s;
 			try { s = new Session(args, Console.Out); }
-			catch (ArgumentException e) { Console.Error.WriteLine(e.Message); return 2; }
+			catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException) { Console.Error.WriteLine(e.Message); return 2; }
 			string line;
 			while (!s.Quit && (line = Console.ReadLine()) != null)
 			{

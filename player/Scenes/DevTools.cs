@@ -55,8 +55,9 @@ namespace Player
 
 			ParticleTransition dust = Kit.Object("Dust", null, typeof(ParticleSystem)).AddComponent<ParticleTransition>();
 			dust.Easing = iTween.EaseType.linear;
-			dust.LifeTimeChange = dust.SpeedChange = dust.GravityChange = true;
-			dust.LifeTimeTransitionTime = dust.SpeedTransitionTime = dust.GravityTransitionTime = 4f;
+			dust.EmissionChange = dust.LifeTimeChange = dust.SpeedChange = dust.GravityChange = true;
+			dust.EmissionTransitionTime = dust.LifeTimeTransitionTime = dust.SpeedTransitionTime = dust.GravityTransitionTime = 4f;
+			dust.EmissionFrom = 10f; dust.EmissionTo = 50f;
 			dust.LifeTimeFrom = 1f; dust.LifeTimeTo = 5f;
 			dust.SpeedFrom = 0f; dust.SpeedTo = 2f;
 			dust.GravityFrom = 0f; dust.GravityTo = 1f;

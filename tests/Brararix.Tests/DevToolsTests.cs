@@ -129,6 +129,7 @@ namespace Brararix.Tests
 			string dust = app.Do("wait 5", "inspect Dust");
 			Assert.Equal("5", Field(dust, "startLifetime"));
 			Assert.Equal("1", Field(dust, "gravityModifier"));
+			Assert.InRange(int.Parse(Field(dust, "particleCount")), 101, 250); // more than 10 a second for 5 s could hold: the rate rose to 50
 
 			app.Do("look GalleryButton", "wait 0.1");
 			Assert.DoesNotContain("rotation (-0.00, 26.5", app.Do("inspect HUD"));

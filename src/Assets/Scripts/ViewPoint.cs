@@ -7,7 +7,7 @@ public class ViewPoint : MonoBehaviour
     {
         var fadeCamera = GameObject.FindObjectOfType<VRPathProgressionDirector>();
         fadeCamera.PlayerHead.position = transform.position;
-        fadeCamera.PlayerHead.rotation = transform.localRotation;
+        fadeCamera.PlayerHead.rotation = transform.rotation;
     }    
     
     public void OnDrawGizmosSelected()

@@ -38,7 +38,7 @@ public class AutoDestroyClip : PoolObject
             audioSource.volume = volume;
             audioSource.pitch = pitch;
 
-            var clipLength = clip.length;
+            var clipLength = clip.length / pitch;
 
             // play sound and begin self-destruct coroutine        
             audioSource.Play();

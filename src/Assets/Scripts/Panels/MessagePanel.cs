@@ -57,7 +57,7 @@ public class MessagePanel : PanelBase
                 "name", "TransitionMessagePanelGroups",
                 "from", from,
                 "to", to,
-                "time", OpeningTransitionDuration,
+                "time", toState == PanelState.Open ? OpeningTransitionDuration : toState == PanelState.Hidden ? HidingTransitionDuration : ClosingTransitionDuration,
                 "easetype", iTween.EaseType.linear,
                 "onupdatetarget", gameObject,
                 "onupdate", "TweenUpdateMessagePanelGroups"
@@ -80,7 +80,7 @@ public class MessagePanel : PanelBase
                 "name", "TransitionByRootGroupFade",
                 "from", CanvasGroup.alpha,
                 "to", toAlpha,
-                "time", OpeningTransitionDuration,
+                "time", State == PanelState.Open ? OpeningTransitionDuration : State == PanelState.Hidden ? HidingTransitionDuration : ClosingTransitionDuration,
                 "easetype", iTween.EaseType.easeOutExpo,
                 "onupdatetarget", gameObject,
                 "onupdate", "TweenUpdateRootAlpha"

@@ -38,6 +38,9 @@ public class ParticleTransition : MonoBehaviour
 	{
 		PartSys = GetComponent<ParticleSystem>();
 
+		if (EmissionChange) {
+			TransitionValue(0, EmissionTransitionTime, EmissionFrom, EmissionTo, Easing, "ChangeEmission");}
+
 		if (LifeTimeChange) {
 			TransitionValue(0, LifeTimeTransitionTime, LifeTimeFrom, LifeTimeTo, Easing, "ChangeLifeTime");}
 		

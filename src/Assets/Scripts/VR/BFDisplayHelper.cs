@@ -9,6 +9,6 @@ public static class BFDisplayHelper
 	{
 		float w = Screen.width / Screen.dpi;
 		float h = Screen.height / Screen.dpi;
-		return Mathf.Sqrt(w * w + h * h) >= TabletMinDiagonalInches;
+		return Screen.dpi > 0 && Mathf.Sqrt(w * w + h * h) >= TabletMinDiagonalInches;
 	}
 }

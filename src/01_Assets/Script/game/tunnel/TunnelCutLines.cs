@@ -68,6 +68,7 @@ public class TunnelCutLines : MonoBehaviour {
 
 
             }
+            Destroy(myTmpLine.rectTransform.gameObject);
         }
     }
 }

@@ -24,6 +24,7 @@ public class VRPathProgressionDirector : MonoBehaviour
     public float AnimatedVirtualMinutes = 0f;
     public float AnimatedRealtime = 0f;
     public bool IsAnimating = false;
+    private bool _starting = false;
 
 
 
@@ -34,8 +35,9 @@ public class VRPathProgressionDirector : MonoBehaviour
 
     public void StartRaceProgress()
     {
-        if (!IsAnimating)
+        if (!IsAnimating && !_starting)
         {
+            _starting = true;
             StartCoroutine(ProgressViews());
         }
     }
@@ -58,6 +60,7 @@ public class VRPathProgressionDirector : MonoBehaviour
         }
 
         yield return new WaitForSeconds(StartDelaySeconds);
+        _starting = false;
         IsAnimating = true;
         foreach (var item in Views)
         {
@@ -85,7 +88,7 @@ public class VRPathProgressionDirector : MonoBehaviour
     private void TeleportToTransform(ProgressionView newView)
     {
         PlayerHead.position = newView.PointOfView.position;
-        PlayerHead.rotation = newView.PointOfView.localRotation;
+        PlayerHead.rotation = newView.PointOfView.rotation;
         Cardboard.SDK.Recenter();
     }
 

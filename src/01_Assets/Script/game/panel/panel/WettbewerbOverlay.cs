@@ -56,7 +56,7 @@ public class WettbewerbOverlay : PanelBase {
 
     public override void BackPressed() {
         base.BackPressed();
-        NichtJetztButton.onClick.Invoke();
+        (NichtJetztButton.gameObject.activeSelf ? NichtJetztButton : NoWettbewerb_OK).onClick.Invoke();
     }
 
     private IEnumerator GoToGameHub() {
