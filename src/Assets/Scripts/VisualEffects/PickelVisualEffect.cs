@@ -105,7 +105,7 @@ public class PickelVisualEffect : MonoBehaviour
 		if (collisionPlane.Raycast(clickRay, out rayDistance)) {
 			clickCenter = clickRay.GetPoint(rayDistance);			
 			clickCenter -= Transform.position;
-			if (clickCenter.sqrMagnitude > 20f) {
+			if (clickCenter.sqrMagnitude > 20f * 20f) {
 				clickCenter.Normalize();
 				clickCenter *= 20f;
 			}
