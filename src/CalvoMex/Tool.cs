@@ -44,7 +44,7 @@ public class Tool {
 		int tmpFailsafe = 0;
 		while (spendAmount > 0) {
 			spendAmount -= Mathf.RoundToInt(tmpOneBuyPrice);
-			if (spendAmount > 0) {
+			if (spendAmount >= 0) {
 				buyAmount++;
 			}
 			tmpOneBuyPrice += tmpOneBuyPrice*PriceIncreaseRatio;

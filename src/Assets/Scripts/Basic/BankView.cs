@@ -53,7 +53,7 @@ public class BankView : MonoBehaviour {
 		bank.BankAmountChanged += new Bank.BankAmountChangedDelegate(Bank_BankAmountChanged);
 		
 		progressLabel.text = UnitStrings.GetPriceString(bank.Amount);
-        lastShowAmount = bank.Amount;
+        lastShowAmount = tShowAmount = bank.Amount;
 	}
 	
     void Update()
@@ -62,7 +62,7 @@ public class BankView : MonoBehaviour {
         {
             if (amountAnimT > 0)
             {
-                tShowAmount = (int) Mathf.Lerp(bank.Amount, (float)lastShowAmount, amountAnimT);
+                tShowAmount = (int) Mathf.Lerp(bank.Amount, (float)lastShowAmount, amountAnimT / .5f);
                 amountAnimT -= Time.deltaTime;
                 if (amountAnimT <= 0)
                 {

@@ -133,7 +133,10 @@ public class TutorialManager : MonoBehaviour {
             if (GC != null)
             {
                 if (GC.Progress != null)
+                {
                     GC.Progress.ProgressChanged -= new Progress.ProgressChangedDelegate(ProgressChanged);
+                    GC.Progress.ProgressChanged -= new Progress.ProgressChangedDelegate(ProgressChangedBanking);
+                }
 
                 if (GC.Bank != null)
                     GC.Bank.BankAmountChanged -= new Bank.BankAmountChangedDelegate(BankAccountChanged);

@@ -125,7 +125,7 @@ public class GenericWall : PoolObject
         {
             while (Progress < newProgress && _activeSingleStones.Count > 0)
             {
-                Stone stone = RemoveActiveStone(Mathf.FloorToInt(UnityEngine.Random.value * (_activeSingleStones.Count - 1)), true);
+                Stone stone = RemoveActiveStone(Mathf.FloorToInt(UnityEngine.Random.value * _activeSingleStones.Count), true);
                 stone.IsActive = false;
             }
         }
@@ -249,7 +249,7 @@ public class GenericWall : PoolObject
 
     protected int StrikeRandomSingleStone(ToolType tooltype, bool emitParticle)
     {
-        Stone stone = RemoveActiveStone(Mathf.FloorToInt(UnityEngine.Random.value * (_activeSingleStones.Count - 1)), true);
+        Stone stone = RemoveActiveStone(Mathf.FloorToInt(UnityEngine.Random.value * _activeSingleStones.Count), true);
         return StrikeSingleStone(stone, tooltype, emitParticle);
     }
 
@@ -269,7 +269,7 @@ public class GenericWall : PoolObject
 
     protected int StrikeRandomStoneGroup(ToolType tooltype, bool emitParticle)
     {
-        StoneGroup stoneGroup = RemoveActiveGroup(Mathf.FloorToInt(UnityEngine.Random.value * (_activeStoneGroups.Count - 1)), true);
+        StoneGroup stoneGroup = RemoveActiveGroup(Mathf.FloorToInt(UnityEngine.Random.value * _activeStoneGroups.Count), true);
         return StrikeStoneGroup(stoneGroup, tooltype, emitParticle);
     }
 
@@ -431,6 +431,11 @@ public class GenericWall : PoolObject
                 stoneGroups.Add(stoneGroup);
                 allStones.Remove(stoneA);
                 allStones.Remove(stoneB);
+            }
+            else
+            {
+                foundOne = true;
+                allStones.Remove(stoneA);
             }
         }
 

@@ -75,7 +75,8 @@ public class MilestoneView : MonoBehaviour {
     MilestoneIndicator.color = ActiveColor;
     ReachedIndicator.color = ReachedColor;
 
-    if (GameManager.Instance.GameCore.Progress.CurrentProgress >= AtProgress) {
+    Reached = GameManager.Instance.GameCore.Progress.CurrentProgress >= AtProgress;
+    if (Reached) {
       if (RewardClaimed)
         SetMilestoneToClaimed(false);
       else

@@ -150,7 +150,7 @@ public class ProgressView : MonoBehaviour {
 
   IEnumerator WaitForEnableToInitialUpdate() {
     YieldInstruction w8 = new WaitForSeconds(0.25f);
-    while(true) {
+    while(this != null && gameProgress != null) {
       if (gameObject.activeSelf && gameObject.activeInHierarchy) {
         UpdateMilestoneViews();
         break;
@@ -210,6 +210,9 @@ public class ProgressView : MonoBehaviour {
       {
         gameCore.Progress.ProgressChanged -= GameProgress_ProgressChanged;
       }
+
+      if (gameCore != null && gameCore.GameActionElements != null)
+        gameCore.GameActionElements.DidManualEffect -= DidManualProgress;
     }
   }
 }

@@ -70,7 +70,7 @@ public class ToolView : MonoBehaviour
         if (tool != null) StartCoroutine(InitializeToolViewState());
         if(newBoosterClaimed != null)
         {
-            PanelManager.Instance.StartCoroutine(ShowNewBoostEffect(newBoosterClaimed));
+            StartCoroutine(ShowNewBoostEffect(newBoosterClaimed));
             newBoosterClaimed = null;
         }
 
@@ -88,6 +88,9 @@ public class ToolView : MonoBehaviour
     {
         
         playingBoosterClaimEffect = false;
+
+        if (tool != null)
+            tool.ToolPropertiesChanged -= ToolView_ToolPropertiesChanged;
 
         GameManager gameManagerInstance = GameManager.Instance;
         if (gameManagerInstance != null) {
@@ -123,7 +126,7 @@ public class ToolView : MonoBehaviour
         GameManager.Instance.GameCore.Bank.BankAmountChanged += Bank_BankAmountChanged;
         GameManager.Instance.GameCore.Progress.ProgressChanged += Progress_ProgressChanged;
 
-        PanelManager.Instance.StartCoroutine(InitializeToolViewState());
+        if (isActiveAndEnabled) StartCoroutine(InitializeToolViewState());
     }
 
     void HandleGameModelUnloaded(object sender, System.EventArgs e) {

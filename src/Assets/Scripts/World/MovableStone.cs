@@ -247,7 +247,7 @@ public class Stone : MonoBehaviour
 
 		Transform.position = Vector3.zero;
 		Transform.rotation = Quaternion.identity;
-		Transform.localScale = Vector3.zero;
+		Transform.localScale = Vector3.one;
 
 		Bounds bounds = GetBounds();
 

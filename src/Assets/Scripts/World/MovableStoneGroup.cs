@@ -188,7 +188,7 @@ public class StoneGroup : Stone
 				Bounds sphereBounds = stoneLinks[i].Collider.bounds;
 
 				if (i == 0) {
-					resultBounds = new Bounds(sphereBounds.center, sphereBounds.extents);
+					resultBounds = new Bounds(sphereBounds.center, sphereBounds.size);
 				}
 				else {
 					resultBounds.Encapsulate(sphereBounds);

@@ -237,9 +237,8 @@ public class TunnelManager : MonoBehaviour
 		if(crystal != null)
 		{
 			// give booster to gamePlan
-			if(stoneWallManager != null)
-				stoneWallManager.AddCrystal(this.crystal);
-			crystal = null;
+			if(stoneWallManager != null && stoneWallManager.AddCrystal(this.crystal))
+				crystal = null;
 		}
 	}
 

@@ -210,8 +210,8 @@ public class WallManager : MonoBehaviour {
 		while(nextWall != null && progressStep > 0 && _activeWalls.Count > 0)
 		{
 			//how much has to be added to get wall 100% done
-			float progressToFinishWall = nextWall.Progress + progressStep;
-			nextWall.ProgressChangedGameEnd(progressToFinishWall, remainingHits);
+			float progressToFinishWall = 1f - nextWall.Progress;
+			nextWall.ProgressChangedGameEnd(nextWall.Progress + progressStep, remainingHits);
 			progressStep-= progressToFinishWall;
 
 			if(nextWall.Progress >= 1 || progressStep > 0)
