@@ -17,14 +17,14 @@ public class ViewPoint : MonoBehaviour
         //just use the main camera (you could probably reference a different camera or a public camera variable instead).
         cam = Camera.main;
         //store the original gizmos color and matrix
-        Matrix4x4 oldgaugesMatrix = Gizmos.matrix;
-        Color oldgaugesColor = Gizmos.color;
+        Matrix4x4 oldGizmosMatrix = Gizmos.matrix;
+        Color oldGizmosColor = Gizmos.color;
         //change gizmos matrix and color
         Gizmos.matrix = Matrix4x4.TRS(transform.position, transform.rotation, Vector3.one);
         Gizmos.color = Color.cyan;
         Gizmos.DrawWireCube(Vector3.zero, Vector3.one*10);
 
-        Gizmos.color = oldgaugesColor; //restore the gizmos color
+        Gizmos.color = oldGizmosColor; //restore the gizmos color
 
         if (cam.orthographic)
         { //if it IS orthographic:
@@ -41,6 +41,6 @@ public class ViewPoint : MonoBehaviour
             Gizmos.DrawFrustum(Vector3.zero, cam.fieldOfView, cam.farClipPlane, cam.nearClipPlane, cam.aspect);
         }
         //restore the gizmos matrix
-        Gizmos.matrix = oldgaugesMatrix;
+        Gizmos.matrix = oldGizmosMatrix;
     }
 }

@@ -111,8 +111,8 @@ public class VRCameraSingleton : SingletonSceneHandover<VRCameraSingleton>
 
 
         //erzeureg eines pivotinduzierten zwischenquaternions dass dauuernd schon zur richtungsanpassung des pivots verwendet wurde
-        Quaternion xx = unityCamera * Quaternion.Inverse(brararixCamera);
-        brararixPivot = brararixPivot * Quaternion.Inverse(xx);
+        Quaternion headTurn = unityCamera * Quaternion.Inverse(brararixCamera);
+        brararixPivot = brararixPivot * Quaternion.Inverse(headTurn);
 
         //und nun setzenen
         tOld.localRotation = brararixPivot;
@@ -180,8 +180,8 @@ public class VRCameraSingleton : SingletonSceneHandover<VRCameraSingleton>
 
     private static void UpdateTransformSave()
     {
-        int framCount = Time.frameCount;
-        if (_cardboard == null || _vrCameraSave == null || _lastRecalculation != framCount)
+        int frameCount = Time.frameCount;
+        if (_cardboard == null || _vrCameraSave == null || _lastRecalculation != frameCount)
         {
             if (_cardboard == null)
                 _cardboard = Cardboard.SDK;
@@ -214,7 +214,7 @@ public class VRCameraSingleton : SingletonSceneHandover<VRCameraSingleton>
 
             }
             _vrCameraRootTransform = _vrCameraTransform.root;
-            _lastRecalculation = framCount;
+            _lastRecalculation = frameCount;
 
         }
     }

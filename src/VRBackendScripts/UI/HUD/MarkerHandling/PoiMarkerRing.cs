@@ -154,52 +154,52 @@ public abstract class PoiMarkerRing : PoiMarkerBase
 		}
 		if (from == PoiMarkerState.Hover && to == PoiMarkerState.Idle)
 		{
-			Sequence sequence2 = DOTween.Sequence();
+			Sequence sequence = DOTween.Sequence();
 			if (_hideMarkerOnOpen)
 			{
-				sequence2.Join(MarkerTransform.DOScale(1f, 0.5f).ChangeStartValue(Vector3.one * 1.5f));
+				sequence.Join(MarkerTransform.DOScale(1f, 0.5f).ChangeStartValue(Vector3.one * 1.5f));
 			}
-			sequence2.Join(DOVirtual.Float(1f, 1f, 0.5f, delegate(float t)
+			sequence.Join(DOVirtual.Float(1f, 1f, 0.5f, delegate(float t)
 			{
 				LerpUpdateMarker(t);
 			}));
-			return sequence2;
+			return sequence;
 		}
 		if (to == PoiMarkerState.Open)
 		{
-			Sequence sequence3 = DOTween.Sequence();
+			Sequence sequence = DOTween.Sequence();
 			if (from == PoiMarkerState.Hover)
 			{
-				sequence3.Join(MarkerTransform.DOScale(0f, 0.25f).ChangeStartValue(Vector3.one * 1.5f));
+				sequence.Join(MarkerTransform.DOScale(0f, 0.25f).ChangeStartValue(Vector3.one * 1.5f));
 			}
 			else if (_hideMarkerOnOpen)
 			{
-				sequence3.Join(MarkerTransform.DOScale(0f, 0.25f).ChangeStartValue(Vector3.one));
+				sequence.Join(MarkerTransform.DOScale(0f, 0.25f).ChangeStartValue(Vector3.one));
 			}
-			sequence3.Append(RingTransform.DOScale(1f, 0.25f).ChangeStartValue(Vector3.zero));
-			sequence3.Insert(0f, DOVirtual.Float(1f, 1f, 0.5f, delegate(float t)
+			sequence.Append(RingTransform.DOScale(1f, 0.25f).ChangeStartValue(Vector3.zero));
+			sequence.Insert(0f, DOVirtual.Float(1f, 1f, 0.5f, delegate(float t)
 			{
 				LerpUpdateMarker(t);
 			}));
-			return sequence3;
+			return sequence;
 		}
 		if (from == PoiMarkerState.Open)
 		{
-			Sequence sequence4 = DOTween.Sequence();
-			sequence4.Join(RingTransform.DOScale(0f, 0.25f).ChangeStartValue(Vector3.one));
+			Sequence sequence = DOTween.Sequence();
+			sequence.Join(RingTransform.DOScale(0f, 0.25f).ChangeStartValue(Vector3.one));
 			if (to == PoiMarkerState.Hover)
 			{
-				sequence4.Append(MarkerTransform.DOScale(1.5f, 0.25f).ChangeStartValue(Vector3.zero));
+				sequence.Append(MarkerTransform.DOScale(1.5f, 0.25f).ChangeStartValue(Vector3.zero));
 			}
 			else if (_hideMarkerOnOpen)
 			{
-				sequence4.Append(MarkerTransform.DOScale(1f, 0.25f).ChangeStartValue(Vector3.zero));
+				sequence.Append(MarkerTransform.DOScale(1f, 0.25f).ChangeStartValue(Vector3.zero));
 			}
-			sequence4.Insert(0f, DOVirtual.Float(1f, 1f, 0.5f, delegate(float t)
+			sequence.Insert(0f, DOVirtual.Float(1f, 1f, 0.5f, delegate(float t)
 			{
 				LerpUpdateMarker(t);
 			}));
-			return sequence4;
+			return sequence;
 		}
 		return null;
 	}
@@ -221,35 +221,35 @@ public abstract class PoiMarkerRing : PoiMarkerBase
 	{
 		if (LerpScaleMarker(MarkerPivotTransform, t, out float magnitude) && updateCollider)
 		{
-			float num = magnitude * ColliderScaleFactor;
-			if (Mathf.Abs(num - _lastColliderScale) > 0.2f)
+			float colliderScale = magnitude * ColliderScaleFactor;
+			if (Mathf.Abs(colliderScale - _lastColliderScale) > 0.2f)
 			{
-				SetColliderScale(num);
+				SetColliderScale(colliderScale);
 			}
 		}
 	}
 
 	protected bool LerpScaleMarker(Transform target, float t, out float magnitude)
 	{
-		Transform vRCameraTransform = VRCameraSingleton.GetVRCameraTransform();
-		Vector3 position = vRCameraTransform.position;
-		Vector3 position2 = target.position;
-		Vector3 vector = position - position2;
-		if (Vector3.Dot(vRCameraTransform.forward, vector) < 0f)
+		Transform cameraTransform = VRCameraSingleton.GetVRCameraTransform();
+		Vector3 cameraPosition = cameraTransform.position;
+		Vector3 targetPosition = target.position;
+		Vector3 toCamera = cameraPosition - targetPosition;
+		if (Vector3.Dot(cameraTransform.forward, toCamera) < 0f)
 		{
-			magnitude = vector.magnitude;
-			float num = t;
-			float num2 = 1f / magnitude;
-			if (num2 < 0.002f)
+			magnitude = toCamera.magnitude;
+			float scale = t;
+			float distanceScale = 1f / magnitude;
+			if (distanceScale < 0.002f)
 			{
-				num *= 0.002f / num2;
+				scale *= 0.002f / distanceScale;
 			}
-			else if (num2 > 0.008f)
+			else if (distanceScale > 0.008f)
 			{
-				num *= 0.008f / num2;
+				scale *= 0.008f / distanceScale;
 			}
-			target.localScale = new Vector3(num, num, num);
-			target.LookAt(position);
+			target.localScale = new Vector3(scale, scale, scale);
+			target.LookAt(cameraPosition);
 			return true;
 		}
 		magnitude = 1f;
@@ -267,20 +267,20 @@ public abstract class PoiMarkerRing : PoiMarkerBase
 	public override Vector3 GetMarkerConnectionPosition(Vector3 cameraPosition, Vector3 targetPosition)
 	{
 		Vector3 position = RingTransform.position;
-		Vector3 lhs = cameraPosition - position;
+		Vector3 toCamera = cameraPosition - position;
 		Debug.DrawLine(position, targetPosition, Color.yellow);
-		Vector3 vector = targetPosition - position;
-		Vector3 vector2 = Vector3.Project(vector, lhs);
-		Vector3 vector3 = Vector3.Project(vector, RingTransform.forward);
-		Debug.DrawLine(position, position + vector2, Color.blue);
-		Debug.DrawLine(position, position + vector3, Color.cyan);
-		Vector3 vector4 = vector - vector2;
-		vector4.Normalize();
-		vector4.Scale(RingTransform.localScale);
-		vector4.Scale(MarkerPivotTransform.localScale);
-		vector4 *= _ringRadius;
-		Debug.DrawLine(position, position + vector4, Color.cyan);
-		return position + vector4;
+		Vector3 toTarget = targetPosition - position;
+		Vector3 alongView = Vector3.Project(toTarget, toCamera);
+		Vector3 alongNormal = Vector3.Project(toTarget, RingTransform.forward);
+		Debug.DrawLine(position, position + alongView, Color.blue);
+		Debug.DrawLine(position, position + alongNormal, Color.cyan);
+		Vector3 offset = toTarget - alongView;
+		offset.Normalize();
+		offset.Scale(RingTransform.localScale);
+		offset.Scale(MarkerPivotTransform.localScale);
+		offset *= _ringRadius;
+		Debug.DrawLine(position, position + offset, Color.cyan);
+		return position + offset;
 	}
 
 	protected Vector3 CalculateDeltaPosition(Vector3 start, Vector3 end)

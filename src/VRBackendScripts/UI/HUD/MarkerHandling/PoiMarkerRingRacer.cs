@@ -50,24 +50,24 @@ public class PoiMarkerRingRacer : PoiMarkerRingImage
 			}
 			if (from == PoiMarkerState.Shown)
 			{
-				float num = sequence.Duration() - 0.5f;
-				if (num < 0f)
+				float insertAt = sequence.Duration() - 0.5f;
+				if (insertAt < 0f)
 				{
-					num = 0f;
+					insertAt = 0f;
 				}
-				sequence.Insert(num, DOVirtual.Float(0f, 1f, 0.5f, delegate(float t)
+				sequence.Insert(insertAt, DOVirtual.Float(0f, 1f, 0.5f, delegate(float t)
 				{
 					LerpLocalLineToGround(t);
 				}));
 			}
 			else if (to == PoiMarkerState.Shown)
 			{
-				float num2 = sequence.Duration() - 0.5f;
-				if (num2 < 0f)
+				float insertAt = sequence.Duration() - 0.5f;
+				if (insertAt < 0f)
 				{
-					num2 = 0f;
+					insertAt = 0f;
 				}
-				sequence.Insert(num2, DOVirtual.Float(1f, 0f, 0.5f, delegate(float t)
+				sequence.Insert(insertAt, DOVirtual.Float(1f, 0f, 0.5f, delegate(float t)
 				{
 					LerpLocalLineToGround(t);
 				}));

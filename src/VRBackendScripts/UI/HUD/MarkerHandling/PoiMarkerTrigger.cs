@@ -81,24 +81,24 @@ public class PoiMarkerTrigger : PoiMarkerRingImage
 			}
 			if (from == PoiMarkerState.Shown)
 			{
-				float num = sequence.Duration() - 0.5f;
-				if (num < 0f)
+				float insertAt = sequence.Duration() - 0.5f;
+				if (insertAt < 0f)
 				{
-					num = 0f;
+					insertAt = 0f;
 				}
-				sequence.Insert(num, DOVirtual.Float(0f, 1f, 0.5f, delegate(float t)
+				sequence.Insert(insertAt, DOVirtual.Float(0f, 1f, 0.5f, delegate(float t)
 				{
 					LerpLocalLineToGround(t);
 				}));
 			}
 			else if (to == PoiMarkerState.Shown)
 			{
-				float num2 = sequence.Duration() - 0.5f;
-				if (num2 < 0f)
+				float insertAt = sequence.Duration() - 0.5f;
+				if (insertAt < 0f)
 				{
-					num2 = 0f;
+					insertAt = 0f;
 				}
-				sequence.Insert(num2, DOVirtual.Float(1f, 0f, 0.5f, delegate(float t)
+				sequence.Insert(insertAt, DOVirtual.Float(1f, 0f, 0.5f, delegate(float t)
 				{
 					LerpLocalLineToGround(t);
 				}));
@@ -129,17 +129,17 @@ public class PoiMarkerTrigger : PoiMarkerRingImage
 		if (useSpecialStartFeatures && !_messageSent)
 		{
 			GameObject[] messageTargets = MessageTargets;
-			foreach (GameObject gameObject in messageTargets)
+			foreach (GameObject target in messageTargets)
 			{
-				if (gameObject != null && gameObject.activeSelf)
+				if (target != null && target.activeSelf)
 				{
 					if (ThisAsParameter)
 					{
-						gameObject.SendMessage(Message, this);
+						target.SendMessage(Message, this);
 					}
 					else
 					{
-						gameObject.SendMessage(Message);
+						target.SendMessage(Message);
 					}
 				}
 			}
