@@ -144,7 +144,7 @@ public abstract class PoiMarkerRing : PoiMarkerBase
 			Sequence sequence = DOTween.Sequence();
 			if (_hideMarkerOnOpen)
 			{
-				sequence.Join(MarkerTransform.DOScale(1.5f, 0.5f).ChangeStartValue(Vector3.one));
+				sequence.Join(MarkerTransform.DOScale(MarkerHoverScale, 0.5f).ChangeStartValue(Vector3.one));
 			}
 			sequence.Join(DOVirtual.Float(1f, 1f, 0.5f, delegate(float t)
 			{
@@ -157,7 +157,7 @@ public abstract class PoiMarkerRing : PoiMarkerBase
 			Sequence sequence = DOTween.Sequence();
 			if (_hideMarkerOnOpen)
 			{
-				sequence.Join(MarkerTransform.DOScale(1f, 0.5f).ChangeStartValue(Vector3.one * 1.5f));
+				sequence.Join(MarkerTransform.DOScale(1f, 0.5f).ChangeStartValue(Vector3.one * MarkerHoverScale));
 			}
 			sequence.Join(DOVirtual.Float(1f, 1f, 0.5f, delegate(float t)
 			{
@@ -170,7 +170,7 @@ public abstract class PoiMarkerRing : PoiMarkerBase
 			Sequence sequence = DOTween.Sequence();
 			if (from == PoiMarkerState.Hover)
 			{
-				sequence.Join(MarkerTransform.DOScale(0f, 0.25f).ChangeStartValue(Vector3.one * 1.5f));
+				sequence.Join(MarkerTransform.DOScale(0f, 0.25f).ChangeStartValue(Vector3.one * MarkerHoverScale));
 			}
 			else if (_hideMarkerOnOpen)
 			{
@@ -189,7 +189,7 @@ public abstract class PoiMarkerRing : PoiMarkerBase
 			sequence.Join(RingTransform.DOScale(0f, 0.25f).ChangeStartValue(Vector3.one));
 			if (to == PoiMarkerState.Hover)
 			{
-				sequence.Append(MarkerTransform.DOScale(1.5f, 0.25f).ChangeStartValue(Vector3.zero));
+				sequence.Append(MarkerTransform.DOScale(MarkerHoverScale, 0.25f).ChangeStartValue(Vector3.zero));
 			}
 			else if (_hideMarkerOnOpen)
 			{
@@ -222,7 +222,7 @@ public abstract class PoiMarkerRing : PoiMarkerBase
 		if (LerpScaleMarker(MarkerPivotTransform, t, out float magnitude) && updateCollider)
 		{
 			float colliderScale = magnitude * ColliderScaleFactor;
-			if (Mathf.Abs(colliderScale - _lastColliderScale) > 0.2f)
+			if (Mathf.Abs(colliderScale - _lastColliderScale) > ColliderUpdateDeltaScale)
 			{
 				SetColliderScale(colliderScale);
 			}
@@ -240,13 +240,13 @@ public abstract class PoiMarkerRing : PoiMarkerBase
 			magnitude = toCamera.magnitude;
 			float scale = t;
 			float distanceScale = 1f / magnitude;
-			if (distanceScale < 0.002f)
+			if (distanceScale < MinMarkerScale)
 			{
-				scale *= 0.002f / distanceScale;
+				scale *= MinMarkerScale / distanceScale;
 			}
-			else if (distanceScale > 0.008f)
+			else if (distanceScale > MaxMarkerScale)
 			{
-				scale *= 0.008f / distanceScale;
+				scale *= MaxMarkerScale / distanceScale;
 			}
 			target.localScale = new Vector3(scale, scale, scale);
 			target.LookAt(cameraPosition);
