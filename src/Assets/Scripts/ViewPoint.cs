@@ -5,9 +5,9 @@ public class ViewPoint : MonoBehaviour
     [ContextMenu("Camera: adopt this viewpoint")]
     public void SetCameraToThis()
     {
-        var fadeCamera = GameObject.FindObjectOfType<VRPathProgressionDirector>();
-        fadeCamera.PlayerHead.position = transform.position;
-        fadeCamera.PlayerHead.rotation = transform.rotation;
+        var director = GameObject.FindObjectOfType<VRPathProgressionDirector>();
+        director.PlayerHead.position = transform.position;
+        director.PlayerHead.rotation = transform.rotation;
     }    
     
     public void OnDrawGizmosSelected()

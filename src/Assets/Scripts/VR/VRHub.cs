@@ -108,10 +108,10 @@ public class VRHub : PanelBase
         skipIntroButton.gameObject.SetActive(false);
         AudioSource audio = FindObjectOfType<DirectorIntroAnim>().GetComponent<AudioSource>();
         DOTween.To(() => audio.volume, x => audio.volume = x, 0.0f, 2.0f).Play();
-        float defaultSettings = OpeningTransitionDuration;
+        float defaultDuration = OpeningTransitionDuration;
         OpeningTransitionDuration *= 3;
         base.Open(true);
-        OpeningTransitionDuration = defaultSettings;
+        OpeningTransitionDuration = defaultDuration;
     }
 
     private void OnStartCardboardClicked() {

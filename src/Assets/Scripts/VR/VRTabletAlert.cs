@@ -6,7 +6,7 @@ public class VRTabletAlert: MessagePanel {
 
 	protected override void Start() {
 		base.Start();
-		OKButton.onClick.AddListener(GoToVRHub);
+		OKButton.onClick.AddListener(CloseAlert);
 	}
 
 	public override void BackPressed() {
@@ -14,7 +14,7 @@ public class VRTabletAlert: MessagePanel {
 		OKButton.onClick.Invoke();
 	}
 	
-	void GoToVRHub() {
+	void CloseAlert() {
 		MonoBehaviourSingleton<PanelManager>.Instance.CloseTopPanel();
 	}
 }

@@ -64,7 +64,7 @@ public class VectrosityLineDispenser : SingletonScene<VectrosityLineDispenser>
         return resultLine;
     }
 
-    public VectrosityLine GiveZIgrnoreLine()
+    public VectrosityLine GiveZIgnoreLine()
     {
         VectrosityLine resultLine = LinePool.Give(true);
         resultLine.LineMaterial = ZIgnoreLineMaterial;

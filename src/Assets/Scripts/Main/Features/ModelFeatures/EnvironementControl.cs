@@ -92,7 +92,7 @@ public class EnvironementControl : MonoBehaviourSingleton<EnvironementControl> {
         }
     }
 
-    protected Tween CreateTween(int form, int to) {
+    protected Tween CreateTween(int from, int to) {
         Sequence seq = DOTween.Sequence();
         float fade = Mathf.Clamp01(GetCapFade());		//fade back to clear in if we are half way through fading the other way (easier transitions)
 
