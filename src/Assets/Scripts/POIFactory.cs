@@ -111,7 +111,7 @@ public class POIFactory : MonoBehaviour
 		{
 			var instance = Instantiate(SelectPrefabForEntryType(entryPair.Value.Type));
 			instance.name = string.Format("{0}-{1}", type.ToString(), entryPair.Key);
-			instance.transform.position = GeoMath.LV03toUnity(entryPair.Value.East, entryPair.Value.North, (float)entryPair.Value.Height);
+			instance.transform.position = GeoMath.LV03toUnity(entryPair.Value.East, entryPair.Value.North, entryPair.Value.Height);
 
 			if (type == PoiType.Transform)
 			{

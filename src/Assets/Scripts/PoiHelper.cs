@@ -27,10 +27,9 @@ public class PoiHelper
 
 	public static Vector2 GetRectTransformLocalCenter(RectTransform rectTransform)
 	{
-		Vector3 center = (Vector3)(rectTransform.rect.size / 2);
+		Vector3 center = rectTransform.rect.size / 2;
 		Vector3 bottom_left = new Vector3(-rectTransform.rect.x, -rectTransform.rect.y);
-		Vector3 relCenter = center - bottom_left;
-		return relCenter;
+		return center - bottom_left;
 	}
 
 	public static Vector3 GetRectTransformGlobalCenter(RectTransform rectTransform, bool searchInChildsIfZero = false)
@@ -46,8 +45,7 @@ public class PoiHelper
 			rectTransform.GetWorldCorners(_corners);
 		}
 
-		Vector3 center = (_corners[0] + _corners[1] + _corners[2] + _corners[3]) / 4f;
-		return center;
+		return (_corners[0] + _corners[1] + _corners[2] + _corners[3]) / 4f;
 	}
 
 	/// <param name="t">value [0,1]</param>
@@ -73,8 +71,7 @@ public class PoiHelper
 
 	public static Quaternion AlignRotationToCameraHorizontal(Vector3 cameraPosition, Vector3 actualPosition, Quaternion initRotation, float t = 1)
 	{
-		var camPosition = cameraPosition;
-		var uiPosition = GetCameraUILookAtCorrectedPosition(camPosition, actualPosition);
+		var uiPosition = GetCameraUILookAtCorrectedPosition(cameraPosition, actualPosition);
 
 		Vector3 delta = uiPosition - cameraPosition;
 		delta.y = 0;

@@ -13,9 +13,8 @@ public class ViewPoint : MonoBehaviour
     public void OnDrawGizmosSelected()
     {
 
-        Camera cam = null;
         //just use the main camera (you could probably reference a different camera or a public camera variable instead).
-        cam = Camera.main;
+        Camera cam = Camera.main;
         //store the original gizmos color and matrix
         Matrix4x4 oldGizmosMatrix = Gizmos.matrix;
         Color oldGizmosColor = Gizmos.color;

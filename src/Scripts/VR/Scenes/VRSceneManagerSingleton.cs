@@ -221,7 +221,7 @@ public class VRSceneManagerSingleton : SingletonSceneHandover<VRSceneManagerSing
     /// <param name="sceneType">The scene to switch to</param>
     public void SwitchSceneType(VRSceneType sceneType)
     {
-        var transitionSuccessful = _vrStateMachine.RequestStateChange((int) sceneType);
+        _vrStateMachine.RequestStateChange((int) sceneType);
     }
 
 

@@ -128,8 +128,7 @@ public class PoiMarkerTrigger : PoiMarkerRingImage
 	{
 		if (useSpecialStartFeatures && !_messageSent)
 		{
-			GameObject[] messageTargets = MessageTargets;
-			foreach (GameObject target in messageTargets)
+			foreach (GameObject target in MessageTargets)
 			{
 				if (target != null && target.activeSelf)
 				{
