@@ -206,7 +206,7 @@ public abstract class PoiMarkerRing : PoiMarkerBase
 
 	protected override void CustomUpdate()
 	{
-		if ((State == PoiMarkerState.Idle || State == PoiMarkerState.Hover || State == PoiMarkerState.Open) && !base.IsInTransition)
+		if ((State == PoiMarkerState.Idle || State == PoiMarkerState.Hover || State == PoiMarkerState.Open) && !IsInTransition)
 		{
 			LerpUpdateMarker(1f, updateCollider: true);
 		}
@@ -308,7 +308,7 @@ public abstract class PoiMarkerRing : PoiMarkerBase
 		{
 			DrawHandle(MarkerPivotTransform.position);
 			Gizmos.color = Color.yellow;
-			Gizmos.DrawLine(base.transform.position, MarkerPivotTransform.position);
+			Gizmos.DrawLine(transform.position, MarkerPivotTransform.position);
 		}
 	}
 }

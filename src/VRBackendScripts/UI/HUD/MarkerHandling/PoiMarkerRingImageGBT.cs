@@ -111,7 +111,7 @@ public class PoiMarkerRingImageGBT : PoiMarkerRingImage
 
 	protected void LerpLocalLineToGround(float t)
 	{
-		Vector3 position = base.transform.position;
+		Vector3 position = transform.position;
 		LerpLineToGround(_lineToGround, position, t);
 	}
 

@@ -85,7 +85,7 @@ public class PoiMarkerRingRacer : PoiMarkerRingImage
 
 	protected void LerpLocalLineToGround(float t)
 	{
-		Vector3 position = base.transform.position;
+		Vector3 position = transform.position;
 		LerpLineToGround(_lineToGround, position, t);
 	}
 }

@@ -58,7 +58,7 @@ public class PoiMarkerTrigger : PoiMarkerRingImage
 		}
 		if (useSpecialStartFeatures && _liftAllowed && from == PoiMarkerState.Open)
 		{
-			base.transform.DOLocalMoveY(finalYPosition, 1f).Play();
+			transform.DOLocalMoveY(finalYPosition, 1f).Play();
 			_liftAllowed = false;
 		}
 	}
@@ -110,7 +110,7 @@ public class PoiMarkerTrigger : PoiMarkerRingImage
 
 	protected void LerpLocalLineToGround(float t)
 	{
-		Vector3 position = base.transform.position;
+		Vector3 position = transform.position;
 		position.y = 0f;
 		LerpLineToGround(_lineToGround, position, t);
 	}
