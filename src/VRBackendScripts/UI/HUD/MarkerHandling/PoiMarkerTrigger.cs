@@ -58,7 +58,7 @@ public class PoiMarkerTrigger : PoiMarkerRingImage
 		}
 		if (useSpecialStartFeatures && _liftAllowed && from == PoiMarkerState.Open)
 		{
-			base.transform.DOLocalMoveY(finalYPosition, 1f).Play();
+			transform.DOLocalMoveY(finalYPosition, 1f).Play();
 			_liftAllowed = false;
 		}
 	}
@@ -81,24 +81,24 @@ public class PoiMarkerTrigger : PoiMarkerRingImage
 			}
 			if (from == PoiMarkerState.Shown)
 			{
-				float num = sequence.Duration() - 0.5f;
-				if (num < 0f)
+				float insertAt = sequence.Duration() - 0.5f;
+				if (insertAt < 0f)
 				{
-					num = 0f;
+					insertAt = 0f;
 				}
-				sequence.Insert(num, DOVirtual.Float(0f, 1f, 0.5f, delegate(float t)
+				sequence.Insert(insertAt, DOVirtual.Float(0f, 1f, 0.5f, delegate(float t)
 				{
 					LerpLocalLineToGround(t);
 				}));
 			}
 			else if (to == PoiMarkerState.Shown)
 			{
-				float num2 = sequence.Duration() - 0.5f;
-				if (num2 < 0f)
+				float insertAt = sequence.Duration() - 0.5f;
+				if (insertAt < 0f)
 				{
-					num2 = 0f;
+					insertAt = 0f;
 				}
-				sequence.Insert(num2, DOVirtual.Float(1f, 0f, 0.5f, delegate(float t)
+				sequence.Insert(insertAt, DOVirtual.Float(1f, 0f, 0.5f, delegate(float t)
 				{
 					LerpLocalLineToGround(t);
 				}));
@@ -110,7 +110,7 @@ public class PoiMarkerTrigger : PoiMarkerRingImage
 
 	protected void LerpLocalLineToGround(float t)
 	{
-		Vector3 position = base.transform.position;
+		Vector3 position = transform.position;
 		position.y = 0f;
 		LerpLineToGround(_lineToGround, position, t);
 	}
@@ -128,18 +128,17 @@ public class PoiMarkerTrigger : PoiMarkerRingImage
 	{
 		if (useSpecialStartFeatures && !_messageSent)
 		{
-			GameObject[] messageTargets = MessageTargets;
-			foreach (GameObject gameObject in messageTargets)
+			foreach (GameObject target in MessageTargets)
 			{
-				if (gameObject != null && gameObject.activeSelf)
+				if (target != null && target.activeSelf)
 				{
 					if (ThisAsParameter)
 					{
-						gameObject.SendMessage(Message, this);
+						target.SendMessage(Message, this);
 					}
 					else
 					{
-						gameObject.SendMessage(Message);
+						target.SendMessage(Message);
 					}
 				}
 			}
