@@ -127,7 +127,7 @@ public class GameCamera : MonoBehaviour
         }
     }
 
-    public void DoExplostionShake()
+    public void DoExplosionShake()
     {
         _explosionTimer.Start();
     }
