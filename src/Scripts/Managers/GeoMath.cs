@@ -69,10 +69,10 @@ namespace Lorrerel.Engine.MathUtils
         public static Bounds LV03toUnity(float east0, float north0, float height0,
                                                     float east1, float north1, float height1)
         {
-            Vector3 inicio = LV03toUnity(east0, north0, height0);
-            Vector3 finale = LV03toUnity(east1, north1, height1);
-            Bounds b = new Bounds(inicio, Vector3.zero);
-            b.Encapsulate(finale);
+            Vector3 corner0 = LV03toUnity(east0, north0, height0);
+            Vector3 corner1 = LV03toUnity(east1, north1, height1);
+            Bounds b = new Bounds(corner0, Vector3.zero);
+            b.Encapsulate(corner1);
             return b;
         }
 

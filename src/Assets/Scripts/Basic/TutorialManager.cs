@@ -415,7 +415,7 @@ public class TutorialManager : MonoBehaviour {
     void BankAccountChanged(Bank.ChangeType changeType)
     {
         // get current bank balance
-        int newBocBalance = MonoBehaviourSingleton<GameManager>.Instance.GameCore.Bank.Amount;
+        int newBankBalance = MonoBehaviourSingleton<GameManager>.Instance.GameCore.Bank.Amount;
 
         switch (State)
         {
@@ -427,7 +427,7 @@ public class TutorialManager : MonoBehaviour {
 
             case TutorialState.ExplainBuyTool:     // wait for first tool buy finish
 
-                if (newBocBalance < oldBankBalance)
+                if (newBankBalance < oldBankBalance)
                     HideBuyTutorial(true);
 
                 break;
@@ -439,7 +439,7 @@ public class TutorialManager : MonoBehaviour {
 
             case TutorialState.ExplainCumulateTool:
 
-                if (newBocBalance < oldBankBalance)
+                if (newBankBalance < oldBankBalance)
                     HideCumulateTutorial(true);
 
                 break;
@@ -447,7 +447,7 @@ public class TutorialManager : MonoBehaviour {
 
 
         // continue
-        oldBankBalance = newBocBalance;
+        oldBankBalance = newBankBalance;
     }
 
     /// <summary>

@@ -145,7 +145,7 @@ public class GenericWall : PoolObject
 
         if (newProgress >= 1.0f)
         {
-            int stonesact = _activeSingleStones.Count;
+            int activeStoneCount = _activeSingleStones.Count;
 
             foreach (Stone stone in _activeSingleStones)
             {
@@ -155,7 +155,7 @@ public class GenericWall : PoolObject
             _activeSingleStones.Clear();
             _activeStoneGroups.Clear();
 
-            TunnelManager.Instance.stoneParticleSystem.EmitWholeFront(Transform.position, stonesact);
+            TunnelManager.Instance.stoneParticleSystem.EmitWholeFront(Transform.position, activeStoneCount);
 
             return;
 
@@ -293,15 +293,15 @@ public class GenericWall : PoolObject
         if (_activeStoneGroups.Count > 0)
         {
             groupIndex = Mathf.Clamp(groupIndex, 0, Mathf.Max(_activeStoneGroups.Count - 1, 0));
-            StoneGroup smallestGroup = _activeStoneGroups[groupIndex];
+            StoneGroup stoneGroup = _activeStoneGroups[groupIndex];
             _activeStoneGroups.RemoveAt(groupIndex);
 
-            foreach (Stone stone in smallestGroup.stoneLinks)
+            foreach (Stone stone in stoneGroup.stoneLinks)
             {
                 RemoveActiveStone(stone, removeFromOtherGroups);
             }
 
-            return smallestGroup;
+            return stoneGroup;
         }
         return null;
     }
@@ -396,7 +396,7 @@ public class GenericWall : PoolObject
         singleStoneLinks = allStones.ToArray();
 
         List<StoneGroup> stoneGroups = new List<StoneGroup>();
-        int strangerGroupIndex = 0;
+        int groupIndex = 0;
         bool foundOne = true;
         while (allStones.Count > 1 && foundOne)
         {
@@ -423,8 +423,8 @@ public class GenericWall : PoolObject
             if (stoneA != null && stoneB != null)
             {
                 foundOne = true;
-                StoneGroup stoneGroup = CreateGroup("g" + (strangerGroupIndex) + " (2-stones)");
-                strangerGroupIndex++;
+                StoneGroup stoneGroup = CreateGroup("g" + (groupIndex) + " (2-stones)");
+                groupIndex++;
                 stoneGroup.stoneLinks = new[] { stoneA, stoneB };
                 stoneGroup.AssumeBounds();
                 stoneGroup.gameObject.layer = 8;

@@ -226,9 +226,9 @@ public class MilestoneView : MonoBehaviour {
 
   [ContextMenu("JumpInFrontOfMilestone")]
   public void JumpInFrontOfMilestone() {
-    int jumpToMetersBefore = this.AtProgress - GameManager.Instance.GameCore.Progress.CurrentProgress - 50;
-    if (jumpToMetersBefore > 0) {
-      GameManager.Instance.GameCore.Progress.AddProgress(ToolType.Pick, jumpToMetersBefore, true);
+    int jumpDistance = this.AtProgress - GameManager.Instance.GameCore.Progress.CurrentProgress - 50;
+    if (jumpDistance > 0) {
+      GameManager.Instance.GameCore.Progress.AddProgress(ToolType.Pick, jumpDistance, true);
     }
   }
 }

@@ -105,14 +105,14 @@ public class ProgressView : MonoBehaviour {
   {
     progressLabel.text = UnitStrings.GetFormattedDistanceString(gameProgress.CurrentProgress, true, true);
     
-    float abitur = gameProgress.CurrentProgress;
+    float currentProgress = gameProgress.CurrentProgress;
 
-    if (abitur <= 0)
+    if (currentProgress <= 0)
     {
       progressBar.value = 0;
     } else
     {
-      float relativeProgress = abitur / 57000000f;
+      float relativeProgress = currentProgress / 57000000f;
 
       Canvas c = GetComponentInParent<Canvas>();
       if (c != null) {

@@ -106,16 +106,16 @@ public class StoneGroup : Stone
 
 		if (_flyingTimer.State == CountdownTimer.TimerState.Finished && IsKinematic) {
 			if (hasCollided) {
-				bool noneActive = false;
+				bool anyActive = false;
 				foreach (Stone link in stoneLinks) {
 					bool linkIsActive = link.isActiveAndEnabled;
-					noneActive |= linkIsActive;
+					anyActive |= linkIsActive;
 					if (!linkIsActive) {
 						link.Transform.parent = Transform;
 					}
 				}
 			
-				if (!noneActive) {
+				if (!anyActive) {
 					IsActive = false;
 				}
 			}

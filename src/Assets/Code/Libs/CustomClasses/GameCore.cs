@@ -383,8 +383,8 @@ public class GameCore
 
 		cost = 30000;
 		cooldown = .15f;
-		Tool explosions = new Tool(ToolType.TBM, 0, 1000000, 5, 4, cost, cooldown, LanguageKeys.GU_NAME_U4);
-		GameActionElements.Tools.Add(explosions);
+		Tool tbm = new Tool(ToolType.TBM, 0, 1000000, 5, 4, cost, cooldown, LanguageKeys.GU_NAME_U4);
+		GameActionElements.Tools.Add(tbm);
 	}
 	
 	private void CreateTestStartTools()
@@ -399,8 +399,8 @@ public class GameCore
 		Tool wallBreaker = new Tool(ToolType.Explosive, startAmount, 10000, 20, 22, 5000, .15f, LanguageKeys.GU_NAME_U3);
 		GameActionElements.Tools.Add(wallBreaker);
 
-		Tool explosions = new Tool(ToolType.TBM, startAmount, 1000000, 5, 4, 30000, .15f, LanguageKeys.GU_NAME_U4);
-		GameActionElements.Tools.Add(explosions);
+		Tool tbm = new Tool(ToolType.TBM, startAmount, 1000000, 5, 4, 30000, .15f, LanguageKeys.GU_NAME_U4);
+		GameActionElements.Tools.Add(tbm);
 	}
 	
 	private void TestStartBuyTool(int toolIndex, int amount)
