@@ -17,7 +17,7 @@ public class GenericWall : PoolObject
 
     protected float _forceFactor = 1.0f;
 
-    private int _totalStingleStoneCount;
+    private int _totalSingleStoneCount;
 
     public bool emitParticles = true;
 
@@ -46,12 +46,12 @@ public class GenericWall : PoolObject
 
     public int TotalSingleStoneCount
     {
-        get { return _totalStingleStoneCount; }
+        get { return _totalSingleStoneCount; }
     }
 
     public float Progress
     {
-        get { return 1.0f - (float)ActiveSingleStoneCount / (float)_totalStingleStoneCount; }
+        get { return 1.0f - (float)ActiveSingleStoneCount / (float)_totalSingleStoneCount; }
     }
 
     public float Thickness
@@ -84,7 +84,7 @@ public class GenericWall : PoolObject
         _activeSingleStones.Clear();
         _activeSingleStones.AddRange(singleStoneLinks);
 
-        _totalStingleStoneCount = ActiveSingleStoneCount;
+        _totalSingleStoneCount = ActiveSingleStoneCount;
 
         Transform.rotation = Quaternion.identity;
         Transform.Rotate(new Vector3(0, 0, UnityEngine.Random.value * 360.0f));
@@ -162,7 +162,7 @@ public class GenericWall : PoolObject
         }
         else
         {
-            stonesToStrike = Mathf.RoundToInt((newProgress - Progress) * _totalStingleStoneCount);
+            stonesToStrike = Mathf.RoundToInt((newProgress - Progress) * _totalSingleStoneCount);
             if (stonesToStrike > 0)
             {
                 if (tooltype == ToolType.Normal || tooltype == ToolType.PowerDrill)
