@@ -107,7 +107,7 @@ public class GlobalSettings{
         PlayerPrefs.SetInt(pk_progress, core.Progress.CurrentProgress);
 
         // save tool quantity
-        for (int i = 0; i<4; i++)
+        for (int i = 0; i<pk_tool_quantity.Length; i++)
         {
             PlayerPrefs.SetInt(pk_tool_quantity[i], core.GameActionElements.Tools[i].Quantity);
         }
@@ -128,7 +128,7 @@ public class GlobalSettings{
         core.Bank = new Bank(core.Progress, PlayerPrefs.GetInt(pk_bank));
         
         // then tools
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < pk_tool_quantity.Length; i++)
         {
             var amount = PlayerPrefs.GetInt(pk_tool_quantity[i], 0);
             core.GameActionElements.Tools[i].Quantity = amount;

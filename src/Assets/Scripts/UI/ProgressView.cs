@@ -112,7 +112,7 @@ public class ProgressView : MonoBehaviour {
       progressBar.value = 0;
     } else
     {
-      float relativeProgress = currentProgress / 57000000f;
+      float relativeProgress = currentProgress / Progress.TargetProgress;
 
       Canvas c = GetComponentInParent<Canvas>();
       if (c != null) {
@@ -160,7 +160,7 @@ public class ProgressView : MonoBehaviour {
   }
 
   private float GetProgressPosition(int atProgress) {
-    float relativePos = (atProgress / 57000000f);
+    float relativePos = (atProgress / (float)Progress.TargetProgress);
     float width = progressBar.GetComponent<RectTransform>().rect.width;
     return relativePos * width;
   }

@@ -313,7 +313,7 @@ public class GameCore
 
 	private void CollectSetGameFinishedNotification()
 	{
-		int progressToFinnish = 57000000 - Progress.CurrentProgress;
+		int progressToFinnish = Progress.TargetProgress - Progress.CurrentProgress;
 		
 		int seconds = SecondsUntilProgressReached(progressToFinnish);
 		if(seconds < MinimumTimeDelayForNotification) {
