@@ -62,7 +62,7 @@ public class BankView : MonoBehaviour {
         {
             if (amountAnimT > 0)
             {
-                tShowAmount = (int) Mathf.Lerp(bank.Amount, (float)lastShowAmount, amountAnimT / .5f);
+                tShowAmount = (int) Mathf.Lerp(bank.Amount, lastShowAmount, amountAnimT / .5f);
                 amountAnimT -= Time.deltaTime;
                 if (amountAnimT <= 0)
                 {

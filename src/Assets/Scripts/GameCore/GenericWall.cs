@@ -51,7 +51,7 @@ public class GenericWall : PoolObject
 
     public float Progress
     {
-        get { return 1.0f - (float)ActiveSingleStoneCount / (float)_totalSingleStoneCount; }
+        get { return 1.0f - (float)ActiveSingleStoneCount / _totalSingleStoneCount; }
     }
 
     public float Thickness

@@ -31,7 +31,7 @@ public class FoldoutMenu : MonoBehaviour
 
     void Update()
     {
-        if (!OnlyCloseOnButtonClick && _foldoutOpen && Input.GetMouseButtonDown(0) && !RectTransformUtility.RectangleContainsScreenPoint(MenuRect, Input.mousePosition, UiCamReference) && !RectTransformUtility.RectangleContainsScreenPoint((_foldoutButton as Component).transform as RectTransform, Input.mousePosition, UiCamReference))
+        if (!OnlyCloseOnButtonClick && _foldoutOpen && Input.GetMouseButtonDown(0) && !RectTransformUtility.RectangleContainsScreenPoint(MenuRect, Input.mousePosition, UiCamReference) && !RectTransformUtility.RectangleContainsScreenPoint(_foldoutButton.transform as RectTransform, Input.mousePosition, UiCamReference))
         {
             ToggleMenu();
         }

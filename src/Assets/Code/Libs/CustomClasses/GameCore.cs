@@ -170,7 +170,7 @@ public class GameCore
 		//select noti ? order by type (< 2 hours)
 		if(shortNotificationSubset.Count() > 0) {
 			NotificationItem shortNotificationItem = shortNotificationSubset.OrderBy(n2 => {
-				return (int)n2.Priority; 
+				return n2.Priority; 
 			}).First();
 		
 			ScheduleNotificationItem(shortNotificationItem, secondsToShortNotificatoin);
@@ -191,7 +191,7 @@ public class GameCore
 				});
 			
 			if(dailySubset.Count() > 0) {
-				NotificationItem dailyNotificationItem = dailySubset.OrderBy(n4 => (int)n4.Priority).First();
+				NotificationItem dailyNotificationItem = dailySubset.OrderBy(n4 => n4.Priority).First();
 				ScheduleNotificationItem(dailyNotificationItem, secondsToDailyNotificationTime);
 				
 				Notifications.RemoveAll(n5 => dailySubset.Contains(n5));
