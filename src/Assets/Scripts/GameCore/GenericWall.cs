@@ -439,10 +439,7 @@ public class GenericWall : PoolObject
             }
         }
 
-        List<StoneGroup> foundSingleStones = new List<StoneGroup>(stoneGroups);
-
-        StoneGroup[] foundGroups = foundSingleStones.ToArray();
-        stoneGroupsLinks = foundGroups;
+        stoneGroupsLinks = stoneGroups.ToArray();
     }
     protected StoneGroup CreateGroup(string name)
     {

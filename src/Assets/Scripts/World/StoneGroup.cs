@@ -181,8 +181,7 @@ public class StoneGroup : Stone
 	public override void AssumeBounds()
 	{
 		if (stoneLinks != null) {
-			Bounds resultBounds;
-			resultBounds = new Bounds();
+			Bounds resultBounds = new Bounds();
 
 			for (int i = 0; i < stoneLinks.Length; i++) {
 				Bounds sphereBounds = stoneLinks[i].Collider.bounds;
