@@ -35,7 +35,7 @@ public class NotificationItem {
         Seconds = seconds;
         TitleKey = titleKey;
         MessageKey = msgKey;
-        SetHoursAndDays(Seconds);
+        SetTimespan(Seconds);
     }
 
     /*! \brief Priority of the notification by its type; lower is more important.
@@ -55,7 +55,7 @@ public class NotificationItem {
  
     /*! \brief Set the time span from the seconds.
     */
-    private void SetHoursAndDays(int seconds) {
+    private void SetTimespan(int seconds) {
 		TimespanFromSeconds = TimeSpan.FromSeconds(seconds);
 	}
  

@@ -233,8 +233,8 @@ public class Crystal : MonoBehaviour
 
     protected void SetMaterialParameter(Color color, float emission)
     {
-        var mMesh = mesh.GetComponent<MeshRenderer>();
-        var material = mMesh.sharedMaterial;
+        var meshRenderer = mesh.GetComponent<MeshRenderer>();
+        var material = meshRenderer.sharedMaterial;
         material.color = color;
         material.SetFloat("_Emission", emission);
     }

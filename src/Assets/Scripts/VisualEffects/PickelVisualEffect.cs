@@ -50,10 +50,10 @@ public class PickelVisualEffect : MonoBehaviour
 	
 	public void OnDestroy()
 	{
-		GameManager _GameManager = GameManager.Instance;
-		if (_GameManager != null) {
-			_GameManager.GameModelLoaded -= Instance_GameModelLoaded;
-			_GameManager.GameModelUnloaded -= Instance_GameModelUnloaded;
+		GameManager gameManager = GameManager.Instance;
+		if (gameManager != null) {
+			gameManager.GameModelLoaded -= Instance_GameModelLoaded;
+			gameManager.GameModelUnloaded -= Instance_GameModelUnloaded;
 		}
 		
 		if (_pickel != null) {

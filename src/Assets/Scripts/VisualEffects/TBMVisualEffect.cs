@@ -23,10 +23,10 @@ public class TBMVisualEffect : MonoBehaviour
 
 	public void OnDestroy()
 	{
-		GameManager _GameManager = GameManager.Instance;
-		if (_GameManager != null) {
-			_GameManager.GameModelLoaded -= Instance_GameModelLoaded;
-			_GameManager.GameModelUnloaded -= Instance_GameModelUnloaded;
+		GameManager gameManager = GameManager.Instance;
+		if (gameManager != null) {
+			gameManager.GameModelLoaded -= Instance_GameModelLoaded;
+			gameManager.GameModelUnloaded -= Instance_GameModelUnloaded;
 		}
 		
 		if (tbm != null) {
