@@ -104,7 +104,7 @@ public class TutorialManager : MonoBehaviour {
 
             case TutorialState.ExplainCumulateTool: // cumulation now available
                 MonoBehaviourSingleton<GameManager>.Instance.GameCore.Bank.BankAmountChanged += new Bank.BankAmountChangedDelegate(BankAccountChanged);
-                ShowCumulateutorial();
+                ShowCumulateTutorial();
                 break;
 
             case TutorialState.WaitForCristal:  // waiting for the first cristal
@@ -308,7 +308,7 @@ public class TutorialManager : MonoBehaviour {
     /// <summary>
     /// shows the tool cumulation tutorial
     /// </summary>
-    void ShowCumulateutorial()
+    void ShowCumulateTutorial()
     {
         // show the tool
         if (!exampleToolView.stateAnimator.GetBool("FoldoutOpen"))
@@ -434,7 +434,7 @@ public class TutorialManager : MonoBehaviour {
             case TutorialState.WaitForCumulate:     // bank account reduced - lets wait for cumulate
 
                 if (CheckBuyAvailable())
-                    ShowCumulateutorial();
+                    ShowCumulateTutorial();
                 break;
 
             case TutorialState.ExplainCumulateTool:
