@@ -104,7 +104,7 @@ public class TutorialManager : MonoBehaviour {
 
             case TutorialState.ExplainCumulateTool: // cumulation now available
                 MonoBehaviourSingleton<GameManager>.Instance.GameCore.Bank.BankAmountChanged += new Bank.BankAmountChangedDelegate(BankAccountChanged);
-                ShowCumulateutorial();
+                ShowCumulateTutorial();
                 break;
 
             case TutorialState.WaitForCristal:  // waiting for the first cristal
@@ -308,7 +308,7 @@ public class TutorialManager : MonoBehaviour {
     /// <summary>
     /// shows the tool cumulation tutorial
     /// </summary>
-    void ShowCumulateutorial()
+    void ShowCumulateTutorial()
     {
         // show the tool
         if (!exampleToolView.stateAnimator.GetBool("FoldoutOpen"))
@@ -415,7 +415,7 @@ public class TutorialManager : MonoBehaviour {
     void BankAccountChanged(Bank.ChangeType changeType)
     {
         // get current bank balance
-        int newBocBalance = MonoBehaviourSingleton<GameManager>.Instance.GameCore.Bank.Amount;
+        int newBankBalance = MonoBehaviourSingleton<GameManager>.Instance.GameCore.Bank.Amount;
 
         switch (State)
         {
@@ -427,19 +427,19 @@ public class TutorialManager : MonoBehaviour {
 
             case TutorialState.ExplainBuyTool:     // wait for first tool buy finish
 
-                if (newBocBalance < oldBankBalance)
+                if (newBankBalance < oldBankBalance)
                     HideBuyTutorial(true);
 
                 break;
             case TutorialState.WaitForCumulate:     // bank account reduced - lets wait for cumulate
 
                 if (CheckBuyAvailable())
-                    ShowCumulateutorial();
+                    ShowCumulateTutorial();
                 break;
 
             case TutorialState.ExplainCumulateTool:
 
-                if (newBocBalance < oldBankBalance)
+                if (newBankBalance < oldBankBalance)
                     HideCumulateTutorial(true);
 
                 break;
@@ -447,7 +447,7 @@ public class TutorialManager : MonoBehaviour {
 
 
         // continue
-        oldBankBalance = newBocBalance;
+        oldBankBalance = newBankBalance;
     }
 
     /// <summary>

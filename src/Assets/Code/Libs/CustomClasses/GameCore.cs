@@ -170,7 +170,7 @@ public class GameCore
 		//select noti ? order by type (< 2 hours)
 		if(shortNotificationSubset.Count() > 0) {
 			NotificationItem shortNotificationItem = shortNotificationSubset.OrderBy(n2 => {
-				return (int)n2.Priority; 
+				return n2.Priority; 
 			}).First();
 		
 			ScheduleNotificationItem(shortNotificationItem, secondsToShortNotificatoin);
@@ -191,7 +191,7 @@ public class GameCore
 				});
 			
 			if(dailySubset.Count() > 0) {
-				NotificationItem dailyNotificationItem = dailySubset.OrderBy(n4 => (int)n4.Priority).First();
+				NotificationItem dailyNotificationItem = dailySubset.OrderBy(n4 => n4.Priority).First();
 				ScheduleNotificationItem(dailyNotificationItem, secondsToDailyNotificationTime);
 				
 				Notifications.RemoveAll(n5 => dailySubset.Contains(n5));
@@ -313,7 +313,7 @@ public class GameCore
 
 	private void CollectSetGameFinishedNotification()
 	{
-		int progressToFinnish = 57000000 - Progress.CurrentProgress;
+		int progressToFinnish = Progress.TargetProgress - Progress.CurrentProgress;
 		
 		int seconds = SecondsUntilProgressReached(progressToFinnish);
 		if(seconds < MinimumTimeDelayForNotification) {
@@ -383,8 +383,8 @@ public class GameCore
 
 		cost = 30000;
 		cooldown = .15f;
-		Tool explosions = new Tool(ToolType.TBM, 0, 1000000, 5, 4, cost, cooldown, LanguageKeys.GU_NAME_U4);
-		GameActionElements.Tools.Add(explosions);
+		Tool tbm = new Tool(ToolType.TBM, 0, 1000000, 5, 4, cost, cooldown, LanguageKeys.GU_NAME_U4);
+		GameActionElements.Tools.Add(tbm);
 	}
 	
 	private void CreateTestStartTools()
@@ -399,8 +399,8 @@ public class GameCore
 		Tool wallBreaker = new Tool(ToolType.Explosive, startAmount, 10000, 20, 22, 5000, .15f, LanguageKeys.GU_NAME_U3);
 		GameActionElements.Tools.Add(wallBreaker);
 
-		Tool explosions = new Tool(ToolType.TBM, startAmount, 1000000, 5, 4, 30000, .15f, LanguageKeys.GU_NAME_U4);
-		GameActionElements.Tools.Add(explosions);
+		Tool tbm = new Tool(ToolType.TBM, startAmount, 1000000, 5, 4, 30000, .15f, LanguageKeys.GU_NAME_U4);
+		GameActionElements.Tools.Add(tbm);
 	}
 	
 	private void TestStartBuyTool(int toolIndex, int amount)

@@ -106,16 +106,16 @@ public class StoneGroup : Stone
 
 		if (_flyingTimer.State == CountdownTimer.TimerState.Finished && IsKinematic) {
 			if (hasCollided) {
-				bool noneActive = false;
+				bool anyActive = false;
 				foreach (Stone link in stoneLinks) {
 					bool linkIsActive = link.isActiveAndEnabled;
-					noneActive |= linkIsActive;
+					anyActive |= linkIsActive;
 					if (!linkIsActive) {
 						link.Transform.parent = Transform;
 					}
 				}
 			
-				if (!noneActive) {
+				if (!anyActive) {
 					IsActive = false;
 				}
 			}
@@ -181,8 +181,7 @@ public class StoneGroup : Stone
 	public override void AssumeBounds()
 	{
 		if (stoneLinks != null) {
-			Bounds resultBounds;
-			resultBounds = new Bounds();
+			Bounds resultBounds = new Bounds();
 
 			for (int i = 0; i < stoneLinks.Length; i++) {
 				Bounds sphereBounds = stoneLinks[i].Collider.bounds;
