@@ -127,7 +127,7 @@ public class GameCamera : MonoBehaviour
         }
     }
 
-    public void DoExplosionShake()
+    public void DoExplostionShake()
     {
         _explosionTimer.Start();
     }

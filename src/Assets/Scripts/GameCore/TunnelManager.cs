@@ -199,7 +199,7 @@ public class TunnelManager : MonoBehaviour
 	private void Progress_ProgressChanged(ToolType tooltype, int changeMM, bool isManual)
 	{
 		if(tooltype == ToolType.Explosive)
-			gameCamera.DoExplosionShake();
+			gameCamera.DoExplostionShake();
 		// progressChange arrives in mm     
 
 		float changeCM = (float)changeMM/10;

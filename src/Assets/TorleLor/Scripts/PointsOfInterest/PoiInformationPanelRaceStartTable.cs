@@ -43,7 +43,7 @@ public class PoiInformationPanelRaceStartTable : PoiInformationPanelTable
 					hideForCountdown.gameObject.SetActive(true);
 					countdownLabel.gameObject.SetActive(false);
 				});
-				seq.Append(hideForCountdown.DOFade(1f, 1f));
+				seq.Append(hideForCountdown.DOFade(1f, MaxPanelDistanceToCameraRatio));
 				seq.Play();
 			}
 		}
