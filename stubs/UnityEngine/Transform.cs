@@ -105,8 +105,8 @@ namespace UnityEngine
 		public Vector2 pivot = new Vector2(0.5f, 0.5f);
 		public Vector2 sizeDelta = new Vector2(100, 100);
 		public Vector2 anchoredPosition { get { return new Vector2(localPosition.x, localPosition.y); } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
-		public Vector2 offsetMin { get { return anchoredPosition - Vector2.Scale2(sizeDelta, pivot); } set { Vector2 max = offsetMax; sizeDelta = max - value; anchoredPosition = value + Vector2.Scale2(sizeDelta, pivot); } }
-		public Vector2 offsetMax { get { return anchoredPosition + Vector2.Scale2(sizeDelta, Vector2.one - pivot); } }
+		public Vector2 offsetMin { get { return anchoredPosition - Vector2.Scale(sizeDelta, pivot); } set { Vector2 max = offsetMax; sizeDelta = max - value; anchoredPosition = value + Vector2.Scale(sizeDelta, pivot); } }
+		public Vector2 offsetMax { get { return anchoredPosition + Vector2.Scale(sizeDelta, Vector2.one - pivot); } }
 		/// The size: the parent's size between the anchors, plus sizeDelta.
 		public Rect rect
 		{
