@@ -95,7 +95,7 @@ public partial class iTween : MonoBehaviour
 			case Kind.Value:
 				object v = from is float f ? (object)Mathf.LerpUnclamped(f, (float)to, e)
 					: from is Vector3 a ? (object)Vector3.LerpUnclamped(a, (Vector3)to, e)
-					: from is Vector2 b ? (object)(Vector2)Vector3.LerpUnclamped((Vector2)b, (Vector2)to, e)
+					: from is Vector2 b ? (object)(Vector2)Vector3.LerpUnclamped(b, (Vector2)to, e)
 					: from is Color c ? (object)(c + ((Color)to + c * -1f) * e) : to;
 				Callback("onupdate", v);
 				break;

@@ -53,7 +53,7 @@ public class AssetSwitcher : MonoBehaviour {
 			result += Mathf.Pow(screenheight,2);
 			result = Mathf.Sqrt(result);
 			if (screendpi == 0){screendpi = DEFAULT_DPI;} //if no dpi is given -> set default
-			result = result/(float)screendpi;
+			result = result/screendpi;
 			screensize = result;
 
 			if(screenheight < 750){
