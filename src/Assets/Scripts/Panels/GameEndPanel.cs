@@ -5,7 +5,7 @@ using UnityEngine.UI;
 public class GameEndPanel : PanelBase {
 
     public const int TotalClicksToEndGame = 10;
-    private int clicksToGameEnd = 10;
+    private int clicksToGameEnd = TotalClicksToEndGame;
 
     public Button FullScreenButton;
     public Text clickCountdownText;

@@ -108,7 +108,7 @@ public class GameHub : PanelBase
             if (LoadingOverlay.Instance != null)
             {
                 LoadingOverlay.Instance.RequestQuickOpen();
-                HidingTransitionDuration = 0.4f;
+                HidingTransitionDuration = LoadingOverlay.QuickFadeTime;
             }
 
             yield return LoadWettbewerbPanelsScene();

@@ -81,7 +81,7 @@ public class MainMenu : PanelBase
     IEnumerator LoadVRScenes()
     {
         LoadingOverlay.Instance.RequestQuickOpen(false);
-        HidingTransitionDuration = 0.4f;
+        HidingTransitionDuration = LoadingOverlay.QuickFadeTime;
 
         // activate overlay..
         MonoBehaviourSingleton<PanelManager>.Instance.OpenPanelForward("LoadingOverlay");
