@@ -20,9 +20,9 @@ public class SpriteLocalize : MonoBehaviour {
 	/*! \brief Disables the Image component if this language does not match the current language.
 	  */
 	protected void Awake () {
-		Image g = GetComponent<Image>();
-		if (!BFLocalization.CurrentLanguage().Equals(SpriteLanguage) && g != null) {
-			g.enabled = false;
+		Image image = GetComponent<Image>();
+		if (!BFLocalization.CurrentLanguage().Equals(SpriteLanguage) && image != null) {
+			image.enabled = false;
 		}
 		
 	}

@@ -44,14 +44,14 @@ public class TextLocalize : MonoBehaviour {
         * \param[in] verbose verbosity option
         */
 	protected void RefreshText(string text, bool verbose) {
-		Text l = GetComponent<Text>();
-		FormattedText f = GetComponent<FormattedText>();
+		Text label = GetComponent<Text>();
+		FormattedText formattedText = GetComponent<FormattedText>();
 		
-		if (l != null){
-			l.text = text;
+		if (label != null){
+			label.text = text;
 			
-		} else if (f != null){
-			f.text = text;
+		} else if (formattedText != null){
+			formattedText.text = text;
 		}
 	}
 

@@ -19,8 +19,8 @@ public class UIGraphicColor : MonoBehaviour
 	[ContextMenu("Set Color to Component")]
 	protected void SetColorToComponent()
 	{
-		Graphic x = GetComponent<Graphic> ();
-		x.color = GetColor ();
+		Graphic graphic = GetComponent<Graphic> ();
+		graphic.color = GetColor ();
 	}
 
 	protected virtual Color GetColor()
