@@ -31,7 +31,7 @@ public class ParticleTransition : MonoBehaviour
 	
 	//we need it for property holting
 	private ParticleSystem PartSys;
-	private ParticleSystem.MinMaxCurve   _TempMinMaxEmssion =  new ParticleSystem.MinMaxCurve ();
+	private ParticleSystem.MinMaxCurve   _TempMinMaxEmission =  new ParticleSystem.MinMaxCurve ();
 	
 	// Use this for initialization
 	void Start () 
@@ -65,9 +65,9 @@ public class ParticleTransition : MonoBehaviour
 	}
 	
 	void ChangeEmission(float newValue) {
-		_TempMinMaxEmssion.constantMax = newValue;
+		_TempMinMaxEmission.constantMax = newValue;
 		ParticleSystem.EmissionModule em = PartSys.emission;
-		em.rate = _TempMinMaxEmssion;
+		em.rate = _TempMinMaxEmission;
 	}
 	
 	protected virtual void TransitionValue(float delay, float time, float from, float to, iTween.EaseType easeType, string OnUpdateMethod)
