@@ -12,20 +12,20 @@ public class AssetSwitcher : MonoBehaviour {
 			//this is a SMALL screen
 			if (!isPhoneAsset){
 				//if an iPad asset is attached to a small screen device -> destroy this child
-				Deactivate();
+				DestroyAsset();
 			} else {
 				RemoveScript();
 			}
 		} else {
 			if (isPhoneAsset){
-				Deactivate();
+				DestroyAsset();
 			} else {
 				RemoveScript();
 			}
 		}
 	}
 
-	private void Deactivate(){
+	private void DestroyAsset(){
 		Destroy(gameObject);
 	}
 

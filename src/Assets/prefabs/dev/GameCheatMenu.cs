@@ -56,10 +56,10 @@ public class GameCheatMenu : MonoBehaviour
 		bankFieldString = GUI.TextField(new Rect (10, vStart + elementheight* 2, elementwidth, elementheight), bankFieldString);
 		if(GUI.Button(new Rect (20 + elementwidth, vStart + elementheight * 2, elementwidth, elementheight), "Set Bank Amount"))
 		{
-            int added = 0;
-            if (int.TryParse(bankFieldString, out added)) 
+            int amount = 0;
+            if (int.TryParse(bankFieldString, out amount)) 
             {
-				MonoBehaviourSingleton<GameManager>.Instance.GameCore.Bank.SetFromCheat(this, added);
+				MonoBehaviourSingleton<GameManager>.Instance.GameCore.Bank.SetFromCheat(this, amount);
 			}
 		}
 
