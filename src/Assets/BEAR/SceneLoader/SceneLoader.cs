@@ -57,18 +57,7 @@ public class SceneLoader : MonoBehaviour
     {
         if (IsSplash)
         {
-            float waitTime = 0;
-
-
-            waitTime = timeUntilNextSceneLoad;
-            
-
-            
-
-            StartCoroutine(SplashLoadCoroutine(waitTime));
-
-
-            
+            StartCoroutine(SplashLoadCoroutine(timeUntilNextSceneLoad));
         }
         else
         {
