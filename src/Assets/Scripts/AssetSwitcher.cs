@@ -12,20 +12,20 @@ public class AssetSwitcher : MonoBehaviour {
 			//this is a SMALL screen
 			if (!isPhoneAsset){
 				//if an iPad asset is attached to a small screen device -> destroy this child
-				Deactivate();
+				DestroyAsset();
 			} else {
 				RemoveScript();
 			}
 		} else {
 			if (isPhoneAsset){
-				Deactivate();
+				DestroyAsset();
 			} else {
 				RemoveScript();
 			}
 		}
 	}
 
-	private void Deactivate(){
+	private void DestroyAsset(){
 		Destroy(gameObject);
 	}
 
@@ -53,7 +53,7 @@ public class AssetSwitcher : MonoBehaviour {
 			result += Mathf.Pow(screenheight,2);
 			result = Mathf.Sqrt(result);
 			if (screendpi == 0){screendpi = DEFAULT_DPI;} //if no dpi is given -> set default
-			result = result/(float)screendpi;
+			result = result/screendpi;
 			screensize = result;
 
 			if(screenheight < 750){
